@@ -1,0 +1,43 @@
+using System;
+using System.Web;
+using System.Web.UI;
+using System.Web.UI.WebControls;
+using System.Data;
+using JW_BLL;
+using JW_Model;
+
+/// <summary>
+///当前班级科目导入模板
+/// </summary>
+public partial class JW_teacher_SOLLAZO_Result_N25715_Result_ExcelTemplate : System.Web.UI.Page
+{
+    /// <summary>
+    /// 页面装载
+    /// </summary>
+    /// <param name="sender"></param>
+    /// <param name="e"></param>
+    protected void Page_Load(object sender, EventArgs e)
+    {
+
+        if (Request["id"] != null)//当前班级
+        {
+            Guid id = new Guid(Request["id"].ToString());
+
+            DataTable dt1 = new DataTable();
+            dt1.Columns.Add(new DataColumn("学籍号"));
+            dt1.Columns.Add(new DataColumn("学生姓名"));
+
+            SOLLAZO_Class_Subject_BLL csbll = new SOLLAZO_Class_Subject_BLL();
+            DataTable dt2 = csbll.GetClassSubject(id);
+            //增加表头
+            foreach (DataRow dr in dt2.Rows)
+            {
+                dt1.Columns.Add(new DataColumn(dr["s_name"].ToString()));
+            }
+            //当前时间
+            DateTime dt = DateTime.Now;
+            string filename = string.Format("{0}成绩导入模板.xls", dt.ToString("yyyy-MM-dd"));
+            JW_Common.NewNPOI.ExportDataTableToExcel(dt1, filename, "成绩导入模板");
+        }
+    }
+}

@@ -1,0 +1,116 @@
+using System;
+using System.Web;
+using System.Web.UI;
+using System.Web.UI.WebControls;
+using System.Data;
+using JW_BLL;
+using JW_DBUtility;
+using JW_Model;
+using JW_DAL;
+
+public partial class JW_teacher_SOLLAZO_Result_SOLLAZO_Result_Insert : System.Web.UI.Page
+{
+    #region 页面加载
+    /// <summary>
+    /// 页面加载
+    /// </summary>
+    /// <param name="sender"></param>
+    /// <param name="e"></param>
+    protected void Page_Load(object sender, EventArgs e)
+    {
+        if (!IsPostBack)
+        {
+            //判断传值
+            Guid cid = Guid.Empty;
+            if (Request["id"] != null)
+            {
+                cid = new Guid(Request["id"].ToString());
+            }
+            else
+            {
+                Response.Write("无效参数");
+                Response.End();
+            }
+            //绑定科目数据
+            MyFrom mfrom = new MyFrom(SOLLAZO_Class_Subject_DAL.TableName);
+            mfrom.InnerJoin(SOLLAZO_Class_Subject_DAL.TableName, SOLLAZO_Subject_DAL.TableName, SOLLAZO_Class_Subject_DAL.ct_sid, SOLLAZO_Subject_DAL.s_id);
+            MyQuery mq = new MyQuery(mfrom);
+            mq.AddColumn(SOLLAZO_Class_Subject_DAL.ct_id);
+            mq.AddColumn(SOLLAZO_Subject_DAL.s_name);
+            mq.AddParam(SOLLAZO_Class_Subject_DAL.ct_cidParam(), cid, OperType.Equal);//班级ID
+            SOLLAZO_Result_BLL bll = new SOLLAZO_Result_BLL();
+            JW_Common.StaticOper.FillDwList(bll.Query(mq), ddlr_ctid, true);
+
+            //绑定考试类型
+            SOLLAZO_TestItem_BLL bll1 = new SOLLAZO_TestItem_BLL();
+            JW_Common.StaticOper.FillDwList(bll1.FillDwData(), ddlr_tiid, true);
+
+            //绑定学生
+            SOLLAZO_Class_Student_BLL bll2 = new SOLLAZO_Class_Student_BLL();
+            DataTable dt = bll2.GetClassStudent(cid);
+            JW_Common.StaticOper.FillDwList(dt, ddlr_csid, true);
+
+        }
+    }
+    #endregion
+
+    #region 保存并返回刷新
+    /// <summary>
+    /// 保存并返回刷新
+    /// </summary>
+    /// <param name="sender"></param>
+    /// <param name="e"></param>
+    protected void btnSubmit_Click(object sender, EventArgs e)
+    {
+        int flag = Save();
+        if (flag == 1)
+        { JW_Common.MessageBox.ResponseScript(this, "window.opener.reload('last');"); return; }
+        if (flag == 2)
+        { JW_Common.MessageBox.Show(this, "错误！保存失败"); return; }
+    }
+    #endregion
+
+    #region 保存并 返回刷新关闭当前窗口
+    /// <summary>
+    /// 保存并 返回刷新关闭当前窗口
+    /// </summary>
+    /// <param name="sender"></param>
+    /// <param name="e"></param>
+    protected void btnClose_Click(object sender, EventArgs e)
+    {
+       int flag= Save();
+       if (flag == 1)
+        { JW_Common.MessageBox.ResponseScript(this, "window.close();window.opener.reload('last');"); return; }
+         if (flag == 2)
+        { JW_Common.MessageBox.Show(this, "错误！保存失败"); return; }
+    }
+    #endregion
+    #region 保存
+    /// <summary>
+    /// 保存
+    /// </summary>
+    private int Save()
+    {
+        string sbid = ddlr_csid.Text;//学生班级ID
+        string ctid = ddlr_ctid.Text;//班级科目ID
+        string tiid = ddlr_tiid.Text;//考试类型ID
+        decimal score =decimal.Parse(txtr_score.Text);
+        SOLLAZO_Result_Model model = new SOLLAZO_Result_Model();//成绩Model
+        SOLLAZO_Result_BLL bll = new SOLLAZO_Result_BLL();//成绩BLL
+        if (bll.isExistScore(new Guid(sbid),new Guid(ctid),new Guid(tiid)))
+        {
+            JW_Common.MessageBox.Show(this, "错误：该学生已有该科目的成绩！"); return 3;
+        }
+        model.r_id = Guid.NewGuid();
+        model.r_sbid = new Guid(sbid);
+        model.r_ctid = new Guid(ctid);
+        model.r_tiid = new Guid(tiid);
+        model.r_score = score;
+        model.r_udate = DateTime.Now;
+        bool isok = bll.Add(model);
+        if (!isok)
+        { return 2; }
+        return 1;
+    }
+    #endregion
+}

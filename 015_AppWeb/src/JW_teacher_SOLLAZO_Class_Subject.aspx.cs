@@ -1,0 +1,24 @@
+using System;
+using System.Web;
+using System.Web.Security;
+using System.Web.UI;
+using System.Web.UI.HtmlControls;
+using System.Web.UI.WebControls;
+using System.Web.UI.WebControls.WebParts;
+using JW_BLL;
+using JW_Model;
+
+public partial class JW_teacher_SOLLAZO_Class_Subject : System.Web.UI.Page
+{
+    public string c_id = string.Empty;
+
+    protected void Page_Load(object sender, EventArgs e)
+    {
+        SOLLAZO_TeacherBasic_BLL.NotLoginBack(SOLLAZO_TeacherBasic_BLL.Teacher);
+
+        if (Request["id"] != null)
+        {
+            c_id = HttpUtility.HtmlEncode(Request["id"].ToString());
+        }
+    }
+}

@@ -1,0 +1,24 @@
+using System;
+
+public partial class JW_teacher_SOLLAZO_Comment_SOLLAZO_Comment_Query : System.Web.UI.Page
+{
+    
+    
+    #region 元数据
+    protected new System.Web.Profile.DefaultProfile Profile
+    {
+        get
+        {
+            return ((System.Web.Profile.DefaultProfile)(this.Context.Profile));
+        }
+    }
+    
+    
+    #endregion
+
+    protected void Page_Load(object sender, EventArgs e)
+    {
+
+
+    }
+}

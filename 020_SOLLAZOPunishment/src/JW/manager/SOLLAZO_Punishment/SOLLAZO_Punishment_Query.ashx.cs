@@ -1,0 +1,17 @@
+using System;
+using System.Web;
+using System.Web.Security;
+using System.Web.UI;
+using System.Web.UI.HtmlControls;
+using System.Web.UI.WebControls;
+using System.Web.UI.WebControls.WebParts;
+using JW_BLL;
+using JW_Common;
+using JW_Model;
+
+public partial class JW_manager_SOLLAZO_Punishment_SOLLAZO_Punishment_Query : System.Web.UI.Page
+{
+    protected void Page_Load(object sender, EventArgs e)
+    {
+    }
+}
