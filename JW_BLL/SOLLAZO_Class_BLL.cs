@@ -281,7 +281,7 @@ namespace JW_BLL
 			JW_DBUtility.MyFrom from =new JW_DBUtility.MyFrom(JW_DAL.SOLLAZO_Class_DAL.TableName);
 			JW_DBUtility.MyQuery query=new JW_DBUtility.MyQuery(from);
 			query.AddColumn("*");
-			query.AddParam(JW_DAL.SOLLAZO_Class_DAL.c_tidParam(),term,JW_DBUtility.OperType.Equal);
+			query.AddParam(JW_DAL.SOLLAZO_Class_DAL.c_tidParam(),term,JW_DBUtility.OperType.Equals);
 			query.AddOrder(JW_DAL.SOLLAZO_Class_DAL.c_sort);
 			query.AddOrder(JW_DAL.SOLLAZO_Class_DAL.c_index);
 			DataTable dt=Query(query);
@@ -312,7 +312,7 @@ namespace JW_BLL
 			q.AddColumn(JW_DAL.SOLLAZO_Class_DAL.c_name);
 			q.AddOrder(JW_DAL.SOLLAZO_Class_DAL.c_sort);
 			q.AddOrder(JW_DAL.SOLLAZO_Class_DAL.c_index);
-			q.AddParam(JW_DAL.SOLLAZO_Class_DAL.c_tidParam(),term,JW_DBUtility.OperType.Equal);
+			q.AddParam(JW_DAL.SOLLAZO_Class_DAL.c_tidParam(),term,JW_DBUtility.OperType.Equals);
 			return Query(q);
 		}
 		/// <summary>
@@ -326,7 +326,7 @@ namespace JW_BLL
 			q.AddColumn(JW_DAL.SOLLAZO_Class_DAL.c_name);
 			q.AddOrder(JW_DAL.SOLLAZO_Class_DAL.c_sort);
 			q.AddOrder(JW_DAL.SOLLAZO_Class_DAL.c_index);
-			q.AddParam(JW_DAL.SOLLAZO_Class_DAL.c_tidParam(),term,JW_DBUtility.OperType.Equal);
+			q.AddParam(JW_DAL.SOLLAZO_Class_DAL.c_tidParam(),term,JW_DBUtility.OperType.Equals);
 			return Query(q);
 		}
 		#endregion

@@ -199,7 +199,7 @@ namespace JW_BLL
         //从编号得到学生
         public SOLLAZO_StudentBasic_Model GetNumberModel(string key)
         {
-            var row = GetWhereDataRow(SOLLAZO_StudentBasic_DAL.sb_numberParam(), key, OperType.等于);
+            var row = GetWhereDataRow(SOLLAZO_StudentBasic_DAL.sb_numberParam(), key, OperType.Equals);
             return DataRowToModel(row);
 
 

@@ -10,9 +10,7 @@ using JW_BLL;
 using JW_DAL;
 using JW_Model;
 using JW_Common;
-using Jayrock.Json.Conversion;
 using Jayrock.Json;
-using Jayrock.Json.Conversion.Converters;
 
 public partial class JW_manager_SOLLAZO_Subject_SOLLAZO_Subject_Delete : System.Web.UI.Page
 {

@@ -65,7 +65,7 @@ public class JW_teacher_SOLLAZO_Class_Subject_SOLLAZO_Class_Subject_dataview
             if (Request["id"] != null && Request["id"] != null)
             {
                 if (Request["id"].ToString().Trim() != string.Empty)
-                    query.AddParam(SOLLAZO_Class_Subject_DAL.ct_cidParam(), new Guid(Request["id"].ToString().Trim()), JW_DBUtility.OperType.operTypeEqual);
+                    query.AddParam(SOLLAZO_Class_Subject_DAL.ct_cidParam(), new Guid(Request["id"].ToString().Trim()), JW_DBUtility.OperType.Equals);
             }
             SOLLAZO_Class_Subject_BLL bll = new SOLLAZO_Class_Subject_BLL();
             DataTable dataTable = bll.PageingQuery(page, rows, query, ref out_totalCount);
@@ -100,37 +100,37 @@ public class JW_teacher_SOLLAZO_Class_Subject_SOLLAZO_Class_Subject_dataview
         if (Request["ct_id"] != null)
         {
             if (Request["ct_id"].ToString().Trim() != string.Empty)
-                query.AddParam(SOLLAZO_Class_Subject_DAL.ct_idParam(), new Guid(Request["ct_id"].ToString().Trim()), JW_DBUtility.OperType.operTypeEqual);
+                query.AddParam(SOLLAZO_Class_Subject_DAL.ct_idParam(), new Guid(Request["ct_id"].ToString().Trim()), JW_DBUtility.OperType.Equals);
         }
         if (Request["ct_index"] != null)
         {
             if (Request["ct_index"].ToString().Trim() != string.Empty)
-                query.AddParam(SOLLAZO_Class_Subject_DAL.ct_indexParam(), Convert.ToInt32(Request["ct_index"].ToString().Trim()), JW_DBUtility.OperType.operTypeEqual);
+                query.AddParam(SOLLAZO_Class_Subject_DAL.ct_indexParam(), Convert.ToInt32(Request["ct_index"].ToString().Trim()), JW_DBUtility.OperType.Equals);
         }
         if (Request["ct_sort"] != null)
         {
             if (Request["ct_sort"].ToString().Trim() != string.Empty)
-                query.AddParam(SOLLAZO_Class_Subject_DAL.ct_sortParam(), Convert.ToInt32(Request["ct_sort"].ToString().Trim()), JW_DBUtility.OperType.operTypeEqual);
+                query.AddParam(SOLLAZO_Class_Subject_DAL.ct_sortParam(), Convert.ToInt32(Request["ct_sort"].ToString().Trim()), JW_DBUtility.OperType.Equals);
         }
         if (Request["ct_cid"] != null)
         {
             if (Request["ct_cid"].ToString().Trim() != string.Empty)
-                query.AddParam(SOLLAZO_Class_Subject_DAL.ct_cidParam(), new Guid(Request["ct_cid"].ToString().Trim()), JW_DBUtility.OperType.operTypeEqual);
+                query.AddParam(SOLLAZO_Class_Subject_DAL.ct_cidParam(), new Guid(Request["ct_cid"].ToString().Trim()), JW_DBUtility.OperType.Equals);
         }
         if (Request["ct_sid"] != null)
         {
             if (Request["ct_sid"].ToString().Trim() != string.Empty)
-                query.AddParam(SOLLAZO_Class_Subject_DAL.ct_sidParam(), new Guid(Request["ct_sid"].ToString().Trim()), JW_DBUtility.OperType.operTypeEqual);
+                query.AddParam(SOLLAZO_Class_Subject_DAL.ct_sidParam(), new Guid(Request["ct_sid"].ToString().Trim()), JW_DBUtility.OperType.Equals);
         }
         if (Request["ct_tbid"] != null)
         {
             if (Request["ct_tbid"].ToString().Trim() != string.Empty)
-                query.AddParam(SOLLAZO_Class_Subject_DAL.ct_tbidParam(), new Guid(Request["ct_tbid"].ToString().Trim()), JW_DBUtility.OperType.operTypeEqual);
+                query.AddParam(SOLLAZO_Class_Subject_DAL.ct_tbidParam(), new Guid(Request["ct_tbid"].ToString().Trim()), JW_DBUtility.OperType.Equals);
         }
         if (Request["ct_udate"] != null)
         {
             if (Request["ct_udate"].ToString().Trim() != string.Empty)
-                query.AddParam(SOLLAZO_Class_Subject_DAL.ct_udateParam(), DateTime.Parse(Request["ct_udate"].ToString().Trim()), JW_DBUtility.OperType.operTypeEqual);
+                query.AddParam(SOLLAZO_Class_Subject_DAL.ct_udateParam(), DateTime.Parse(Request["ct_udate"].ToString().Trim()), JW_DBUtility.OperType.Equals);
         }
     }
 }

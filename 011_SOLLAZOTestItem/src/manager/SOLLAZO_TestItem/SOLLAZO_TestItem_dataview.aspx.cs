@@ -65,27 +65,27 @@ public partial class JW_manager_SOLLAZO_TestItem_SOLLAZO_TestItem_dataview : Sys
                     if (Request["ti_id"] != null && Request["ti_id"].ToString().Trim() != string.Empty)
             {
                 query.AddParam(SOLLAZO_TestItem_DAL.ti_idParam(),
-                              new Guid(Request["ti_id"].ToString().Trim()), OperType.Equal);
+                              new Guid(Request["ti_id"].ToString().Trim()), OperType.Equals);
             }
             if (Request["ti_index"] != null && Request["ti_index"].ToString().Trim() != string.Empty)
             {
                 query.AddParam(SOLLAZO_TestItem_DAL.ti_indexParam(),
-                              Convert.ToInt32(Request["ti_index"].ToString().Trim()), OperType.Equal);
+                              Convert.ToInt32(Request["ti_index"].ToString().Trim()), OperType.Equals);
             }
             if (Request["ti_sort"] != null && Request["ti_sort"].ToString().Trim() != string.Empty)
             {
                 query.AddParam(SOLLAZO_TestItem_DAL.ti_sortParam(),
-                              Convert.ToInt32(Request["ti_sort"].ToString().Trim()), OperType.Equal);
+                              Convert.ToInt32(Request["ti_sort"].ToString().Trim()), OperType.Equals);
             }
             if (Request["ti_name"] != null && Request["ti_name"].ToString().Trim() != string.Empty)
             {
                 query.AddParam(SOLLAZO_TestItem_DAL.ti_nameParam(),
-                              Request["ti_name"].ToString().Trim(), OperType.Equal);
+                              Request["ti_name"].ToString().Trim(), OperType.Equals);
             }
             if (Request["ti_udate"] != null && Request["ti_udate"].ToString().Trim() != string.Empty)
             {
                 query.AddParam(SOLLAZO_TestItem_DAL.ti_udateParam(),
-                              DateTime.Parse(Request["ti_udate"].ToString().Trim()), OperType.Equal);
+                              DateTime.Parse(Request["ti_udate"].ToString().Trim()), OperType.Equals);
             }
     }
 }

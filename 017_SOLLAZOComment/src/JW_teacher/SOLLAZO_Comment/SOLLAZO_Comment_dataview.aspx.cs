@@ -50,7 +50,7 @@ public partial class JW_teacher_SOLLAZO_Comment_SOLLAZO_Comment_dataview : Syste
             {
                 query.AddParam(JW_DAL.SOLLAZO_Comment_DAL.c_cidParam()
                     , new Guid(Request["id"].ToString().Trim())
-                    , JW_DBUtility.OperType.eq);
+                    , JW_DBUtility.OperType.Equals);
             }
             
 
@@ -94,56 +94,56 @@ public partial class JW_teacher_SOLLAZO_Comment_SOLLAZO_Comment_dataview : Syste
         {
             query.AddParam(JW_DAL.SOLLAZO_StudentBasic_DAL.sb_nameParam()
                 , Request["sb_name"].ToString().Trim()
-                , JW_DBUtility.OperType.Like);
+                , JW_DBUtility.OperType.Contains);
 
         }
         if (Request["sb_number"] != null && Request["sb_number"].ToString().Trim() != string.Empty)
         {
             query.AddParam(JW_DAL.SOLLAZO_StudentBasic_DAL.sb_numberParam()
                 , Request["sb_number"].ToString().Trim()
-                , JW_DBUtility.OperType.Like);
+                , JW_DBUtility.OperType.Contains);
 
         }
         if (Request["c_sbid"] != null && Request["c_sbid"].ToString().Trim() != string.Empty)
         {
             query.AddParam(JW_DAL.SOLLAZO_Comment_DAL.c_sbidParam()
                 , new Guid(Request["c_sbid"].ToString().Trim())
-                , JW_DBUtility.OperType.eq);
+                , JW_DBUtility.OperType.Equals);
 
         }
         if (Request["c_id"] != null && Request["c_id"].ToString().Trim() != string.Empty)
         {
             query.AddParam(JW_DAL.SOLLAZO_Comment_DAL.c_idParam()
                 , new Guid(Request["c_id"].ToString().Trim())
-                , JW_DBUtility.OperType.eq);
+                , JW_DBUtility.OperType.Equals);
 
         }
         if (Request["c_index"] != null && Request["c_index"].ToString().Trim() != string.Empty)
         {
             query.AddParam(JW_DAL.SOLLAZO_Comment_DAL.c_indexParam()
                 , Convert.ToInt32(Request["c_index"].ToString().Trim())
-                , JW_DBUtility.OperType.eq);
+                , JW_DBUtility.OperType.Equals);
 
         }
         if (Request["c_sort"] != null && Request["c_sort"].ToString().Trim() != string.Empty)
         {
             query.AddParam(JW_DAL.SOLLAZO_Comment_DAL.c_sortParam()
                 , Convert.ToInt32(Request["c_sort"].ToString().Trim())
-                , JW_DBUtility.OperType.eq);
+                , JW_DBUtility.OperType.Equals);
 
         }
         if (Request["c_content"] != null && Request["c_content"].ToString().Trim() != string.Empty)
         {
             query.AddParam(JW_DAL.SOLLAZO_Comment_DAL.c_contentParam()
                 , Request["c_content"].ToString().Trim()
-                , JW_DBUtility.OperType.eq);
+                , JW_DBUtility.OperType.Equals);
 
         }
         if (Request["c_cdate"] != null && Request["c_cdate"].ToString().Trim() != string.Empty)
         {
             query.AddParam(JW_DAL.SOLLAZO_Comment_DAL.c_cdateParam()
                 , DateTime.Parse(Request["c_cdate"].ToString().Trim())
-                , JW_DBUtility.OperType.eq);
+                , JW_DBUtility.OperType.Equals);
 
         }
 

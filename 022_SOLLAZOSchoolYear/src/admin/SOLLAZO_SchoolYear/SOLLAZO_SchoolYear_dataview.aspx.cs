@@ -71,30 +71,30 @@ public partial class JW_manager_SOLLAZO_SchoolYear_SOLLAZO_SchoolYear_dataview :
             if (!string.IsNullOrEmpty(Request["sy_id"]) && Request["sy_id"].ToString().Trim() != string.Empty)
             {
                 query.AddParam(SOLLAZO_SchoolYear_DAL.sy_idParam(), 
-                        new Guid(Request["sy_id"].ToString().Trim()), OperType.Equal);
+                        new Guid(Request["sy_id"].ToString().Trim()), OperType.Equals);
             }
             //排序
             if (!string.IsNullOrEmpty(Request["sy_index"]) && Request["sy_index"].ToString().Trim() != string.Empty)
             {
                 query.AddParam(SOLLAZO_SchoolYear_DAL.sy_indexParam(), 
-                        Convert.ToInt32(Request["sy_index"].ToString().Trim()), OperType.Equal);
+                        Convert.ToInt32(Request["sy_index"].ToString().Trim()), OperType.Equals);
             }
             //名称
             if (!string.IsNullOrEmpty(Request["sy_name"]) && Request["sy_name"].ToString().Trim() != string.Empty)
             {
                 query.AddParam(SOLLAZO_SchoolYear_DAL.sy_nameParam(), 
-                        Request["sy_name"].ToString().Trim(), OperType.Like);
+                        Request["sy_name"].ToString().Trim(), OperType.Contains);
             }
             if (!string.IsNullOrEmpty(Request["sy_sort"]) && Request["sy_sort"].ToString().Trim() != string.Empty)
             {
                 query.AddParam(SOLLAZO_SchoolYear_DAL.sy_sortParam(), 
-                        Convert.ToInt32(Request["sy_sort"].ToString().Trim()), OperType.Equal);
+                        Convert.ToInt32(Request["sy_sort"].ToString().Trim()), OperType.Equals);
             }
             //创建时间
             if (!string.IsNullOrEmpty(Request["sy_cdate"]) && Request["sy_cdate"].ToString().Trim() != string.Empty)
             {
                 query.AddParam(SOLLAZO_SchoolYear_DAL.sy_cdateParam(), 
-                        DateTime.Parse(Request["sy_cdate"].ToString().Trim()), OperType.Equal);
+                        DateTime.Parse(Request["sy_cdate"].ToString().Trim()), OperType.Equals);
             }
         }
     

@@ -11,7 +11,6 @@ using JW_DAL;
 using JW_Model;
 using JW_Common;
 using Jayrock.Json;
-using Jayrock.Json.Conversion;
 
 public partial class JW_manager_SOLLAZO_Award_SOLLAZO_Award_Delete : System.Web.UI.Page
 {

@@ -42,7 +42,7 @@ public partial class JW_manager_SOLLAZO_Award_SOLLAZO_Award_dataview : System.We
             BuildQuery(query);
             if (Request["id"] != null)
             {
-                query.AddParam(SOLLAZO_Award_DAL.a_cidParam(), new Guid(Request["id"].ToString().Trim()), OperType.Equal);
+                query.AddParam(SOLLAZO_Award_DAL.a_cidParam(), new Guid(Request["id"].ToString().Trim()), OperType.Equals);
             }
             DataTable table = bll.PageingQuery(page, pageSize, query, ref TotalCount);
             JsonData.Accumulate("total", TotalCount);
@@ -71,55 +71,55 @@ public partial class JW_manager_SOLLAZO_Award_SOLLAZO_Award_dataview : System.We
     {
         if (Request["sb_name"] != null && Request["sb_name"].ToString().Trim() != string.Empty)
         {
-             query.AddParam(SOLLAZO_StudentBasic_DAL.sb_nameParam(), Request["sb_name"].ToString().Trim(), OperType.Like);
+             query.AddParam(SOLLAZO_StudentBasic_DAL.sb_nameParam(), Request["sb_name"].ToString().Trim(), OperType.Contains);
 
         }
 
         if (Request["sb_number"] != null && Request["sb_number"].ToString().Trim() != string.Empty)
         {
-             query.AddParam(SOLLAZO_StudentBasic_DAL.sb_numberParam(), Request["sb_number"].ToString().Trim(), OperType.Like);
+             query.AddParam(SOLLAZO_StudentBasic_DAL.sb_numberParam(), Request["sb_number"].ToString().Trim(), OperType.Contains);
 
         }
 
         if (Request["a_sbid"] != null && Request["a_sbid"].ToString().Trim() != string.Empty)
         {
-             query.AddParam(SOLLAZO_Award_DAL.a_sbidParam(), new Guid(Request["a_sbid"].ToString().Trim()), OperType.Equal);
+             query.AddParam(SOLLAZO_Award_DAL.a_sbidParam(), new Guid(Request["a_sbid"].ToString().Trim()), OperType.Equals);
 
         }
 
         if (Request["a_id"] != null && Request["a_id"].ToString().Trim() != string.Empty)
         {
-             query.AddParam(SOLLAZO_Award_DAL.a_idParam(), new Guid(Request["a_id"].ToString().Trim()), OperType.Equal);
+             query.AddParam(SOLLAZO_Award_DAL.a_idParam(), new Guid(Request["a_id"].ToString().Trim()), OperType.Equals);
 
         }
 
         if (Request["a_index"] != null && Request["a_index"].ToString().Trim() != string.Empty)
         {
-             query.AddParam(SOLLAZO_Award_DAL.a_indexParam(), Convert.ToInt32(Request["a_index"].ToString().Trim()), OperType.Equal);
+             query.AddParam(SOLLAZO_Award_DAL.a_indexParam(), Convert.ToInt32(Request["a_index"].ToString().Trim()), OperType.Equals);
 
         }
 
         if (Request["a_sort"] != null && Request["a_sort"].ToString().Trim() != string.Empty)
         {
-             query.AddParam(SOLLAZO_Award_DAL.a_sortParam(), Convert.ToInt32(Request["a_sort"].ToString().Trim()), OperType.Equal);
+             query.AddParam(SOLLAZO_Award_DAL.a_sortParam(), Convert.ToInt32(Request["a_sort"].ToString().Trim()), OperType.Equals);
 
         }
 
         if (Request["a_title"] != null && Request["a_title"].ToString().Trim() != string.Empty)
         {
-             query.AddParam(SOLLAZO_Award_DAL.a_titleParam(), Request["a_title"].ToString().Trim(), OperType.Equal);
+             query.AddParam(SOLLAZO_Award_DAL.a_titleParam(), Request["a_title"].ToString().Trim(), OperType.Equals);
 
         }
 
         if (Request["a_content"] != null && Request["a_content"].ToString().Trim() != string.Empty)
         {
-             query.AddParam(SOLLAZO_Award_DAL.a_contentParam(), Request["a_content"].ToString().Trim(), OperType.Equal);
+             query.AddParam(SOLLAZO_Award_DAL.a_contentParam(), Request["a_content"].ToString().Trim(), OperType.Equals);
 
         }
 
         if (Request["a_cdate"] != null && Request["a_cdate"].ToString().Trim() != string.Empty)
         {
-             query.AddParam(SOLLAZO_Award_DAL.a_cdateParam(), DateTime.Parse(Request["a_cdate"].ToString().Trim()), OperType.Equal);
+             query.AddParam(SOLLAZO_Award_DAL.a_cdateParam(), DateTime.Parse(Request["a_cdate"].ToString().Trim()), OperType.Equals);
         }
 
     }

@@ -50,7 +50,7 @@ public partial class JW_manager_SOLLAZO_TeacherBasic_SOLLAZO_TeacherBasic_datavi
             query.AddOrder(SOLLAZO_TeacherBasic_DAL.tb_index);
             query.AddOrder(SOLLAZO_TeacherBasic_DAL.tb_id);
             BuildQuery(query);
-            query.AddParam(SOLLAZO_TeacherBasic_DAL.tb_isAdminParam(), false, OperType.Equal);
+            query.AddParam(SOLLAZO_TeacherBasic_DAL.tb_isAdminParam(), false, OperType.Equals);
 
 
             DataTable dt = bll.PageingQuery(pageNumber, pageSize, query, ref recordCount);
@@ -93,30 +93,30 @@ public partial class JW_manager_SOLLAZO_TeacherBasic_SOLLAZO_TeacherBasic_datavi
     {
                if (Request["number"] != null && Request["number"].ToString().Trim() != string.Empty)
         {
-        query.AddParam(SOLLAZO_TeacherBasic_DAL.tb_numberParam(), Request["number"].ToString().Trim(), OperType.Like);
+        query.AddParam(SOLLAZO_TeacherBasic_DAL.tb_numberParam(), Request["number"].ToString().Trim(), OperType.Contains);
         }
         if (Request["tb_name"] != null && Request["tb_name"].ToString().Trim() != string.Empty)
         {
-        query.AddParam(SOLLAZO_TeacherBasic_DAL.tb_nameParam(), Request["tb_name"].ToString().Trim(), OperType.Like);
+        query.AddParam(SOLLAZO_TeacherBasic_DAL.tb_nameParam(), Request["tb_name"].ToString().Trim(), OperType.Contains);
         }
         if (Request["tb_degree"] != null && Request["tb_degree"].ToString().Trim() != string.Empty)
         {
-        query.AddParam(SOLLAZO_TeacherBasic_DAL.tb_degreeParam(), Request["tb_degree"].ToString().Trim(), OperType.Equal);
+        query.AddParam(SOLLAZO_TeacherBasic_DAL.tb_degreeParam(), Request["tb_degree"].ToString().Trim(), OperType.Equals);
         }
         if (Request["tb_title"] != null && Request["tb_title"].ToString().Trim() != string.Empty)
         {
-        query.AddParam(SOLLAZO_TeacherBasic_DAL.tb_titleParam(), Request["tb_title"].ToString().Trim(), OperType.Equal);
+        query.AddParam(SOLLAZO_TeacherBasic_DAL.tb_titleParam(), Request["tb_title"].ToString().Trim(), OperType.Equals);
         }
         if (Request["tb_post"] != null && Request["tb_post"].ToString().Trim() != string.Empty)
         {
-        query.AddParam(SOLLAZO_TeacherBasic_DAL.tb_postParam(), Request["tb_post"].ToString().Trim(), OperType.Equal);
+        query.AddParam(SOLLAZO_TeacherBasic_DAL.tb_postParam(), Request["tb_post"].ToString().Trim(), OperType.Equals);
         }
         if (Request["tb_eage"] != null && Request["tb_eage"].ToString().Trim() != string.Empty)
         {
         int tb_eage = 0;
         if (Int32.TryParse(Request["tb_eage"].ToString(), out tb_eage))
         {
-        query.AddParam(SOLLAZO_TeacherBasic_DAL.tb_eageParam(), tb_eage, OperType.Equal);
+        query.AddParam(SOLLAZO_TeacherBasic_DAL.tb_eageParam(), tb_eage, OperType.Equals);
         }
         }
         if (Request["tb_bzrnx"] != null && Request["tb_bzrnx"].ToString().Trim() != string.Empty)
@@ -124,24 +124,24 @@ public partial class JW_manager_SOLLAZO_TeacherBasic_SOLLAZO_TeacherBasic_datavi
         int tb_bzrnx = 0;
         if (Int32.TryParse(Request["tb_bzrnx"].ToString(), out tb_bzrnx))
         {
-        query.AddParam(SOLLAZO_TeacherBasic_DAL.tb_bzrnxParam(), tb_bzrnx, OperType.Equal);
+        query.AddParam(SOLLAZO_TeacherBasic_DAL.tb_bzrnxParam(), tb_bzrnx, OperType.Equals);
         }
         }
         if (Request["tb_grade"] != null && Request["tb_grade"].ToString().Trim() != string.Empty)
         {
-        query.AddParam(SOLLAZO_TeacherBasic_DAL.tb_gradeParam(), Request["tb_grade"].ToString().Trim(), OperType.Equal);
+        query.AddParam(SOLLAZO_TeacherBasic_DAL.tb_gradeParam(), Request["tb_grade"].ToString().Trim(), OperType.Equals);
         }
         if (Request["tb_cdate"] != null && Request["tb_cdate"].ToString().Trim() != string.Empty)
         {
-        query.AddParam(SOLLAZO_TeacherBasic_DAL.tb_cdateParam(), DateTime.Parse(Request["tb_cdate"].ToString().Trim()), OperType.Equal);
+        query.AddParam(SOLLAZO_TeacherBasic_DAL.tb_cdateParam(), DateTime.Parse(Request["tb_cdate"].ToString().Trim()), OperType.Equals);
         }
         if (Request["tb_note"] != null && Request["tb_note"].ToString().Trim() != string.Empty)
         {
-        query.AddParam(SOLLAZO_TeacherBasic_DAL.tb_noteParam(), Request["tb_note"].ToString().Trim(), OperType.Equal);
+        query.AddParam(SOLLAZO_TeacherBasic_DAL.tb_noteParam(), Request["tb_note"].ToString().Trim(), OperType.Equals);
         }
         if (Request["importKey"] != null && Request["importKey"].ToString().Trim() != string.Empty)
         {
-        query.AddParam(SOLLAZO_TeacherBasic_DAL.tb_importKeyParam(), Request["importKey"].ToString().Trim(), OperType.Equal);
+        query.AddParam(SOLLAZO_TeacherBasic_DAL.tb_importKeyParam(), Request["importKey"].ToString().Trim(), OperType.Equals);
         }
     }
 

@@ -90,17 +90,17 @@ public partial class JW_teacher_SOLLAZO_StudentBasic_SOLLAZO_StudentBasic_datavi
         //年级
         if (Request["sb_year"] != null && Request["sb_year"].ToString().Trim() != String.Empty)
         {
-            query.AddParam(SOLLAZO_StudentBasic_DAL.sb_yearParam(), Request["sb_year"].ToString().Trim(), OperType.like);
+            query.AddParam(SOLLAZO_StudentBasic_DAL.sb_yearParam(), Request["sb_year"].ToString().Trim(), OperType.Contains);
         }
         //学号
         if (Request["sb_number"] != null && Request["sb_number"].ToString().Trim() != String.Empty)
         {
-            query.AddParam(SOLLAZO_StudentBasic_DAL.sb_numberParam(), Request["sb_number"].ToString().Trim(), OperType.like);
+            query.AddParam(SOLLAZO_StudentBasic_DAL.sb_numberParam(), Request["sb_number"].ToString().Trim(), OperType.Contains);
         }
         //姓名
         if (Request["sb_name"] != null && Request["sb_name"].ToString().Trim() != String.Empty)
         {
-            query.AddParam(SOLLAZO_StudentBasic_DAL.sb_nameParam(), Request["sb_name"].ToString().Trim(), OperType.like);
+            query.AddParam(SOLLAZO_StudentBasic_DAL.sb_nameParam(), Request["sb_name"].ToString().Trim(), OperType.Contains);
         }
 
     }

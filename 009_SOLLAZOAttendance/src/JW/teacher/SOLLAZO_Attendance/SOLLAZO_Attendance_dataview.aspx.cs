@@ -41,7 +41,7 @@ public partial class JW_teacher_SOLLAZO_Attendance_SOLLAZO_Attendance_dataview :
             BuildQuery(query);
             if (Request["id"] != null)
             {
-                query.AddParam(SOLLAZO_Attendance_DAL.a_cidParam(), new Guid(Request["id"].ToString().Trim()), OperType.Equal);
+                query.AddParam(SOLLAZO_Attendance_DAL.a_cidParam(), new Guid(Request["id"].ToString().Trim()), OperType.Equals);
             }
             #endregion
             DataTable dt = bll.PageingQuery(page, rows, query, out total);
@@ -73,37 +73,37 @@ public partial class JW_teacher_SOLLAZO_Attendance_SOLLAZO_Attendance_dataview :
     {
         if (Request["sb_name"]!=null && Request["sb_name"].ToString().Trim()!=string.Empty)
         {
-            query.AddParam(SOLLAZO_StudentBasic_DAL.sb_nameParam(), Request["sb_name"].ToString().Trim(), OperType.Like);
+            query.AddParam(SOLLAZO_StudentBasic_DAL.sb_nameParam(), Request["sb_name"].ToString().Trim(), OperType.Contains);
         }
         if (Request["sb_number"]!=null && Request["sb_number"].ToString().Trim()!=string.Empty)
         {
-            query.AddParam(SOLLAZO_StudentBasic_DAL.sb_numberParam(), Request["sb_number"].ToString().Trim(), OperType.Like);
+            query.AddParam(SOLLAZO_StudentBasic_DAL.sb_numberParam(), Request["sb_number"].ToString().Trim(), OperType.Contains);
         }
 	if (Request["a_sbid"] != null && Request["a_sbid"].ToString().Trim() != string.Empty)
 		{
-			query.AddParam(SOLLAZO_Attendance_DAL.a_sbidParam(), new Guid(Request["a_sbid"].ToString().Trim()), OperType.Equal);
+			query.AddParam(SOLLAZO_Attendance_DAL.a_sbidParam(), new Guid(Request["a_sbid"].ToString().Trim()), OperType.Equals);
 		}
 	if (Request["a_id"] != null && Request["a_id"].ToString().Trim() != string.Empty)
 		{
-			query.AddParam(SOLLAZO_Attendance_DAL.a_idParam(), new Guid(Request["a_id"].ToString().Trim()), OperType.Equal);
+			query.AddParam(SOLLAZO_Attendance_DAL.a_idParam(), new Guid(Request["a_id"].ToString().Trim()), OperType.Equals);
 		}
 	if (Request["a_index"] != null && Request["a_index"].ToString().Trim() != string.Empty)
 		{
-			query.AddParam(SOLLAZO_Attendance_DAL.a_indexParam(), Convert.ToInt32(Request["a_index"].ToString().Trim()), OperType.Equal);
+			query.AddParam(SOLLAZO_Attendance_DAL.a_indexParam(), Convert.ToInt32(Request["a_index"].ToString().Trim()), OperType.Equals);
 		}
 	if (Request["a_sort"] != null && Request["a_sort"].ToString().Trim() != string.Empty)
 		{
-			query.AddParam(SOLLAZO_Attendance_DAL.a_sortParam(), Convert.ToInt32(Request["a_sort"].ToString().Trim()), OperType.Equal);
+			query.AddParam(SOLLAZO_Attendance_DAL.a_sortParam(), Convert.ToInt32(Request["a_sort"].ToString().Trim()), OperType.Equals);
 		}
 
 	if (Request["a_atid"] != null && Request["a_atid"].ToString().Trim() != string.Empty)
 		{
-			query.AddParam(SOLLAZO_Attendance_DAL.a_atidParam(), new Guid(Request["a_atid"].ToString().Trim()), OperType.Equal);
+			query.AddParam(SOLLAZO_Attendance_DAL.a_atidParam(), new Guid(Request["a_atid"].ToString().Trim()), OperType.Equals);
 		}
 
 	if (Request["a_note"] != null && Request["a_note"].ToString().Trim() != string.Empty)
 		{
-			query.AddParam(SOLLAZO_Attendance_DAL.a_noteParam(), Request["a_note"].ToString().Trim(), OperType.Equal);
+			query.AddParam(SOLLAZO_Attendance_DAL.a_noteParam(), Request["a_note"].ToString().Trim(), OperType.Equals);
 		}
     }
     #endregion

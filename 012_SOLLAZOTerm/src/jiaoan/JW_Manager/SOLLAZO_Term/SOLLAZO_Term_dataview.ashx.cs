@@ -68,27 +68,27 @@ public partial class JW_manager_SOLLAZO_Term_SOLLAZO_Term_dataview : Page
 	{
 		if (Request["t_id"]!= null && Request["t_id"].ToString().Trim() != string.Empty)
 		{
-			query.AddParam(SOLLAZO_Term_DAL.t_idParam(), new Guid(Request["t_id"].ToString().Trim()), OperType.Equal);
+			query.AddParam(SOLLAZO_Term_DAL.t_idParam(), new Guid(Request["t_id"].ToString().Trim()), OperType.Equals);
 		}
 		if (Request["t_syid"]!= null && Request["t_syid"].ToString().Trim() != string.Empty)
 		{
-			query.AddParam(SOLLAZO_Term_DAL.t_syidParam(), new Guid(Request["t_syid"].ToString().Trim()), OperType.Equal);
+			query.AddParam(SOLLAZO_Term_DAL.t_syidParam(), new Guid(Request["t_syid"].ToString().Trim()), OperType.Equals);
 		}
 		if (Request["t_index"]!= null && Request["t_index"].ToString().Trim() != string.Empty)
 		{
-			query.AddParam(SOLLAZO_Term_DAL.t_indexParam(), Convert.ToInt32(Request["t_index"].ToString().Trim()), OperType.Equal);
+			query.AddParam(SOLLAZO_Term_DAL.t_indexParam(), Convert.ToInt32(Request["t_index"].ToString().Trim()), OperType.Equals);
 		}
 		if (Request["t_name"]!= null && Request["t_name"].ToString().Trim() != string.Empty)
 		{
-			query.AddParam(SOLLAZO_Term_DAL.t_nameParam(), Request["t_name"].ToString().Trim(), OperType.Like);
+			query.AddParam(SOLLAZO_Term_DAL.t_nameParam(), Request["t_name"].ToString().Trim(), OperType.Contains);
 		}
 		if (Request["t_sort"]!= null && Request["t_sort"].ToString().Trim() != string.Empty)
 		{
-			query.AddParam(SOLLAZO_Term_DAL.t_sortParam(), Convert.ToInt32(Request["t_sort"].ToString().Trim()), OperType.Equal);
+			query.AddParam(SOLLAZO_Term_DAL.t_sortParam(), Convert.ToInt32(Request["t_sort"].ToString().Trim()), OperType.Equals);
 		}
 		if (Request["t_cdate"]!= null && Request["t_cdate"].ToString().Trim() != string.Empty)
 		{
-			query.AddParam(SOLLAZO_Term_DAL.t_cdateParam(), DateTime.Parse(Request["t_cdate"].ToString().Trim()), OperType.Equal);
+			query.AddParam(SOLLAZO_Term_DAL.t_cdateParam(), DateTime.Parse(Request["t_cdate"].ToString().Trim()), OperType.Equals);
 		}
 	}
 }

@@ -53,7 +53,7 @@ public partial class JW_teacher_SOLLAZO_Result_SOLLAZO_Result_dataview : System.
             BuildQuery(query);
             if (Request["id"] != null)
             {
-                query.AddParam(SOLLAZO_Class_DAL.c_idParam(), new Guid(Request["id"].ToString()), OperType.Equal);
+                query.AddParam(SOLLAZO_Class_DAL.c_idParam(), new Guid(Request["id"].ToString()), OperType.Equals);
             }
             DataTable dt = new SOLLAZO_Result_BLL().PageingQuery(page, rows, query, ref count);
 
@@ -86,62 +86,62 @@ public partial class JW_teacher_SOLLAZO_Result_SOLLAZO_Result_dataview : System.
         // 学生姓名
         if (Request["sb_name"] != null && Request["sb_name"].ToString().Trim() != string.Empty)
         {
-            query.AddParam(SOLLAZO_StudentBasic_DAL.sb_nameParam(), Request["sb_name"].ToString().Trim(), OperType.Like);
+            query.AddParam(SOLLAZO_StudentBasic_DAL.sb_nameParam(), Request["sb_name"].ToString().Trim(), OperType.Contains);
         }
         // 学年id
         if (Request["sy_id"] != null && Request["sy_id"].ToString().Trim() != string.Empty)
         {
-            query.AddParam(SOLLAZO_SchoolYear_DAL.sy_idParam(), new Guid(Request["sy_id"].ToString().Trim()), OperType.Equal);
+            query.AddParam(SOLLAZO_SchoolYear_DAL.sy_idParam(), new Guid(Request["sy_id"].ToString().Trim()), OperType.Equals);
         }
         // 学期id
         if (Request["t_id"] != null && Request["t_id"].ToString().Trim() != string.Empty)
         {
-            query.AddParam(SOLLAZO_Term_DAL.t_idParam(), new Guid(Request["t_id"].ToString().Trim()), OperType.Equal);
+            query.AddParam(SOLLAZO_Term_DAL.t_idParam(), new Guid(Request["t_id"].ToString().Trim()), OperType.Equals);
         }
         // 班级id
         if (Request["c_id"] != null && Request["c_id"].ToString().Trim() != string.Empty)
         {
-            query.AddParam(SOLLAZO_Class_DAL.c_idParam(), new Guid(Request["c_id"].ToString().Trim()), OperType.Equal);
+            query.AddParam(SOLLAZO_Class_DAL.c_idParam(), new Guid(Request["c_id"].ToString().Trim()), OperType.Equals);
         }
         // 测试项目id
         if (Request["ti_id"] != null && Request["ti_id"].ToString().Trim() != string.Empty)
         {
-            query.AddParam(SOLLAZO_TestItem_DAL.ti_idParam(), new Guid(Request["ti_id"].ToString().Trim()), OperType.Equal);
+            query.AddParam(SOLLAZO_TestItem_DAL.ti_idParam(), new Guid(Request["ti_id"].ToString().Trim()), OperType.Equals);
         }
         // 年级
         if (Request["c_grade"] != null && Request["c_grade"].ToString().Trim() != string.Empty)
         {
-            query.AddParam(SOLLAZO_Class_DAL.c_gradeParam(), new Guid(Request["c_grade"].ToString().Trim()), OperType.Equal);
+            query.AddParam(SOLLAZO_Class_DAL.c_gradeParam(), new Guid(Request["c_grade"].ToString().Trim()), OperType.Equals);
         }
         // 科目id
         if (Request["s_id"] != null && Request["s_id"].ToString().Trim() != string.Empty)
         {
-            query.AddParam(SOLLAZO_Subject_DAL.s_idParam(), new Guid(Request["s_id"].ToString().Trim()), OperType.Equal);
+            query.AddParam(SOLLAZO_Subject_DAL.s_idParam(), new Guid(Request["s_id"].ToString().Trim()), OperType.Equals);
         }
         //学生id
         if (Request["r_sbid"] != null && Request["r_sbid"].ToString().Trim() != string.Empty)
         {
-            query.AddParam(SOLLAZO_Result_DAL.r_sbidParam(), new Guid(Request["r_sbid"].ToString().Trim()), OperType.Equal);
+            query.AddParam(SOLLAZO_Result_DAL.r_sbidParam(), new Guid(Request["r_sbid"].ToString().Trim()), OperType.Equals);
         }
         //课程班级科目id
         if (Request["r_ctid"] != null && Request["r_ctid"].ToString().Trim() != string.Empty)
         {
-            query.AddParam(SOLLAZO_Result_DAL.r_ctidParam(), new Guid(Request["r_ctid"].ToString().Trim()), OperType.Equal);
+            query.AddParam(SOLLAZO_Result_DAL.r_ctidParam(), new Guid(Request["r_ctid"].ToString().Trim()), OperType.Equals);
         }
         //成绩批次
         if (Request["r_index"] != null && Request["r_index"].ToString().Trim() != string.Empty)
         {
-            query.AddParam(SOLLAZO_Result_DAL.r_indexParam(), Convert.ToInt32(Request["r_index"].ToString().Trim()), OperType.Equal);
+            query.AddParam(SOLLAZO_Result_DAL.r_indexParam(), Convert.ToInt32(Request["r_index"].ToString().Trim()), OperType.Equals);
         }
         //成绩
         if (Request["r_score"] != null && Request["r_score"].ToString().Trim() != string.Empty)
         {
-            query.AddParam(SOLLAZO_Result_DAL.r_scoreParam(), Convert.ToDecimal(Request["r_score"].ToString().Trim()), OperType.Equal);
+            query.AddParam(SOLLAZO_Result_DAL.r_scoreParam(), Convert.ToDecimal(Request["r_score"].ToString().Trim()), OperType.Equals);
         }
         //更新时间
         if (Request["r_udate"] != null && Request["r_udate"].ToString().Trim() != string.Empty)
         {
-            query.AddParam(SOLLAZO_Result_DAL.r_udateParam(), DateTime.Parse(Request["r_udate"].ToString().Trim()), OperType.Equal);
+            query.AddParam(SOLLAZO_Result_DAL.r_udateParam(), DateTime.Parse(Request["r_udate"].ToString().Trim()), OperType.Equals);
         }
     }
 }

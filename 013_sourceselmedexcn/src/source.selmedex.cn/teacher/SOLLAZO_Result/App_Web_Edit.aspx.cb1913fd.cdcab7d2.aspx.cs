@@ -39,7 +39,7 @@ public partial class JW_teacher_SOLLAZO_Result_SOLLAZO_Result_Edit : System.Web.
                 MyQuery cstmq = new MyQuery(cstmfrom);
                 cstmq.AddColumn(SOLLAZO_Class_Subject_DAL.ct_id);
                 cstmq.AddColumn(SOLLAZO_Subject_DAL.s_name);
-                cstmq.AddParam(SOLLAZO_Class_Subject_DAL.ct_cidParam(), cid, OperType.Equal);//班级ID
+                cstmq.AddParam(SOLLAZO_Class_Subject_DAL.ct_cidParam(), cid, OperType.Equals);//班级ID
                 SOLLAZO_Result_BLL rbll = new SOLLAZO_Result_BLL();
                 StaticOper.FillDwList(rbll.Query(cstmq), ddlr_ctid, true);
                 MyQuery tsmq = new MyQuery(new MyFrom(SOLLAZO_TestItem_DAL.TableName));

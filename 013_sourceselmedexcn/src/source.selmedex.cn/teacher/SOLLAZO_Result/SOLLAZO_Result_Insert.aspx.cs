@@ -37,7 +37,7 @@ public partial class JW_teacher_SOLLAZO_Result_SOLLAZO_Result_Insert : System.We
             MyQuery mq = new MyQuery(mfrom);
             mq.AddColumn(SOLLAZO_Class_Subject_DAL.ct_id);
             mq.AddColumn(SOLLAZO_Subject_DAL.s_name);
-            mq.AddParam(SOLLAZO_Class_Subject_DAL.ct_cidParam(), cid, OperType.Equal);//班级ID
+            mq.AddParam(SOLLAZO_Class_Subject_DAL.ct_cidParam(), cid, OperType.Equals);//班级ID
             SOLLAZO_Result_BLL bll = new SOLLAZO_Result_BLL();
             JW_Common.StaticOper.FillDwList(bll.Query(mq), ddlr_ctid, true);
 

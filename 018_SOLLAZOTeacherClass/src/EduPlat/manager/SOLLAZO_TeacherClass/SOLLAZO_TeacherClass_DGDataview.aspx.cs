@@ -11,7 +11,6 @@ using JW_Model;
 using JW_DBUtility;
 using JW_DAL;
 using Jayrock.Json;
-using Jayrock;
 
 public partial class JW_manager_SOLLAZO_TeacherClass_SOLLAZO_TeacherClass_DGDataview : System.Web.UI.Page
 {
@@ -78,27 +77,27 @@ public partial class JW_manager_SOLLAZO_TeacherClass_SOLLAZO_TeacherClass_DGData
     {
         if (Request["tc_id"]!=null && Request["tc_id"].ToString().Trim() != string.Empty)
         {
-			query.AddParam(SOLLAZO_TeacherClass_DAL.tc_idParam(), new Guid(Request["tc_id"].ToString().Trim()), OperType.Equal);
+			query.AddParam(SOLLAZO_TeacherClass_DAL.tc_idParam(), new Guid(Request["tc_id"].ToString().Trim()), OperType.Equals);
         }
         if (Request["tc_sort"]!=null && Request["tc_sort"].ToString().Trim() != string.Empty)
         {
-			query.AddParam(SOLLAZO_TeacherClass_DAL.tc_sortParam(), Convert.ToInt32(Request["tc_sort"].ToString().Trim()), OperType.Equal);
+			query.AddParam(SOLLAZO_TeacherClass_DAL.tc_sortParam(), Convert.ToInt32(Request["tc_sort"].ToString().Trim()), OperType.Equals);
         }
         if (Request["tc_index"]!=null && Request["tc_index"].ToString().Trim() != string.Empty)
         {
-			query.AddParam(SOLLAZO_TeacherClass_DAL.tc_indexParam(), Convert.ToInt32(Request["tc_index"].ToString().Trim()), OperType.Equal);
+			query.AddParam(SOLLAZO_TeacherClass_DAL.tc_indexParam(), Convert.ToInt32(Request["tc_index"].ToString().Trim()), OperType.Equals);
         }
         if (Request["tc_cid"]!=null && Request["tc_cid"].ToString().Trim() != string.Empty)
         {
-			query.AddParam(SOLLAZO_TeacherClass_DAL.tc_cidParam(), new Guid(Request["tc_cid"].ToString().Trim()), OperType.Equal);
+			query.AddParam(SOLLAZO_TeacherClass_DAL.tc_cidParam(), new Guid(Request["tc_cid"].ToString().Trim()), OperType.Equals);
         }
         if (Request["tc_tbid"]!=null && Request["tc_tbid"].ToString().Trim() != string.Empty)
         {
-			query.AddParam(SOLLAZO_TeacherClass_DAL.tc_tbidParam(), new Guid(Request["tc_tbid"].ToString().Trim()), OperType.Equal);
+			query.AddParam(SOLLAZO_TeacherClass_DAL.tc_tbidParam(), new Guid(Request["tc_tbid"].ToString().Trim()), OperType.Equals);
         }
         if (Request["tc_cdate"]!=null && Request["tc_cdate"].ToString().Trim() != string.Empty)
         {
-			query.AddParam(SOLLAZO_TeacherClass_DAL.tc_cdateParam(), DateTime.Parse(Request["tc_cdate"].ToString().Trim()), OperType.Equal);
+			query.AddParam(SOLLAZO_TeacherClass_DAL.tc_cdateParam(), DateTime.Parse(Request["tc_cdate"].ToString().Trim()), OperType.Equals);
         }
 	}
 }

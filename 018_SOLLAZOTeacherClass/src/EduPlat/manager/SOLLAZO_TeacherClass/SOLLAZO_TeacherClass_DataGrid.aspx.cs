@@ -10,7 +10,6 @@ using JW_Model;
 using JW_DBUtility;
 using JW_DAL;
 using Jayrock.Json;
-using Jayrock;
 
 public partial class JW_manager_SOLLAZO_TeacherClass_SOLLAZO_TeacherClass_DataGrid : System.Web.UI.Page
 {

@@ -9,7 +9,6 @@ using JW_BLL;
 using JW_Model;
 using JW_DBUtility;
 using JW_DAL;
-using Jayrock;
 using Jayrock.Json;
 
 public partial class JW_manager_SOLLAZO_TeacherClass_SOLLAZO_TeacherClass_Delete : System.Web.UI.Page

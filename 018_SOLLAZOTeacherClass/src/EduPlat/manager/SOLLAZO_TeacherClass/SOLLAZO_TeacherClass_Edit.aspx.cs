@@ -10,7 +10,6 @@ using JW_DBUtility;
 using JW_Model;
 using JW_DAL;
 using Jayrock.Json;
-using Jayrock;
 using JW_Common;
 
 public partial class JW_manager_SOLLAZO_TeacherClass_SOLLAZO_TeacherClass_Edit : System.Web.UI.Page

@@ -8,7 +8,6 @@ using System.Web.UI.HtmlControls;
 using JW_BLL;
 using JW_Model;
 using Jayrock.Json;
-using Jayrock;
 using JW_Common;
 using System.Text;
 using System.Collections.Generic;

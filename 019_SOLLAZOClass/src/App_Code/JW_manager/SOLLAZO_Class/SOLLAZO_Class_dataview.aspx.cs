@@ -74,19 +74,19 @@ public partial class JW_manager_SOLLAZO_Class_SOLLAZO_Class_dataview : System.We
     public void BuildQuery(JW_DBUtility.MyQuery query) {
 		if (Request["c_id"] != null && Request["c_id"].ToString().Trim() != string.Empty)
 		{
-			query.AddParam(SOLLAZO_Class_DAL.c_idParam(), new Guid( Request["c_id"].ToString().Trim() ), JW_DBUtility.OperType.Like);
+			query.AddParam(SOLLAZO_Class_DAL.c_idParam(), new Guid( Request["c_id"].ToString().Trim() ), JW_DBUtility.OperType.Contains);
 		}
 		if (Request["c_tid"] != null && Request["c_tid"].ToString().Trim() != string.Empty)
 		{
-			query.AddParam(SOLLAZO_Class_DAL.c_tidParam(), new Guid( Request["c_tid"].ToString().Trim() ), JW_DBUtility.OperType.Like);
+			query.AddParam(SOLLAZO_Class_DAL.c_tidParam(), new Guid( Request["c_tid"].ToString().Trim() ), JW_DBUtility.OperType.Contains);
 		}
          if (Request["c_grade"] != null && Request["c_grade"].ToString().Trim() != string.Empty)
  {
-          query.AddParam(SOLLAZO_Class_DAL.c_gradeParam(), new Guid( Request["c_grade"].ToString().Trim() ), JW_DBUtility.OperType.Like);
+          query.AddParam(SOLLAZO_Class_DAL.c_gradeParam(), new Guid( Request["c_grade"].ToString().Trim() ), JW_DBUtility.OperType.Contains);
  }
 		if (Request["c_index"] != null && Request["c_index"].ToString().Trim() != string.Empty)
 		{
-			query.AddParam(SOLLAZO_Class_DAL.c_indexParam(), Convert.ToInt32( Request["c_index"].ToString().Trim()),OperType.Like);
+			query.AddParam(SOLLAZO_Class_DAL.c_indexParam(), Convert.ToInt32( Request["c_index"].ToString().Trim()),OperType.Contains);
 		}
 		if (Request["c_name"] != null && Request["c_name"].ToString().Trim() != string.Empty)
 		{
@@ -94,11 +94,11 @@ public partial class JW_manager_SOLLAZO_Class_SOLLAZO_Class_dataview : System.We
 		}
 		if (Request["c_sort"] != null && Request["c_sort"].ToString().Trim() != string.Empty)
 		{
-			query.AddParam(SOLLAZO_Class_DAL.c_sortParam(), Convert.ToInt32( Request["c_sort"].ToString().Trim()),OperType.Like);
+			query.AddParam(SOLLAZO_Class_DAL.c_sortParam(), Convert.ToInt32( Request["c_sort"].ToString().Trim()),OperType.Contains);
 		}
 		if (Request["c_cdate"] != null && Request["c_cdate"].ToString().Trim() != string.Empty)
 		{
-			query.AddParam(SOLLAZO_Class_DAL.c_cdateParam(), DateTime.Parse( Request["c_cdate"].ToString().Trim()),OperType.Like);
+			query.AddParam(SOLLAZO_Class_DAL.c_cdateParam(), DateTime.Parse( Request["c_cdate"].ToString().Trim()),OperType.Contains);
 		}
     }
 }

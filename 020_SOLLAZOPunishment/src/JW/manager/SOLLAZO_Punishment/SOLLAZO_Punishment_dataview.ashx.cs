@@ -45,7 +45,7 @@ public partial class JW_manager_SOLLAZO_Punishment_SOLLAZO_Punishment_dataview :
 
             if (Request["id"] != null)
             {
-                query.AddParam(SOLLAZO_Punishment_DAL.p_cidParam(), new Guid(Request["id"].ToString().Trim()), OperType.Equal);
+                query.AddParam(SOLLAZO_Punishment_DAL.p_cidParam(), new Guid(Request["id"].ToString().Trim()), OperType.Equals);
             }
             /*支持多个参数*/
             #endregion
@@ -82,40 +82,40 @@ public partial class JW_manager_SOLLAZO_Punishment_SOLLAZO_Punishment_dataview :
     {
         if (Request["sb_name"] != null && Request["sb_name"].ToString().Trim() != string.Empty)
         {
-            query.AddParam(SOLLAZO_StudentBasic_DAL.sb_nameParam(), Request["sb_name"].ToString().Trim(), OperType.Like);
+            query.AddParam(SOLLAZO_StudentBasic_DAL.sb_nameParam(), Request["sb_name"].ToString().Trim(), OperType.Contains);
         }
 
         if (Request["sb_number"] != null && Request["sb_number"].ToString().Trim() != string.Empty)
         {
-            query.AddParam(SOLLAZO_StudentBasic_DAL.sb_numberParam(), Request["sb_number"].ToString().Trim(), OperType.Like);
+            query.AddParam(SOLLAZO_StudentBasic_DAL.sb_numberParam(), Request["sb_number"].ToString().Trim(), OperType.Contains);
         }
         if (Request["p_sbid"] != null && Request["p_sbid"].ToString().Trim() != string.Empty)
         {
-            query.AddParam(SOLLAZO_Punishment_DAL.p_sbidParam(), new Guid(Request["p_sbid"].ToString().Trim()), OperType.Equal);
+            query.AddParam(SOLLAZO_Punishment_DAL.p_sbidParam(), new Guid(Request["p_sbid"].ToString().Trim()), OperType.Equals);
         }
         if (Request["p_id"] != null && Request["p_id"].ToString().Trim() != string.Empty)
         {
-            query.AddParam(SOLLAZO_Punishment_DAL.p_idParam(), new Guid(Request["p_id"].ToString().Trim()), OperType.Equal);
+            query.AddParam(SOLLAZO_Punishment_DAL.p_idParam(), new Guid(Request["p_id"].ToString().Trim()), OperType.Equals);
         }
         if (Request["p_index"] != null && Request["p_index"].ToString().Trim() != string.Empty)
         {
-            query.AddParam(SOLLAZO_Punishment_DAL.p_indexParam(), Convert.ToInt32(Request["p_index"].ToString().Trim()), OperType.Equal);
+            query.AddParam(SOLLAZO_Punishment_DAL.p_indexParam(), Convert.ToInt32(Request["p_index"].ToString().Trim()), OperType.Equals);
         }
         if (Request["p_sort"] != null && Request["p_sort"].ToString().Trim() != string.Empty)
         {
-            query.AddParam(SOLLAZO_Punishment_DAL.p_sortParam(), Convert.ToInt32(Request["p_sort"].ToString().Trim()), OperType.Equal);
+            query.AddParam(SOLLAZO_Punishment_DAL.p_sortParam(), Convert.ToInt32(Request["p_sort"].ToString().Trim()), OperType.Equals);
         }
         if (Request["p_title"] != null && Request["p_title"].ToString().Trim() != string.Empty)
         {
-            query.AddParam(SOLLAZO_Punishment_DAL.p_titleParam(), Request["p_title"].ToString().Trim(), OperType.Equal);
+            query.AddParam(SOLLAZO_Punishment_DAL.p_titleParam(), Request["p_title"].ToString().Trim(), OperType.Equals);
         }
         if (Request["p_content"] != null && Request["p_content"].ToString().Trim() != string.Empty)
         {
-            query.AddParam(SOLLAZO_Punishment_DAL.p_contentParam(), Request["p_content"].ToString().Trim(), OperType.Equal);
+            query.AddParam(SOLLAZO_Punishment_DAL.p_contentParam(), Request["p_content"].ToString().Trim(), OperType.Equals);
         }
         if (Request["p_cdate"] != null && Request["p_cdate"].ToString().Trim() != string.Empty)
         {
-            query.AddParam(SOLLAZO_Punishment_DAL.p_cdateParam(), DateTime.Parse(Request["p_cdate"].ToString().Trim()), OperType.Equal);
+            query.AddParam(SOLLAZO_Punishment_DAL.p_cdateParam(), DateTime.Parse(Request["p_cdate"].ToString().Trim()), OperType.Equals);
         }
     }
 

@@ -183,23 +183,23 @@ public class JW_manager_SOLLAZO_Grade_SOLLAZO_Grade_dataview : Page, IRequiresSe
     {
         if (Request["g_id"] != null && Request["g_id"].ToString().Trim() != string.Empty)
         {
-            query.AddParam(SOLLAZO_Grade_DAL.g_idParam(), new Guid(Request["g_id"].ToString().Trim()), OperType.Equal);
+            query.AddParam(SOLLAZO_Grade_DAL.g_idParam(), new Guid(Request["g_id"].ToString().Trim()), OperType.Equals);
         }
         if (Request["g_index"] != null && Request["g_index"].ToString().Trim() != string.Empty)
         {
-            query.AddParam(SOLLAZO_Grade_DAL.g_indexParam(), Convert.ToInt32(Request["g_index"].ToString().Trim()), OperType.Equal);
+            query.AddParam(SOLLAZO_Grade_DAL.g_indexParam(), Convert.ToInt32(Request["g_index"].ToString().Trim()), OperType.Equals);
         }
         if (Request["g_name"] != null && Request["g_name"].ToString().Trim() != string.Empty)
         {
-            query.AddParam(SOLLAZO_Grade_DAL.g_nameParam(), Request["g_name"].ToString().Trim(), OperType.Equal);
+            query.AddParam(SOLLAZO_Grade_DAL.g_nameParam(), Request["g_name"].ToString().Trim(), OperType.Equals);
         }
         if (Request["g_sort"] != null && Request["g_sort"].ToString().Trim() != string.Empty)
         {
-            query.AddParam(SOLLAZO_Grade_DAL.g_sortParam(), Convert.ToInt32(Request["g_sort"].ToString().Trim()), OperType.Equal);
+            query.AddParam(SOLLAZO_Grade_DAL.g_sortParam(), Convert.ToInt32(Request["g_sort"].ToString().Trim()), OperType.Equals);
         }
         if (Request["g_cdate"] != null && Request["g_cdate"].ToString().Trim() != string.Empty)
         {
-            query.AddParam(SOLLAZO_Grade_DAL.g_cdateParam(), DateTime.Parse(Request["g_cdate"].ToString().Trim()), OperType.Equal);
+            query.AddParam(SOLLAZO_Grade_DAL.g_cdateParam(), DateTime.Parse(Request["g_cdate"].ToString().Trim()), OperType.Equals);
         }
     }
 }

@@ -6,7 +6,6 @@ using System.Web.UI.WebControls;
 using System.Web.UI.HtmlControls;
  
 //---自定义 加载
-using Jayrock.Json.Conversion;
 using Jayrock.Json;
  
 using JW_DBUtility;
@@ -82,7 +81,7 @@ public partial class JW_manager_SOLLAZO_AttendanceType_SOLLAZO_AttendanceType_da
             }
         if(Request["at_name"] != null && Request["at_name"].ToString().Trim() != string.Empty )
             {
-                query.AddParam(SOLLAZO_AttendanceType_DAL.at_nameParam(), Request["at_name"].ToString().Trim(),OperType.Like);
+                query.AddParam(SOLLAZO_AttendanceType_DAL.at_nameParam(), Request["at_name"].ToString().Trim(),OperType.Contains);
             }
         if(Request["at_cdate"] != null && Request["at_cdate"].ToString().Trim() != string.Empty )
             {

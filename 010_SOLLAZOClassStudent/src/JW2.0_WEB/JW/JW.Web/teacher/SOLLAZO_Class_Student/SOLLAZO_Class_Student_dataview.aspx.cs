@@ -130,11 +130,11 @@ public partial class JW_teacher_SOLLAZO_Class_Student_SOLLAZO_Class_Student_data
         }
                 if (Request["sb_number"] != null && Request["sb_number"].ToString().Trim() != String.Empty)
         {
-            query.AddParam(SOLLAZO_StudentBasic_DAL.sb_numberParam(), Request["sb_number"].ToString().Trim(), OperType.like);
+            query.AddParam(SOLLAZO_StudentBasic_DAL.sb_numberParam(), Request["sb_number"].ToString().Trim(), OperType.Contains);
         }
         if (Request["sb_name"] != null && Request["sb_name"].ToString().Trim() != String.Empty)
         {
-            query.AddParam(SOLLAZO_StudentBasic_DAL.sb_nameParam(), Request["sb_name"].ToString().Trim(), OperType.like);
+            query.AddParam(SOLLAZO_StudentBasic_DAL.sb_nameParam(), Request["sb_name"].ToString().Trim(), OperType.Contains);
         }
         if (Request["sb_sex"] != null && Request["sb_sex"].ToString().Trim() != String.Empty)
         {

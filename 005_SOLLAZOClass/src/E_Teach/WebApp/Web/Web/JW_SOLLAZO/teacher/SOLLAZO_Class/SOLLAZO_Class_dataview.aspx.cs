@@ -40,7 +40,7 @@ public partial class JW_teacher_SOLLAZO_Class_SOLLAZO_Class_dataview : System.We
             query.AddOrder(SOLLAZO_Term_DAL.t_index);
             query.AddOrder(SOLLAZO_Class_DAL.c_index);
             BuildQuery(query);
-            query.AddParam(SOLLAZO_TeacherClass_DAL.tc_tbidParam(), new Guid(SOLLAZO_TeacherBasic_BLL.getUser(SOLLAZO_TeacherBasic_BLL.Teacher)), OperType.Equal);
+            query.AddParam(SOLLAZO_TeacherClass_DAL.tc_tbidParam(), new Guid(SOLLAZO_TeacherBasic_BLL.getUser(SOLLAZO_TeacherBasic_BLL.Teacher)), OperType.Equals);
             DataTable dt = xxp.PageingQuery(index, size, query, ref Counts);
             json.Accumulate("total", Counts);
             JsonArray cs = new JsonArray();
@@ -64,18 +64,18 @@ public partial class JW_teacher_SOLLAZO_Class_SOLLAZO_Class_dataview : System.We
     public void BuildQuery(MyQuery query)
     {
         if (Request["c_id"] != null && Request["c_id"].ToString().Trim() != string.Empty)
-            query.AddParam(SOLLAZO_Class_DAL.c_idParam(), new Guid(Request["c_id"].ToString().Trim()), OperType.Equal);
+            query.AddParam(SOLLAZO_Class_DAL.c_idParam(), new Guid(Request["c_id"].ToString().Trim()), OperType.Equals);
         if (Request["c_tid"] != null && Request["c_tid"].ToString().Trim() != string.Empty)
-            query.AddParam(SOLLAZO_Class_DAL.c_tidParam(), new Guid(Request["c_tid"].ToString().Trim()), OperType.Equal);
+            query.AddParam(SOLLAZO_Class_DAL.c_tidParam(), new Guid(Request["c_tid"].ToString().Trim()), OperType.Equals);
         if (Request["c_grade"] != null && Request["c_grade"].ToString().Trim() != string.Empty)
-            query.AddParam(SOLLAZO_Class_DAL.c_gradeParam(), new Guid(Request["c_grade"].ToString().Trim()), OperType.Equal);
+            query.AddParam(SOLLAZO_Class_DAL.c_gradeParam(), new Guid(Request["c_grade"].ToString().Trim()), OperType.Equals);
         if (Request["c_index"] != null && Request["c_index"].ToString().Trim() != string.Empty)
-            query.AddParam(SOLLAZO_Class_DAL.c_indexParam(), Convert.ToInt32(Request["c_index"].ToString().Trim()), OperType.Equal);
+            query.AddParam(SOLLAZO_Class_DAL.c_indexParam(), Convert.ToInt32(Request["c_index"].ToString().Trim()), OperType.Equals);
         if (Request["c_name"] != null && Request["c_name"].ToString().Trim() != string.Empty)
-            query.AddParam(SOLLAZO_Class_DAL.c_nameParam(), Request["c_name"].ToString().Trim(), OperType.Equal);
+            query.AddParam(SOLLAZO_Class_DAL.c_nameParam(), Request["c_name"].ToString().Trim(), OperType.Equals);
         if (Request["c_sort"] != null && Request["c_sort"].ToString().Trim() != string.Empty)
-            query.AddParam(SOLLAZO_Class_DAL.c_sortParam(), Convert.ToInt32(Request["c_sort"].ToString().Trim()), OperType.Equal);
+            query.AddParam(SOLLAZO_Class_DAL.c_sortParam(), Convert.ToInt32(Request["c_sort"].ToString().Trim()), OperType.Equals);
         if (Request["c_cdate"] != null && Request["c_cdate"].ToString().Trim() != string.Empty)
-            query.AddParam(SOLLAZO_Class_DAL.c_cdateParam(), DateTime.Parse(Request["c_cdate"].ToString().Trim()), OperType.Equal);
+            query.AddParam(SOLLAZO_Class_DAL.c_cdateParam(), DateTime.Parse(Request["c_cdate"].ToString().Trim()), OperType.Equals);
     }
 }
