@@ -17,5 +17,11 @@ namespace JW_Common
             string value = EncryptString.Decrypt(cookie.Value, EncryptString.defaultKey);
             return value == "" ? null : value;
         }
+        public static void SetEncryptedCookieValue(string name, string value)
+        {
+            HttpCookie cookie = new HttpCookie(name, EncryptString.Encrypt(value, EncryptString.defaultKey));
+            cookie.Path = "/";
+            HttpContext.Current.Response.Cookies.Add(cookie);
+        }
     }
 }
