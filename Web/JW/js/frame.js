@@ -60,8 +60,10 @@ function reload(arg) {
     if (arg == 'last' && type == 'datagrid') {
         var o = dg.datagrid('options');
         o.pageNumber = Math.max(1, Math.ceil((dg.datagrid('getData').total + 1) / o.pageSize));
+        dg.datagrid('getPager').pagination('refresh', { pageNumber: o.pageNumber });
     } else if (arg == '-1' && type == 'datagrid') {
         dg.datagrid('options').pageNumber = 1;
+        dg.datagrid('getPager').pagination('refresh', { pageNumber: 1 });
     }
     dg[type]('reload');
 }

@@ -37,7 +37,7 @@ public partial class JW_manager_SOLLAZO_AttendanceType_SOLLAZO_AttendanceType_da
             query.AddOrder(SOLLAZO_AttendanceType_DAL.at_id);
 
             BuildQuery(query);//过滤条件
-            DataTable dt = BLL.PageingQuery(pageIndex, pageSize, query, ref total);
+            DataTable dt = BLL.PageingQuery(pageIndex, pageSize, query, out total);
 
             json.Accumulate("total", total); //返回数量
             JsonArray table = new JsonArray();

@@ -44,7 +44,7 @@ public partial class JW_manager_SOLLAZO_Award_SOLLAZO_Award_dataview : System.We
             {
                 query.AddParam(SOLLAZO_Award_DAL.a_cidParam(), new Guid(Request["id"].ToString().Trim()), OperType.Equals);
             }
-            DataTable table = bll.PageingQuery(page, pageSize, query, ref TotalCount);
+            DataTable table = bll.PageingQuery(page, pageSize, query, out TotalCount);
             JsonData.Accumulate("total", TotalCount);
             JsonArray rows = new JsonArray();
 

@@ -45,7 +45,7 @@ public partial class JW_manager_SOLLAZO_Class_SOLLAZO_Class_dataview : System.We
             query.AddOrder(SOLLAZO_Grade_DAL.g_index);
             query.AddOrder(SOLLAZO_Class_DAL.c_sort);
             BuildQuery(query);
-            DataTable dt = bll.PageingQuery(pageIndex, pageLength, query , ref  totalCount);
+            DataTable dt = bll.PageingQuery(pageIndex, pageLength, query , out  totalCount);
             dataJson.Accumulate("total", totalCount);
             JsonArray dataArray=new JsonArray();
             for (int i = dt.Rows.Count - 1; i >= 0; i--) {
@@ -74,31 +74,31 @@ public partial class JW_manager_SOLLAZO_Class_SOLLAZO_Class_dataview : System.We
     public void BuildQuery(JW_DBUtility.MyQuery query) {
 		if (Request["c_id"] != null && Request["c_id"].ToString().Trim() != string.Empty)
 		{
-			query.AddParam(SOLLAZO_Class_DAL.c_idParam(), new Guid( Request["c_id"].ToString().Trim() ), JW_DBUtility.OperType.Contains);
+			query.AddParam(SOLLAZO_Class_DAL.c_idParam(), new Guid( Request["c_id"].ToString().Trim() ), JW_DBUtility.OperType.Equals);
 		}
 		if (Request["c_tid"] != null && Request["c_tid"].ToString().Trim() != string.Empty)
 		{
-			query.AddParam(SOLLAZO_Class_DAL.c_tidParam(), new Guid( Request["c_tid"].ToString().Trim() ), JW_DBUtility.OperType.Contains);
+			query.AddParam(SOLLAZO_Class_DAL.c_tidParam(), new Guid( Request["c_tid"].ToString().Trim() ), JW_DBUtility.OperType.Equals);
 		}
          if (Request["c_grade"] != null && Request["c_grade"].ToString().Trim() != string.Empty)
  {
-          query.AddParam(SOLLAZO_Class_DAL.c_gradeParam(), new Guid( Request["c_grade"].ToString().Trim() ), JW_DBUtility.OperType.Contains);
+          query.AddParam(SOLLAZO_Class_DAL.c_gradeParam(), new Guid( Request["c_grade"].ToString().Trim() ), JW_DBUtility.OperType.Equals);
  }
 		if (Request["c_index"] != null && Request["c_index"].ToString().Trim() != string.Empty)
 		{
-			query.AddParam(SOLLAZO_Class_DAL.c_indexParam(), Convert.ToInt32( Request["c_index"].ToString().Trim()),OperType.Contains);
+			query.AddParam(SOLLAZO_Class_DAL.c_indexParam(), Convert.ToInt32( Request["c_index"].ToString().Trim()),OperType.Equals);
 		}
 		if (Request["c_name"] != null && Request["c_name"].ToString().Trim() != string.Empty)
 		{
-			query.AddParam(SOLLAZO_Class_DAL.c_nameParam(),Request["c_name"].ToString().Trim(),OperType .Like);
+			query.AddParam(SOLLAZO_Class_DAL.c_nameParam(),Request["c_name"].ToString().Trim(),OperType .Contains);
 		}
 		if (Request["c_sort"] != null && Request["c_sort"].ToString().Trim() != string.Empty)
 		{
-			query.AddParam(SOLLAZO_Class_DAL.c_sortParam(), Convert.ToInt32( Request["c_sort"].ToString().Trim()),OperType.Contains);
+			query.AddParam(SOLLAZO_Class_DAL.c_sortParam(), Convert.ToInt32( Request["c_sort"].ToString().Trim()),OperType.Equals);
 		}
 		if (Request["c_cdate"] != null && Request["c_cdate"].ToString().Trim() != string.Empty)
 		{
-			query.AddParam(SOLLAZO_Class_DAL.c_cdateParam(), DateTime.Parse( Request["c_cdate"].ToString().Trim()),OperType.Contains);
+			query.AddParam(SOLLAZO_Class_DAL.c_cdateParam(), DateTime.Parse( Request["c_cdate"].ToString().Trim()),OperType.Equals);
 		}
     }
 }

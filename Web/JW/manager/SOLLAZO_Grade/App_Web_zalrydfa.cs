@@ -159,7 +159,7 @@ public class JW_manager_SOLLAZO_Grade_SOLLAZO_Grade_dataview : Page, IRequiresSe
             query.AddOrder(SOLLAZO_Grade_DAL.g_index);
             query.AddOrder(SOLLAZO_Grade_DAL.g_id);
             BuildQuery(query);
-            DataTable table = new SOLLAZO_Grade_BLL().PageingQuery(page, rows, query, ref total);
+            DataTable table = new SOLLAZO_Grade_BLL().PageingQuery(page, rows, query, out total);
             result.Accumulate("total", total);
             JsonArray items = new JsonArray();
             for (int i = table.Rows.Count - 1; i >= 0; i--)

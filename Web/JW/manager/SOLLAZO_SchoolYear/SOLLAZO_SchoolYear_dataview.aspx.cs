@@ -37,7 +37,7 @@ public partial class JW_manager_SOLLAZO_SchoolYear_SOLLAZO_SchoolYear_dataview :
                           query.AddOrder(SOLLAZO_SchoolYear_DAL.sy_id);
 
              BuildQuery(query);
-             DataTable pageTable = bll.PageingQuery(curr, limit, query, ref totalCount);
+             DataTable pageTable = bll.PageingQuery(curr, limit, query, out totalCount);
 
              jo.Accumulate("total", totalCount);
 

@@ -44,7 +44,7 @@ public partial class JW_manager_SOLLAZO_Subject_SOLLAZO_Subject_dataview : Syste
             query.AddOrder(SOLLAZO_Subject_DAL.s_index);
             query.AddOrder(SOLLAZO_Subject_DAL.s_id);
             BuildQuery(query);
-            DataTable dt = bll.PageingQuery(pageIndex, pageSize, query, ref totalCount);
+            DataTable dt = bll.PageingQuery(pageIndex, pageSize, query, out totalCount);
             //total为总记录数,rows为查询数据集
             json.Accumulate("total", totalCount);
             JsonArray ja = new JsonArray();

@@ -5,6 +5,7 @@ using System.Web.UI;
 using System.Web.UI.WebControls;
 using JW_Common;
 using JW_BLL;
+using JW_DAL;
 using JW_Model;
 
 public partial class JW_manager_SOLLAZO_TeacherBasic_SOLLAZO_TeacherBasic_Insert : System.Web.UI.Page

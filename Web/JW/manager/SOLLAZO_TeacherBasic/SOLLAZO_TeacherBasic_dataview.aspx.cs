@@ -53,7 +53,7 @@ public partial class JW_manager_SOLLAZO_TeacherBasic_SOLLAZO_TeacherBasic_datavi
             query.AddParam(SOLLAZO_TeacherBasic_DAL.tb_isAdminParam(), false, OperType.Equals);
 
 
-            DataTable dt = bll.PageingQuery(pageNumber, pageSize, query, ref recordCount);
+            DataTable dt = bll.PageingQuery(pageNumber, pageSize, query, out recordCount);
             j.Accumulate("total", recordCount);
             JsonArray arr = new JsonArray();
             for (int i = dt.Rows.Count -1; i >= 0; i--)

@@ -45,7 +45,7 @@ public partial class JW_manager_SOLLAZO_TeacherClass_SOLLAZO_TeacherClass_DGData
             
             this.BuildQuery(query);
 
-            DataTable dt = bll.PageingQuery(pageIndex, pageSize, query, ref totalCount);
+            DataTable dt = bll.PageingQuery(pageIndex, pageSize, query, out totalCount);
 
             jo.Accumulate("total", totalCount);
             JsonArray list = new JsonArray();

@@ -27,7 +27,7 @@ public partial class JW_manager_SOLLAZO_Term_SOLLAZO_Term_Delete : Page
 				if (bllclass.isExistClass(uu_id))
 				{
 				 js.Accumulate("state", -1);
-				 js.Accumulate("data", "该学年存在学期无法删除！");
+				 js.Accumulate("data", "该学期存在班级无法删除！");
 					Response.Write(js);
 					Response.End();
 				}

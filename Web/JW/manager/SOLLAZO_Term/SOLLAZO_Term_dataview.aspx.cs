@@ -40,7 +40,7 @@ public partial class JW_manager_SOLLAZO_Term_SOLLAZO_Term_dataview : Page
 			query.AddOrder(SOLLAZO_Term_DAL.t_id);
 
 			BuildQuery(query);
-			DataTable dt = SOLLAZO_Term_BLL.PageingQuery(page, pageSize, query, ref totalcount);
+			DataTable dt = SOLLAZO_Term_BLL.PageingQuery(page, pageSize, query, out totalcount);
 
 			jsonCol.Accumulate("total", totalcount);
 			JsonArray ja = new JsonArray();

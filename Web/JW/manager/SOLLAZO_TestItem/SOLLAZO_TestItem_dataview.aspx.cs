@@ -36,7 +36,7 @@ public partial class JW_manager_SOLLAZO_TestItem_SOLLAZO_TestItem_dataview : Sys
             query.AddOrder(SOLLAZO_TestItem_DAL.ti_index);
             query.AddOrder(SOLLAZO_TestItem_DAL.ti_id);
             BuildQuery(query);
-            DataTable dt = (new SOLLAZO_TestItem_BLL()).PageingQuery(page, rows,query,ref count);
+            DataTable dt = (new SOLLAZO_TestItem_BLL()).PageingQuery(page, rows,query,out count);
             obj.Accumulate("total", count);
             JsonArray array = new JsonArray();
             for (int i = dt.Rows.Count - 1; i >=0; i--)

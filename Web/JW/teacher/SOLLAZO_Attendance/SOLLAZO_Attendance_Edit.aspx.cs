@@ -40,9 +40,9 @@ public partial class JW_teacher_SOLLAZO_Attendance_SOLLAZO_Attendance_Edit : Sys
     /// </summary>
     protected void btnSubmit_Click(object sender, EventArgs e)
     {
-        if (txta_note.Text.Length > 500)
+        if (this.txta_note.Text.Length > 500)
         {
-            MessageBox.Show(Page, "备注最多只能填写500个字符！当前" + txta_note.Text.Length + "字符");
+            MessageBox.Show(Page, "备注最多只能填写500个字符！当前" + this.txta_note.Text.Length + "字符");
             return;
         }
         string ddla_atid = this.ddla_atid.Text;

@@ -75,9 +75,9 @@ public partial class JW_teacher_SOLLAZO_Attendance_SOLLAZO_Attendance_Insert : S
     }
     private int Save()
     {
-        if (txta_note.Text.Length > 500)
+        if (this.txta_note.Text.Length > 500)
         {
-            MessageBox.Show(Page, "备注最多只能填写500个字符！当前" + txta_note.Text.Length + "字符");
+            MessageBox.Show(Page, "备注最多只能填写500个字符！当前" + this.txta_note.Text.Length + "字符");
             return 3;
         }
         #region  获取参数

@@ -41,7 +41,7 @@ public partial class JW_teacher_SOLLAZO_Class_SOLLAZO_Class_dataview : System.We
             query.AddOrder(SOLLAZO_Class_DAL.c_index);
             BuildQuery(query);
             query.AddParam(SOLLAZO_TeacherClass_DAL.tc_tbidParam(), new Guid(SOLLAZO_TeacherBasic_BLL.getUser(SOLLAZO_TeacherBasic_BLL.Teacher)), OperType.Equals);
-            DataTable dt = xxp.PageingQuery(index, size, query, ref Counts);
+            DataTable dt = xxp.PageingQuery(index, size, query, out Counts);
             json.Accumulate("total", Counts);
             JsonArray cs = new JsonArray();
             for(int i=dt.Rows.Count-1;i>=0;i--)

@@ -68,7 +68,7 @@ public class JW_teacher_SOLLAZO_Class_Subject_SOLLAZO_Class_Subject_dataview
                     query.AddParam(SOLLAZO_Class_Subject_DAL.ct_cidParam(), new Guid(Request["id"].ToString().Trim()), JW_DBUtility.OperType.Equals);
             }
             SOLLAZO_Class_Subject_BLL bll = new SOLLAZO_Class_Subject_BLL();
-            DataTable dataTable = bll.PageingQuery(page, rows, query, ref out_totalCount);
+            DataTable dataTable = bll.PageingQuery(page, rows, query, out out_totalCount);
             result.Accumulate("total", out_totalCount);
             JsonArray rs = new JsonArray();
             //取后台数据放入到 JsonAray中

@@ -55,7 +55,7 @@ public partial class JW_teacher_SOLLAZO_Comment_SOLLAZO_Comment_dataview : Syste
             
 
             int count = 0;
-            DataTable table = BLL.PageingQuery(page, rows, query, ref count);
+            DataTable table = BLL.PageingQuery(page, rows, query, out count);
 
             //记入总计
             Jayrock.Json.JsonObject TotalObj = new Jayrock.Json.JsonObject();

@@ -32,6 +32,7 @@ public partial class JW_teacher_SOLLAZO_StudentBasic_SOLLAZO_StudentBasic_Edit :
                 this.txtsb_bdate.Text = _SOLLAZO_StudentBasicModel.sb_bdate == DateTime.MinValue ? string.Empty : _SOLLAZO_StudentBasicModel.sb_bdate.ToString("yyyy-MM-dd");
                 this.txtsb_rxdate.Text = _SOLLAZO_StudentBasicModel.sb_rxdate == DateTime.MinValue ? string.Empty : _SOLLAZO_StudentBasicModel.sb_rxdate.ToString("yyyy-MM-dd");
                 this.txtsb_native.Text = _SOLLAZO_StudentBasicModel.sb_native == null ? string.Empty : _SOLLAZO_StudentBasicModel.sb_native.ToString();
+                this.txtNote.Text = _SOLLAZO_StudentBasicModel.sb_note == null ? string.Empty : _SOLLAZO_StudentBasicModel.sb_note.ToString();
             }
             else
             {

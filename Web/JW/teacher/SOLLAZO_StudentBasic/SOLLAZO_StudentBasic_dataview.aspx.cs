@@ -49,7 +49,7 @@ public partial class JW_teacher_SOLLAZO_StudentBasic_SOLLAZO_StudentBasic_datavi
             query.AddOrder(SOLLAZO_StudentBasic_DAL.sb_id);
 
             BuildQuery(query);
-            DataTable dt = (new SOLLAZO_StudentBasic_BLL()).PageingQuery(page, rows, query, ref total);
+            DataTable dt = (new SOLLAZO_StudentBasic_BLL()).PageingQuery(page, rows, query, out total);
             container.Accumulate("total", total);
             JsonArray array = new JsonArray();
             for (int i = dt.Rows.Count - 1; i >= 0; i--) 

@@ -1,0 +1,16 @@
+<%@ Page Language="C#" AutoEventWireup="true" Inherits="JW_manager_SOLLAZO_AttendanceType_SOLLAZO_AttendanceType_Edit" %>
+<!DOCTYPE html>
+<html>
+<head runat="server">
+    <title>考勤类型修改</title>
+</head>
+<body>
+    <form id="form1" runat="server">
+        <p>考勤类型：<asp:TextBox ID="txtat_name" runat="server" /></p>
+        <p>排序：<asp:TextBox ID="txtat_sort" runat="server" /></p>
+        <p>
+            <asp:Button ID="btnSubmit" runat="server" Text="保存" OnClick="btnSubmit_Click" />
+        </p>
+    </form>
+</body>
+</html>

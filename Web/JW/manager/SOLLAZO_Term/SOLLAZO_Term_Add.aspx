@@ -1,0 +1,16 @@
+<%@ Page Language="C#" AutoEventWireup="true" Inherits="JW_manager_SOLLAZO_Term_SOLLAZO_Term_Add" %>
+<!DOCTYPE html>
+<html>
+<head runat="server">
+    <title>添加学期</title>
+</head>
+<body>
+    <form id="form1" runat="server">
+        <p>学年：<asp:DropDownList ID="ddlt_syid" runat="server" /></p>
+        <p>学期名称：<asp:TextBox ID="txtt_name" runat="server" /></p>
+        <p>排序：<asp:TextBox ID="txtt_sort" runat="server" /></p>
+        <p><asp:Button ID="btnSubmit" runat="server" Text="保存" OnClick="btnSubmit_Click" />
+            <asp:Button ID="btnClose" runat="server" Text="保存并关闭" OnClick="btnClose_Click" /></p>
+    </form>
+</body>
+</html>
