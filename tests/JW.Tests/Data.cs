@@ -1,4 +1,7 @@
 using System;
+using System.IO;
+using NPOI.HSSF.UserModel;
+using NPOI.SS.UserModel;
 using JW_BLL;
 using JW_Model;
 
@@ -89,6 +92,22 @@ namespace JW.Tests
         public static void ClassTeacher(Guid cid, Guid tbid)
         {
             new SOLLAZO_TeacherClass_BLL().Add(new SOLLAZO_TeacherClass_Model { tc_id = Guid.NewGuid(), tc_cid = cid, tc_tbid = tbid, tc_sort = 1, tc_cdate = DateTime.Now });
+        }
+
+        /// <summary>An .xls whose first sheet holds the header row, then the rows, all cells text.</summary>
+        public static byte[] Xls(string[] header, params string[][] rows)
+        {
+            var book = new HSSFWorkbook();
+            ISheet sheet = book.CreateSheet("Sheet1");
+            for (int r = 0; r <= rows.Length; r++)
+            {
+                IRow row = sheet.CreateRow(r);
+                string[] cells = r == 0 ? header : rows[r - 1];
+                for (int i = 0; i < cells.Length; i++) row.CreateCell(i).SetCellValue(cells[i]);
+            }
+            var ms = new MemoryStream();
+            book.Write(ms);
+            return ms.ToArray();
         }
     }
 }

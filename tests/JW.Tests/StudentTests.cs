@@ -79,18 +79,7 @@ namespace JW.Tests
 
         private static byte[] Xls(params string[][] rows)
         {
-            var book = new HSSFWorkbook();
-            ISheet sheet = book.CreateSheet("学生");
-            string[] header = { "入学年份", "学籍号", "姓名", "性别", "出生年月", "入学日期", "籍贯", "联系电话", "家庭详细地址", "原毕业学校" };
-            for (int r = 0; r <= rows.Length; r++)
-            {
-                IRow row = sheet.CreateRow(r);
-                string[] cells = r == 0 ? header : rows[r - 1];
-                for (int i = 0; i < cells.Length; i++) row.CreateCell(i).SetCellValue(cells[i]);
-            }
-            var ms = new MemoryStream();
-            book.Write(ms);
-            return ms.ToArray();
+            return Data.Xls(new[] { "入学年份", "学籍号", "姓名", "性别", "出生年月", "入学日期", "籍贯", "联系电话", "家庭详细地址", "原毕业学校" }, rows);
         }
 
         /// <summary>Job 18: an .xls is imported in one transaction; a bad date names its row and saves nothing.</summary>

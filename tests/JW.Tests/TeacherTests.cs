@@ -75,18 +75,7 @@ namespace JW.Tests
 
         private static byte[] Xls(params string[][] rows)
         {
-            var book = new HSSFWorkbook();
-            ISheet sheet = book.CreateSheet("教师");
-            string[] header = { "职工号", "姓名", "性别", "出生年月", "籍贯", "民族", "政治面貌", "最后学历", "职称", "职务", "教龄", "班主任年限", "任教年级", "备注" };
-            for (int r = 0; r <= rows.Length; r++)
-            {
-                IRow row = sheet.CreateRow(r);
-                string[] cells = r == 0 ? header : rows[r - 1];
-                for (int i = 0; i < cells.Length; i++) row.CreateCell(i).SetCellValue(cells[i]);
-            }
-            var ms = new MemoryStream();
-            book.Write(ms);
-            return ms.ToArray();
+            return Data.Xls(new[] { "职工号", "姓名", "性别", "出生年月", "籍贯", "民族", "政治面貌", "最后学历", "职称", "职务", "教龄", "班主任年限", "任教年级", "备注" }, rows);
         }
 
         /// <summary>Job 10: an .xls of teachers is imported in one transaction; a bad date names its row and saves nothing; the grid narrows to the import.</summary>

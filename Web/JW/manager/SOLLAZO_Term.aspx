@@ -6,16 +6,18 @@
     <script src="/JW/js/frame.js"></script>
     <script>
         // tree node ids carry their kind, '<id>#y' (year) or '<id>#t' (term), as the popups' reload('<id>#y') and the Add/Delete pages expect;
-        // the tree endpoint always answers the whole tree, so reloading one year node keeps only that year's terms
+        // the tree endpoint always answers the whole tree, so reloading one year node keeps only that year's terms;
+        // a year without terms stays a closed folder, so that reload('<id>#y') can load its first term
         function treeFilter(data, parent) {
             $.each(data, function (i, y) {
                 y.id += '#y';
+                if (!(y.children && y.children.length)) { y.state = 'closed'; delete y.children; }
                 $.each(y.children || [], function (j, t) { t.id += '#t'; });
             });
             if (!parent) return data;
             var id = $(this).tree('getNode', parent).id;
             var year = $.grep(data, function (y) { return y.id == id; })[0];
-            return year ? year.children : [];
+            return year && year.children || [];
         }
         // a year shows its terms, a term its year's terms
         function treeSelect(node) {
