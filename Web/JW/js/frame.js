@@ -49,7 +49,7 @@ function deleteChecked(url) {
     });
 }
 
-// reload() keeps the page, reload('last') goes to the last page, reload('-1') to the first,
+// reload() and reload('-1') (no tree node) keep the page, reload('last') goes to the last page,
 // reload('<id>#y') / reload('<id>#t') refreshes that node of the tree and the grid
 function reload(arg) {
     var dg = $('#dg'), type = gridType();
@@ -61,9 +61,6 @@ function reload(arg) {
         var o = dg.datagrid('options');
         o.pageNumber = Math.max(1, Math.ceil((dg.datagrid('getData').total + 1) / o.pageSize));
         dg.datagrid('getPager').pagination('refresh', { pageNumber: o.pageNumber });
-    } else if (arg == '-1' && type == 'datagrid') {
-        dg.datagrid('options').pageNumber = 1;
-        dg.datagrid('getPager').pagination('refresh', { pageNumber: 1 });
     }
     dg[type]('reload');
 }
