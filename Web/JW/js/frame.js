@@ -36,16 +36,20 @@ function showAnswer(text) {
     $.messager.alert('提示', String(answer.data));
 }
 
+// asks an endpoint, shows its answer, then reloads the grid with reload(arg)
+function ask(url, data, arg) {
+    $.get(url, data, function (text) {
+        showAnswer(text);
+        reload(arg);
+    }, 'text');
+}
+
 // deletes the checked rows through url?deleteList=id,id and shows the answer's data
 function deleteChecked(url) {
     var ids = checkedIds();
     if (ids.length == 0) { $.messager.alert('提示', '请选择要删除的记录！'); return; }
     $.messager.confirm('提示', '确定删除选中的' + ids.length + '条记录？', function (ok) {
-        if (!ok) return;
-        $.get(url + (url.indexOf('?') < 0 ? '?' : '&') + 'deleteList=' + ids.join(','), function (text) {
-            showAnswer(text);
-            reload();
-        }, 'text');
+        if (ok) ask(url, { deleteList: ids.join(',') });
     });
 }
 

@@ -11,10 +11,7 @@
             return (on ? '启用 ' : '禁用 ') + '<a href="javascript:void(0)" onclick="setUse(\'' + row.id + '\',' + !on + ')">' + (on ? '禁用' : '启用') + '</a>';
         }
         function setUse(id, show) {
-            $.get('/JW/manager/SOLLAZO_TeacherBasic/SOLLAZO_TeacherBasic_SetShow.aspx', { id: id, column: 'tb_isUse', show: String(show) }, function (text) {
-                showAnswer(text);
-                reload();
-            }, 'text');
+            ask('/JW/manager/SOLLAZO_TeacherBasic/SOLLAZO_TeacherBasic_SetShow.aspx', { id: id, column: 'tb_isUse', show: String(show) });
         }
     </script>
 </head>

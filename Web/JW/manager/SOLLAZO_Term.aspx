@@ -38,12 +38,7 @@
             var node = $('#tree').tree('getSelected');
             if (!node || node.attributes.type != 't') { $.messager.alert('提示', '请在左侧选择一个学期！'); return; }
             $.messager.confirm('提示', '确定删除学期' + node.text + '？', function (ok) {
-                if (!ok) return;
-                var year = selectedYear();
-                $.get('SOLLAZO_Term/SOLLAZO_Term_Delete.aspx?deleteKey=' + encodeURIComponent(node.id), function (text) {
-                    showAnswer(text);
-                    reload(year);
-                }, 'text');
+                if (ok) ask('SOLLAZO_Term/SOLLAZO_Term_Delete.aspx', { deleteKey: node.id }, selectedYear());
             });
         }
     </script>
