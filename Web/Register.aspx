@@ -1,4 +1,4 @@
-<%@ Page Language="C#" AutoEventWireup="true" Inherits="Galsalor.Register" %>
+<%@ Page Language="C#" AutoEventWireup="true" EnableEventValidation="false" Inherits="Galsalor.Register" %>
 <!DOCTYPE html>
 <html>
 <head>

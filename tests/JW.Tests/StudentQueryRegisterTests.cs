@@ -44,10 +44,11 @@ namespace JW.Tests
             Assert.Matches("value=\"[0-9A-F]{12}\"[^>]*name=\"TxtMAC\"", page);
             string user = Browser.Unique("reg");
             var form = new Dictionary<string, string> { { "TxtUser", user }, { "TxtPassword", "pass123" }, { "TxtCustName", "实验中学" }, { "TxtDomainName", "http://jw.example" },
-                { "TxtContacts", "张老师" }, { "TxtQQ", "" }, { "TxtTelePhone", "12345678" }, { "TxtEmail", "jw@example.com" } };
-            Assert.Contains("请输入QQ", b.PostBack("/Register.aspx", page, form, "btnAdd"));
+                { "TxtContacts", "张老师" }, { "TxtQQ", "" }, { "TxtTelePhone", "12345678" }, { "TxtEmail", "jw@example.com" },
+                { "__EVENTTARGET", "btnAdd" }, { "__EVENTARGUMENT", "Click" } };
+            Assert.Contains("请输入QQ", b.PostBack("/Register.aspx", page, form, null));
             form["TxtQQ"] = "12345";
-            Assert.Contains("连接服务器异常", b.Submit("/Register.aspx", form, "btnAdd"));
+            Assert.Contains("连接服务器异常", b.Submit("/Register.aspx", form, null));
             Assert.Null(new SOLLAZO_TeacherBasic_BLL().Login(user, "pass123"));
         }
 

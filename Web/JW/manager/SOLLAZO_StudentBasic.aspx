@@ -4,6 +4,12 @@
 <head>
     <title>学生</title>
     <script src="/JW/js/frame.js"></script>
+    <script>
+        // the sb_zp column: the photo itself, nothing for a student without one
+        function photoFormatter(value, row) {
+            return value ? '<img src="' + value + '" style="height:40px" />' : '';
+        }
+    </script>
 </head>
 <body>
     <table id="dg" class="easyui-datagrid" data-options="url:'/JW/teacher/SOLLAZO_StudentBasic/SOLLAZO_StudentBasic_dataview.aspx',pagination:true,rownumbers:true,idField:'id',toolbar:'#tb',fit:true">
@@ -20,7 +26,7 @@
                 <th data-options="field:'sb_lxdh'">联系电话</th>
                 <th data-options="field:'sb_address'">家庭详细地址</th>
                 <th data-options="field:'sb_ybyxx'">原毕业学校</th>
-                <th data-options="field:'sb_zp'">照片</th>
+                <th data-options="field:'sb_zp',formatter:photoFormatter">照片</th>
                 <th data-options="field:'sb_note'">备注</th>
             </tr>
         </thead>
