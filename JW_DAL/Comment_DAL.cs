@@ -331,8 +331,7 @@ namespace JW_DAL
 		public DataTable   GetWhereDataTable(SqlParameter sqlParameter,object value,OperType operType)
 		{
 
-		    var strSql=string.Format("Select * From {1} where {0}=@{0}",sqlParameter.SourceColumn,TableName);
-			sqlParameter.Value = value;
+		    var strSql=string.Format("Select * From {1} where {0}", MyQuery.Where(sqlParameter, value, operType), TableName);
 			DataTable table=SQLServerHelper.DataTable(WebConnection.ConnectionString, CommandType.Text, strSql,sqlParameter);
 			return table;
 		}
@@ -341,8 +340,7 @@ namespace JW_DAL
         public DataRow GetWhereDataRow(SqlParameter sqlParameter, object value, OperType operType)
 		{
 
-            var strSql = string.Format("Select * From {1} where {0}=@{0}", sqlParameter.SourceColumn, TableName);
-			sqlParameter.Value = value;
+            var strSql = string.Format("Select * From {1} where {0}", MyQuery.Where(sqlParameter, value, operType), TableName);
 			DataRow Row=SQLServerHelper.DataRow(WebConnection.ConnectionString, CommandType.Text, strSql,sqlParameter);
 			return Row;
 		}
@@ -352,8 +350,7 @@ namespace JW_DAL
 		public int GetWhereCount(SqlParameter sqlParameter,object value,OperType operType)
 		{
 
-		    var strSql=string.Format("Select count(*) From {1} where {0}=@{0}",sqlParameter.SourceColumn,TableName);
-			sqlParameter.Value = value;
+		    var strSql=string.Format("Select count(*) From {1} where {0}", MyQuery.Where(sqlParameter, value, operType), TableName);
 			int recordCount=Convert.ToInt32(SQLServerHelper.ExecuteScalar(WebConnection.ConnectionString,CommandType.Text, strSql,sqlParameter));
             return recordCount;
 		}

@@ -320,8 +320,7 @@ namespace JW_DAL
         public DataTable GetWhereDataTable(SqlParameter sqlParameter, object value, OperType operType)
         {
 
-            string strsql = string.Format("Select * From {1} where {0}=@{0}", sqlParameter.SourceColumn, TableName);
-            sqlParameter.Value = value;
+            string strsql = string.Format("Select * From {1} where {0}", MyQuery.Where(sqlParameter, value, operType), TableName);
             DataTable dt = SQLServerHelper.DataTable(WebConnection.ConnectionString, CommandType.Text, strsql, sqlParameter);
             return dt;
         }
@@ -332,8 +331,7 @@ namespace JW_DAL
         /// <returns></returns>
         public DataRow GetWhereDataRow(SqlParameter sqlParameter, object value, OperType operType)
         {
-            string strsql = string.Format("Select * From {1} where {0}=@{0}", sqlParameter.SourceColumn, TableName);
-            sqlParameter.Value = value;
+            string strsql = string.Format("Select * From {1} where {0}", MyQuery.Where(sqlParameter, value, operType), TableName);
             DataRow dr = SQLServerHelper.DataRow(WebConnection.ConnectionString, CommandType.Text, strsql, sqlParameter);
             return dr;
         }
@@ -344,8 +342,7 @@ namespace JW_DAL
         public int GetWhereCount(SqlParameter sqlParameter, object value, OperType operType)
         {
 
-            string strsql = string.Format("Select count(*) From {1} where {0}=@{0}", sqlParameter.SourceColumn, TableName);
-            sqlParameter.Value = value;
+            string strsql = string.Format("Select count(*) From {1} where {0}", MyQuery.Where(sqlParameter, value, operType), TableName);
             int count = Convert.ToInt32(SQLServerHelper.ExecuteScalar(WebConnection.ConnectionString, CommandType.Text, strsql, sqlParameter));
             return count;
         }

@@ -349,8 +349,8 @@ namespace JW_DAL
         /// </summary>
         public DataTable GetWhereDataTable(SqlParameter sqlParameter, object value, OperType operType)
         {
-            string sql = string.Format("Select * From {1} where {0}=@{0}", CheckColumnName(sqlParameter.SourceColumn),TableName);
-            sqlParameter.Value = value;
+            CheckColumnName(sqlParameter.SourceColumn);
+            string sql = string.Format("Select * From {1} where {0}", MyQuery.Where(sqlParameter, value, operType), TableName);
             DataTable dt = SQLServerHelper.DataTable(WebConnection.ConnectionString, CommandType.Text, sql, sqlParameter);
             return dt;
         }
@@ -360,8 +360,8 @@ namespace JW_DAL
         /// </summary>
         public DataRow GetWhereDataRow(SqlParameter sqlParameter, object value, OperType operType)
         {
-            string sql = string.Format("Select * From {1} where {0}=@{0}", CheckColumnName(sqlParameter.SourceColumn),TableName);
-            sqlParameter.Value = value;
+            CheckColumnName(sqlParameter.SourceColumn);
+            string sql = string.Format("Select * From {1} where {0}", MyQuery.Where(sqlParameter, value, operType), TableName);
             DataRow dr = SQLServerHelper.DataRow(WebConnection.ConnectionString, CommandType.Text, sql, sqlParameter);
             return dr;
         }
@@ -371,8 +371,8 @@ namespace JW_DAL
         /// </summary>
         public int GetWhereCount(SqlParameter sqlParameter, object value, OperType operType)
         {
-            string sql = string.Format("Select count(*) From {1} where {0}=@{0}",CheckColumnName(sqlParameter.SourceColumn), TableName);
-            sqlParameter.Value = value;
+            CheckColumnName(sqlParameter.SourceColumn);
+            string sql = string.Format("Select count(*) From {1} where {0}", MyQuery.Where(sqlParameter, value, operType), TableName);
             int count = Convert.ToInt32(SQLServerHelper.ExecuteScalar(WebConnection.ConnectionString, CommandType.Text, sql, sqlParameter));
             return count;
         }

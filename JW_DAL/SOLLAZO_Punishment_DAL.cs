@@ -298,8 +298,7 @@ namespace JW_DAL
             {
                 throw new ArgumentException("sqlParameter");
             }
-            string strSql = string.Format("Select * From {1} where {0}=@{0}", sqlParameter.SourceColumn, TableName);
-            sqlParameter.Value = value;
+            string strSql = string.Format("Select * From {1} where {0}", MyQuery.Where(sqlParameter, value, operType), TableName);
             DataTable dr = JW_DBUtility.SQLServerHelper.DataTable(JW_DBUtility.WebConnection.ConnectionString, CommandType.Text, strSql, sqlParameter);
             return dr;
         }
@@ -312,8 +311,7 @@ namespace JW_DAL
             {
                 throw new ArgumentException("sqlParameter");
             }
-            string strSql = string.Format("Select * From {1} where {0}=@{0}", sqlParameter.SourceColumn, TableName);
-            sqlParameter.Value = value;
+            string strSql = string.Format("Select * From {1} where {0}", MyQuery.Where(sqlParameter, value, operType), TableName);
             DataRow dr = JW_DBUtility.SQLServerHelper.DataRow(JW_DBUtility.WebConnection.ConnectionString, CommandType.Text, strSql, sqlParameter);
             return dr;
         }
@@ -327,8 +325,7 @@ namespace JW_DAL
             {
                 throw new ArgumentException("sqlParameter");
             }
-            string strSql = string.Format("Select count(*) From {1} where {0}=@{0}", sqlParameter.SourceColumn, TableName);
-            sqlParameter.Value = value;
+            string strSql = string.Format("Select count(*) From {1} where {0}", MyQuery.Where(sqlParameter, value, operType), TableName);
             Int32 returnValue = Convert.ToInt32(JW_DBUtility.SQLServerHelper.ExecuteScalar(JW_DBUtility.WebConnection.ConnectionString, CommandType.Text, strSql, sqlParameter));
             return returnValue;
         }

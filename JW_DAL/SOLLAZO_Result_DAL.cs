@@ -268,8 +268,7 @@ namespace JW_DAL
         
         public DataTable GetWhereDataTable(SqlParameter sqlParameter, object value, OperType operType)
         {
-            string sql = string.Format("Select * From {1} where {0}=@{0}", sqlParameter.SourceColumn, TableName);
-            sqlParameter.Value = value;
+            string sql = string.Format("Select * From {1} where {0}", MyQuery.Where(sqlParameter, value, operType), TableName);
             DataTable dt = 
             SQLServerHelper.DataTable(WebConnection.ConnectionString, CommandType.Text, sql, sqlParameter);
             return dt;
@@ -279,8 +278,7 @@ namespace JW_DAL
         
         public DataRow GetWhereDataRow(SqlParameter sqlParameter, object value, OperType operType)
         {
-            string sql = string.Format("Select * From {1} where {0}=@{0}", sqlParameter.SourceColumn, TableName);
-            sqlParameter.Value = value;
+            string sql = string.Format("Select * From {1} where {0}", MyQuery.Where(sqlParameter, value, operType), TableName);
             DataRow dr = SQLServerHelper.DataRow(WebConnection.ConnectionString, CommandType.Text, sql, sqlParameter);
             return dr;
         }
@@ -288,8 +286,7 @@ namespace JW_DAL
         #region - 获得指定条数 -
         public int GetWhereCount(SqlParameter sqlParameter, object value, OperType operType)
         {
-            string sql = string.Format("Select count(*) From {1} where {0}=@{0}", sqlParameter.SourceColumn, TableName);
-            sqlParameter.Value = value;
+            string sql = string.Format("Select count(*) From {1} where {0}", MyQuery.Where(sqlParameter, value, operType), TableName);
             int rows = Convert.ToInt32(SQLServerHelper.ExecuteScalar(WebConnection.ConnectionString, CommandType.Text, sql, sqlParameter));
             return rows;
         }

@@ -554,35 +554,32 @@ namespace JW_DAL
             return false;
         }
         /// <summary>
-        /// 通用查询，参数相等
+        /// 通用查询，按操作类型比较参数
         /// </summary>
         /// <returns></returns>
         public DataTable GetWhereDataTable(SqlParameter sqlParameter, object value, OperType operType)
         {
-            string strSql = string.Format("Select * From {1} where {0}=@{2}", QuoteColumn(sqlParameter.SourceColumn), TableName, ParamName(sqlParameter));
-            sqlParameter.Value = value;
+            string strSql = string.Format("Select * From {1} where {0}", MyQuery.Where(sqlParameter, value, operType), TableName);
             DataTable result = SQLServerHelper.DataTable(WebConnection.ConnectionString, CommandType.Text, strSql, sqlParameter);
             return result;
         }
         /// <summary>
-        /// 通用查询，参数相等
+        /// 通用查询，按操作类型比较参数
         /// </summary>
         /// <returns></returns>
         public DataRow GetWhereDataRow(SqlParameter sqlParameter, object value, OperType operType)
         {
-            string strSql = string.Format("Select * From {1} where {0}=@{2}", QuoteColumn(sqlParameter.SourceColumn), TableName, ParamName(sqlParameter));
-            sqlParameter.Value = value;
+            string strSql = string.Format("Select * From {1} where {0}", MyQuery.Where(sqlParameter, value, operType), TableName);
             DataRow result = SQLServerHelper.DataRow(WebConnection.ConnectionString, CommandType.Text, strSql, sqlParameter);
             return result;
         }
         /// <summary>
-        /// 通用查询，参数相等
+        /// 通用查询，按操作类型比较参数
         /// </summary>
         /// <returns></returns>
         public int GetWhereCount(SqlParameter sqlParameter, object value, OperType operType)
         {
-            string strSql = string.Format("Select count(*) From {1} where {0}=@{2}", QuoteColumn(sqlParameter.SourceColumn), TableName, ParamName(sqlParameter));
-            sqlParameter.Value = value;
+            string strSql = string.Format("Select count(*) From {1} where {0}", MyQuery.Where(sqlParameter, value, operType), TableName);
             int result = Convert.ToInt32(SQLServerHelper.ExecuteScalar(WebConnection.ConnectionString, CommandType.Text, strSql, sqlParameter));
             return result;
         }

@@ -518,8 +518,8 @@ namespace JW_DAL {
     /// <returns></returns>
     public DataTable GetWhereDataTable(SqlParameter sqlParameter, object value, JW_DBUtility.OperType operType)
     {
-        string strSql = string.Format("Select * From {1} where {0}=@{0}", CheckColumn(sqlParameter.SourceColumn), TableName);
-        sqlParameter.Value = value;
+        CheckColumn(sqlParameter.SourceColumn);
+        string strSql = string.Format("Select * From {1} where {0}", JW_DBUtility.MyQuery.Where(sqlParameter, value, operType), TableName);
         DataTable dt = JW_DBUtility.SQLServerHelper.DataTable(JW_DBUtility.WebConnection.ConnectionString, CommandType.Text, strSql, sqlParameter);
         return dt;
     }
@@ -532,8 +532,8 @@ namespace JW_DAL {
     /// <returns></returns>
     public DataRow GetWhereDataRow(SqlParameter sqlParameter, object value, JW_DBUtility.OperType operType)
     {
-        string strSql = string.Format("Select * From {1} where {0}=@{0}", CheckColumn(sqlParameter.SourceColumn), TableName);
-        sqlParameter.Value = value;
+        CheckColumn(sqlParameter.SourceColumn);
+        string strSql = string.Format("Select * From {1} where {0}", JW_DBUtility.MyQuery.Where(sqlParameter, value, operType), TableName);
         DataRow row = JW_DBUtility.SQLServerHelper.DataRow(JW_DBUtility.WebConnection.ConnectionString, CommandType.Text, strSql, sqlParameter);
         return row;
     }
@@ -546,8 +546,8 @@ namespace JW_DAL {
     /// <returns></returns>
     public int GetWhereCount(SqlParameter sqlParameter, object value, JW_DBUtility.OperType operType)
     {
-        string strSql = string.Format("Select count(*) From {1} where {0}=@{0}", CheckColumn(sqlParameter.SourceColumn), TableName);
-        sqlParameter.Value = value;
+        CheckColumn(sqlParameter.SourceColumn);
+        string strSql = string.Format("Select count(*) From {1} where {0}", JW_DBUtility.MyQuery.Where(sqlParameter, value, operType), TableName);
         int row = Convert.ToInt32(JW_DBUtility.SQLServerHelper.ExecuteScalar(JW_DBUtility.WebConnection.ConnectionString, CommandType.Text, strSql, sqlParameter));
         return row;
     }

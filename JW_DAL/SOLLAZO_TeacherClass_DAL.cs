@@ -277,24 +277,21 @@ namespace JW_DAL
 
 		public DataTable GetWhereDataTable(SqlParameter sqlParameter, object value, OperType operType)
 		{
-			string strSql = string.Format("Select * From {1} where {0}=@{0}", sqlParameter.SourceColumn, TableName);
-			sqlParameter.Value = value;
+			string strSql = string.Format("Select * From {1} where {0}", MyQuery.Where(sqlParameter, value, operType), TableName);
 			DataTable dt = SQLServerHelper.DataTable(WebConnection.ConnectionString, CommandType.Text, strSql, sqlParameter);
 			return dt;
 		}
 
 		public DataRow GetWhereDataRow(SqlParameter sqlParameter, object value, OperType operType)
 		{
-			string strSql = string.Format("Select * From {1} where {0}=@{0}", sqlParameter.SourceColumn, TableName);
-			sqlParameter.Value = value;
+			string strSql = string.Format("Select * From {1} where {0}", MyQuery.Where(sqlParameter, value, operType), TableName);
 			DataRow dr = SQLServerHelper.DataRow(WebConnection.ConnectionString, CommandType.Text, strSql, sqlParameter);
 			return dr;
 		}
 
 		public int GetWhereCount(SqlParameter sqlParameter, object value, OperType operType)
 		{
-			string strSql = string.Format("Select count(*) From {1} where {0}=@{0}", sqlParameter.SourceColumn, TableName);
-			sqlParameter.Value = value;
+			string strSql = string.Format("Select count(*) From {1} where {0}", MyQuery.Where(sqlParameter, value, operType), TableName);
 			int result = Convert.ToInt32(SQLServerHelper.ExecuteScalar(WebConnection.ConnectionString,CommandType.Text,strSql,sqlParameter));
 			return result;
 		}

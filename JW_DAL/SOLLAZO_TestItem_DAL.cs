@@ -319,15 +319,13 @@ namespace JW_DAL
         /// <returns></returns>
         public System.Data.DataTable GetWhereDataTable(System.Data.SqlClient.SqlParameter sqlParameter, object value, JW_DBUtility.OperType operType)
         {
-            string strSql = string.Format("Select * From {1} where {0}=@{0}", SafeColumn(sqlParameter.SourceColumn), TableName);
-            sqlParameter.Value = value;
+            string strSql = string.Format("Select * From {1} where {0}", JW_DBUtility.MyQuery.Where(sqlParameter, value, operType), TableName);
             return JW_DBUtility.SQLServerHelper.DataTable(JW_DBUtility.WebConnection.ConnectionString, CommandType.Text, strSql, sqlParameter);
         }
 
         public System.Data.DataRow GetWhereDataRow(System.Data.SqlClient.SqlParameter sqlParameter, object value, JW_DBUtility.OperType operType)
         {
-            string strSql = string.Format("Select * From {1} where {0}=@{0}", SafeColumn(sqlParameter.SourceColumn), TableName);
-            sqlParameter.Value = value;
+            string strSql = string.Format("Select * From {1} where {0}", JW_DBUtility.MyQuery.Where(sqlParameter, value, operType), TableName);
             return JW_DBUtility.SQLServerHelper.DataRow(JW_DBUtility.WebConnection.ConnectionString, CommandType.Text, strSql, sqlParameter);
         }
 
@@ -340,8 +338,7 @@ namespace JW_DAL
         /// <returns></returns>
         public int GetWhereCount(SqlParameter sqlParameter, object value, JW_DBUtility.OperType operType)
         {
-            string strSql = string.Format("Select count(*) From {1} where {0}=@{0}", SafeColumn(sqlParameter.SourceColumn), TableName);
-            sqlParameter.Value = value;
+            string strSql = string.Format("Select count(*) From {1} where {0}", JW_DBUtility.MyQuery.Where(sqlParameter, value, operType), TableName);
             int count = Convert.ToInt32(JW_DBUtility.SQLServerHelper.ExecuteScalar(JW_DBUtility.WebConnection.ConnectionString, CommandType.Text, strSql, sqlParameter));
             return count;            
         }

@@ -71,6 +71,16 @@ namespace JW_DBUtility
             p.Value = value;
             parameters.Add((SqlParameter)p);
         }
+        /// <summary>
+        /// 单个条件：按操作类型给参数赋值，返回其 WHERE 条件
+        /// </summary>
+        public static string Where(SqlParameter p, object value, OperType op)
+        {
+            p.Value = value;
+            MyQuery query = new MyQuery(null);
+            query.AddParam(p, value, op);
+            return query.ToWhere();
+        }
         public void AddOrder(string column)
         {
             AddOrder(column, false);

@@ -57,6 +57,9 @@ namespace JW.Tests
             var change = new Dictionary<string, string> { { "ddla_atid", t2.at_id.ToString() }, { "ddla_csid", s1.sb_id.ToString() }, { "txta_date", "2016-03-02" }, { "txta_note", new string('x', 600) } };
             Assert.Contains("当前600字符", teacher.PostBack(Att + "Edit.aspx?id=" + id, edit, change, "btnSubmit"));
             change["txta_note"] = "病假";
+            change["txta_date"] = "";
+            Assert.Contains("错误！日期无效的日期格式！", teacher.PostBack(Att + "Edit.aspx?id=" + id, edit, change, "btnSubmit"));
+            change["txta_date"] = "2016-03-02";
             Assert.Contains("window.close();window.opener.reload();", admin.Submit(Att + "Edit.aspx?id=" + id, change, "btnSubmit"));
             SOLLAZO_Attendance_Model m = new SOLLAZO_Attendance_BLL().GetModel(new Guid(id));
             Assert.Equal(t2.at_id, m.a_atid);
@@ -92,6 +95,7 @@ namespace JW.Tests
             Assert.Equal(s1.sb_name, (string)row["sb_name"]);
             Assert.Equal(1, (int)view("&sb_name=" + Uri.EscapeDataString(s2.sb_name))["total"]);
             Assert.Equal(1, (int)view("&sb_number=" + s1.sb_number)["total"]);
+            Assert.Equal(1, (int)JObject.Parse(admin.Get(Com + "dataview.aspx?rows=10&page=1&id=&c_sbid=" + s1.sb_id))["total"]);
 
             string id = (string)row["id"], edit = teacher.Get(Com + "Edit.aspx?id=" + id);
             Assert.Contains("学习努力", edit);

@@ -28,6 +28,9 @@ namespace JW.Tests
 
             string title = "三好学生" + Browser.Unique(""), content = "学习努力，\r\n团结同学。";
             var form = new Dictionary<string, string> { { "ddl" + p + "_csid", s1.sb_id.ToString() }, { "txt" + p + "_title", title }, { "txt" + p + "_content", content }, { "txt" + p + "_cdate", "2016-05-04" } };
+            form["txt" + p + "_cdate"] = "2016-02-30";
+            Assert.Contains("错误！日期无效的日期格式！", admin.Submit(dir + "Insert.aspx?id=" + c.c_id, form, "btnClose"));
+            form["txt" + p + "_cdate"] = "2016-05-04";
             Assert.Contains("window.close();window.opener.reload('last');", admin.Submit(dir + "Insert.aspx?id=" + c.c_id, form, "btnClose"));
             form["ddl" + p + "_csid"] = s2.sb_id.ToString();
             form["txt" + p + "_title"] = "第二条";
@@ -48,6 +51,9 @@ namespace JW.Tests
             Assert.Contains(title, edit);
             form["ddl" + p + "_csid"] = s1.sb_id.ToString();
             form["txt" + p + "_title"] = "改过的" + title;
+            form["txt" + p + "_cdate"] = "";
+            Assert.Contains("错误！日期无效的日期格式！", teacher.PostBack(dir + "Edit.aspx?id=" + id, edit, form, "btnSubmit"));
+            form["txt" + p + "_cdate"] = "2016-05-04";
             Assert.Contains("window.opener.reload();", teacher.PostBack(dir + "Edit.aspx?id=" + id, edit, form, "btnSubmit"));
             Assert.Equal("改过的" + title, (string)view("&" + p + "_sbid=" + s1.sb_id)["rows"][0][p + "_title"]);
 

@@ -32,7 +32,7 @@ namespace JW.Tests
             return PostBack(url, Get(url), fields, button, files);
         }
 
-        /// <summary>Posts the form of an already fetched page back, as a browser does.</summary>
+        /// <summary>Posts the form of an already fetched page back, as a browser does; a file's key is its field, or "field:file name".</summary>
         public string PostBack(string url, string page, IDictionary<string, string> fields, string button, IDictionary<string, byte[]> files = null)
         {
             var form = new Dictionary<string, string>();
@@ -62,7 +62,8 @@ namespace JW.Tests
                 }
                 foreach (var f in files)
                 {
-                    multipart.Add(new ByteArrayContent(f.Value), f.Key, f.Key.EndsWith("xls") ? "upload.xls" : f.Key);
+                    string[] name = f.Key.Split(':');
+                    multipart.Add(new ByteArrayContent(f.Value), name[0], name.Length > 1 ? name[1] : f.Key.EndsWith("xls") ? "upload.xls" : "photo.gif");
                 }
                 content = multipart;
             }

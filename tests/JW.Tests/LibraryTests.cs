@@ -34,6 +34,16 @@ namespace JW.Tests
         }
 
         [Fact]
+        public void WhereQueriesCompareByTheGivenOperator()
+        {
+            JW_Model.SOLLAZO_Subject_Model s = Data.Subject();
+            JW_BLL.SOLLAZO_Subject_BLL bll = new JW_BLL.SOLLAZO_Subject_BLL();
+            Assert.Equal(1, bll.GetWhereCount(SOLLAZO_Subject_DAL.s_nameParam(), s.s_name.Substring(2), OperType.Contains));
+            Assert.Equal(s.s_id, (System.Guid)bll.GetWhereDataRow(SOLLAZO_Subject_DAL.s_nameParam(), s.s_name.Substring(2), OperType.EndContains)["s_id"]);
+            Assert.Equal(0, bll.GetWhereDataTable(SOLLAZO_Subject_DAL.s_nameParam(), s.s_name, OperType.NotEquals).Select("s_name = '" + s.s_name + "'").Length);
+        }
+
+        [Fact]
         public void EncryptStringIsDeterministicAndReversible()
         {
             string secret = EncryptString.Encrypt("密码abc", EncryptString.passKey);

@@ -37,6 +37,26 @@ namespace JW.Tests
             Assert.Contains("/JW/login/SysLogin.aspx", b.Get("/JW/teacher/index/index.aspx"));
         }
 
+        /// <summary>The pages behind the frames ask for a login: a visitor reads and deletes nothing, a teacher nothing of the administrator's.</summary>
+        [Fact]
+        public void PagesBehindTheFramesSendWhoIsNotLoggedInToLogin()
+        {
+            SOLLAZO_SchoolYear_Model year = Data.Year();
+            SOLLAZO_TeacherBasic_Model tm;
+            Browser teacher = Browser.Teacher(out tm), visitor = new Browser();
+            SOLLAZO_Class_Model c = Data.Class();
+            SOLLAZO_StudentBasic_Model s = Data.Student(c.c_id);
+            SOLLAZO_Class_Subject_Model cs = Data.ClassSubject(c.c_id, tm.tb_id);
+            foreach (Browser b in new[] { visitor, teacher })
+            {
+                Assert.Contains("/JW/login/SysLogin.aspx", b.Get("/JW/manager/SOLLAZO_SchoolYear/SOLLAZO_SchoolYear_Delete.aspx?deleteList=" + year.sy_id));
+            }
+            Assert.NotNull(new SOLLAZO_SchoolYear_BLL().GetModel(year.sy_id));
+            Assert.Contains("/JW/login/SysLogin.aspx", visitor.Get("/JW/teacher/SOLLAZO_Class_Subject/SOLLAZO_Class_Subject_Delete.aspx?deleteList=" + cs.ct_id));
+            Assert.NotNull(new SOLLAZO_Class_Subject_BLL().GetModel(cs.ct_id));
+            Assert.DoesNotContain(s.sb_name, visitor.Get("/JW/teacher/SOLLAZO_Class_Student/SOLLAZO_Class_Student_Insert.aspx?key=" + s.sb_number));
+        }
+
         [Fact]
         public void TeacherChangesPasswordAndLeaves()
         {

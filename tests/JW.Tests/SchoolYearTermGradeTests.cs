@@ -52,6 +52,7 @@ namespace JW.Tests
             Assert.Contains("SOLLAZO_Term_ComboTree.aspx", b.Get(M + "SOLLAZO_Term.aspx"));
             string name = Browser.Unique("学期");
             var form = new Dictionary<string, string> { { "ddlt_syid", year.sy_id.ToString() }, { "txtt_name", name }, { "txtt_sort", "3" } };
+            Assert.Contains("请选择学年！", b.Submit(M + "SOLLAZO_Term/SOLLAZO_Term_Add.aspx", new Dictionary<string, string>(form) { ["ddlt_syid"] = "" }, "btnSubmit"));
             string page = b.Get(M + "SOLLAZO_Term/SOLLAZO_Term_Add.aspx?id=" + year.sy_id + "%23y");
             Assert.Contains("<option selected=\"selected\" value=\"" + year.sy_id + "\">" + year.sy_name, page);
             Assert.Contains("window.opener.reload('" + year.sy_id + "#y');", b.PostBack(M + "SOLLAZO_Term/SOLLAZO_Term_Add.aspx?id=" + year.sy_id + "%23y", page, form, "btnSubmit"));
@@ -71,6 +72,7 @@ namespace JW.Tests
 
             SOLLAZO_Class_Model cls = Data.Class();
             Assert.Contains("该学期存在班级无法删除！", b.Get(M + "SOLLAZO_Term/SOLLAZO_Term_Delete.aspx?deleteKey=" + cls.c_tid + "%23t"));
+            Assert.Equal("{\"state\":1,\"data\":0}", b.Get(M + "SOLLAZO_Term/SOLLAZO_Term_Delete.aspx?deleteList=" + cls.c_tid));
             Assert.NotNull(new SOLLAZO_Term_BLL().GetModel(cls.c_tid));
             Assert.Equal("{\"state\":1,\"data\":\"已删除该项!\"}", b.Get(M + "SOLLAZO_Term/SOLLAZO_Term_Delete.aspx?deleteKey=" + id + "%23t"));
             Assert.Empty(Rows(b, "SOLLAZO_Term/SOLLAZO_Term_dataview.aspx", "t_syid=" + year.sy_id));

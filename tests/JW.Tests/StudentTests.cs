@@ -49,6 +49,7 @@ namespace JW.Tests
                 { "txtsb_bdate", "2002-01-02" }, { "txtsb_rxdate", "2016-09-01" }, { "txtsb_native", "江苏" }, { "txtsb_lxdh", "123" },
                 { "txtsb_address", "某路1号" }, { "txtsb_ybyxx", "某小学" }, { "txtNote", "备注" + number } };
             Assert.Contains("照片不是有效的图片格式！", admin.Submit(Dir + "Insert.aspx", form, "btnClose", new Dictionary<string, byte[]> { { "txtsb_zp", new byte[] { 1, 2, 3 } } }));
+            Assert.Contains("照片不是有效的图片格式！", admin.Submit(Dir + "Insert.aspx", form, "btnClose", new Dictionary<string, byte[]> { { "txtsb_zp:photo.aspx", Gif } }));
             Assert.Null(new SOLLAZO_StudentBasic_BLL().GetNumberModel(number));
             Assert.Contains("window.close();window.opener.reload('last');", admin.Submit(Dir + "Insert.aspx", form, "btnClose", new Dictionary<string, byte[]> { { "txtsb_zp", Gif } }));
             Assert.Contains("学号已存在，请重新填写！", admin.Submit(Dir + "Insert.aspx", form, "btnSubmit"));
@@ -65,11 +66,13 @@ namespace JW.Tests
             Assert.Equal("备注" + number, boxes["txtNote"]);
             Assert.Equal("2002-01-02", boxes["txtsb_bdate"]);
             boxes["txtsb_name"] = "改" + name;
+            Assert.Contains("照片不是有效的图片格式！", admin.PostBack(url, edit, boxes, "btnSubmit", new Dictionary<string, byte[]> { { "txtsb_zp:photo.aspx", Gif } }));
             Assert.Contains("window.close();window.opener.reload();", admin.PostBack(url, edit, boxes, "btnSubmit"));
             SOLLAZO_StudentBasic_Model m = new SOLLAZO_StudentBasic_BLL().GetModel(new Guid(id));
             Assert.Equal("改" + name, m.sb_name);
             Assert.Equal("备注" + number, m.sb_note);
             Assert.Equal(photo, m.sb_zp);
+            Assert.StartsWith("GIF89a", admin.Get(photo));
 
             JObject del = JObject.Parse(admin.Get(Dir + "Delete.aspx?deleteList=" + id));
             Assert.Equal(1, (int)del["data"]);

@@ -35,6 +35,9 @@ namespace JW.Tests
                 { "txttb_sex", "女" }, { "txttb_bdate", "1981-02-03" }, { "txttb_native", "江苏" }, { "txttb_nation", "汉" }, { "txttb_zzmm", "群众" },
                 { "txttb_degree", "本科" }, { "txttb_title", "一级" }, { "txttb_post", "教师" }, { "txttb_eage", "8" }, { "txttb_bzrnx", "3" },
                 { "txttb_grade", "高一" }, { "txttb_note", "备注" } };
+            form["txttb_bdate"] = "1981-02-30";
+            Assert.Contains("错误！出生年月无效的日期格式！", admin.Submit(TB + "Insert.aspx", form, "btnClose"));
+            form["txttb_bdate"] = "1981-02-03";
             Assert.Contains("window.close();window.opener.reload('last');", admin.Submit(TB + "Insert.aspx", form, "btnClose"));
             Assert.Contains("教师名称不能重复，请重新填写！", admin.Submit(TB + "Insert.aspx", form, "btnSubmit"));
             form["txttb_name"] = Browser.Unique("T");
@@ -45,6 +48,7 @@ namespace JW.Tests
             Assert.Equal(1, (int)Teachers(admin, "&tb_name=" + Uri.EscapeDataString(name))["total"]);
             string id = (string)view["rows"][0]["id"];
             Assert.Equal(user, (string)view["rows"][0]["tb_user"]);
+            Assert.Null(view["rows"][0]["tb_pass"]);
             Assert.NotNull(new SOLLAZO_TeacherBasic_BLL().Login(user, "pass1"));
 
             string url = TB + "Edit.aspx?id=" + id, edit = admin.Get(url);
@@ -53,6 +57,9 @@ namespace JW.Tests
             form["txttb_user"] = "";
             form["txttb_pass"] = "";
             form["txttb_note"] = "改过";
+            form["txttb_bdate"] = "1981-02-30";
+            Assert.Contains("错误！出生年月无效的日期格式！", admin.PostBack(url, edit, form, "btnSubmit"));
+            form["txttb_bdate"] = "1981-02-03";
             Assert.Contains("window.close();window.opener.reload();", admin.PostBack(url, edit, form, "btnSubmit"));
             Assert.Equal("改过", new SOLLAZO_TeacherBasic_BLL().GetModel(new Guid(id)).tb_note);
             Assert.NotNull(new SOLLAZO_TeacherBasic_BLL().Login(user, "pass1"));
@@ -116,6 +123,8 @@ namespace JW.Tests
             string insert = TC + "Insert.aspx?id=" + c.c_id;
             var form = new Dictionary<string, string> { { "ddltc_tbid", t1.tb_id.ToString() } };
             Assert.Contains(c.c_name, admin.Get(insert));
+            Assert.Contains("请选择教师！", admin.Submit(insert, new Dictionary<string, string> { { "ddltc_tbid", "" } }, "btnSubmit"));
+            Assert.Contains("无效的参数！", admin.Submit(TC + "Insert.aspx", form, "btnSubmit"));
             Assert.Contains("window.close();window.opener.reload('last');", admin.Submit(insert, form, "btnClose"));
             Assert.Contains("该班级已存在该管理教师！", admin.Submit(insert, form, "btnSubmit"));
             JArray classes = JArray.Parse(admin.Get(TC + "dataview.aspx?id=" + c.c_tid + "%23t"));

@@ -28,7 +28,7 @@ public partial class JW_teacher_SOLLAZO_Award : System.Web.UI.Page
             SOLLAZO_StudentBasic_BLL bll = new SOLLAZO_StudentBasic_BLL();
             sb_id = Request["sb_id"].ToString();
             SOLLAZO_StudentBasic_Model model = bll.GetModel(new Guid(sb_id));
-            sb_name = model.sb_name;
+            sb_name = model == null ? string.Empty : model.sb_name;
         }
     }
 }

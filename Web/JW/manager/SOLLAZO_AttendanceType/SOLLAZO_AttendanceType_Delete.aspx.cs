@@ -15,6 +15,7 @@ public partial class JW_manager_SOLLAZO_AttendanceType_SOLLAZO_AttendanceType_De
 {
     protected void Page_Load(object sender, EventArgs e)
     {
+        SOLLAZO_TeacherBasic_BLL.NotLoginBack(SOLLAZO_TeacherBasic_BLL.Admin);
         if (Request["deleteKey"] != null)
         {
             SOLLAZO_AttendanceType_BLL BLL = new SOLLAZO_AttendanceType_BLL(); 

@@ -14,6 +14,7 @@ public partial class JW_manager_SOLLAZO_AttendanceType_SOLLAZO_AttendanceType_Ed
 {
     protected void Page_Load(object sender, EventArgs e)
     {
+        SOLLAZO_TeacherBasic_BLL.NotLoginBack(SOLLAZO_TeacherBasic_BLL.Admin);
         if (!IsPostBack)
         {
             if (Request["id"] != null)

@@ -14,6 +14,7 @@ public partial class JW_manager_SOLLAZO_AttendanceType_SOLLAZO_AttendanceType_In
 {
     protected void Page_Load(object sender, EventArgs e)
     {
+        SOLLAZO_TeacherBasic_BLL.NotLoginBack(SOLLAZO_TeacherBasic_BLL.Admin);
         if (!IsPostBack)
         {
             //读取当前记录最大的排序值

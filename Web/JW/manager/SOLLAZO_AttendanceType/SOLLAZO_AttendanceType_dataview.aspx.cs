@@ -17,6 +17,7 @@ public partial class JW_manager_SOLLAZO_AttendanceType_SOLLAZO_AttendanceType_da
 {
     protected void Page_Load(object sender, EventArgs e)
     {
+        SOLLAZO_TeacherBasic_BLL.NotLoginBack(SOLLAZO_TeacherBasic_BLL.Admin);
         if (Request["rows"] != null && Request["page"] != null)
         {
             int pageSize = int.Parse(Request["rows"].ToString());

@@ -16,6 +16,7 @@ public partial class JW_manager_SOLLAZO_Award_SOLLAZO_Award_Edit : System.Web.UI
 {
     protected void Page_Load(object sender, EventArgs e)
     {
+        if (!SOLLAZO_TeacherBasic_BLL.isLogin(SOLLAZO_TeacherBasic_BLL.Admin)) SOLLAZO_TeacherBasic_BLL.NotLoginBack(SOLLAZO_TeacherBasic_BLL.Teacher);
         if (!IsPostBack)
         {
             if (Request["id"] != null)
@@ -49,7 +50,17 @@ public partial class JW_manager_SOLLAZO_Award_SOLLAZO_Award_Edit : System.Web.UI
         string _a_title = PageValidate.InputText(txta_title.Text, 150);
         string _a_content = txta_content.Text;
         string _a_sbid = ddla_csid.Text;
-        DateTime _a_cdate = DateTime.Parse(txta_cdate.Text);
+        if (_a_sbid == string.Empty)
+        {
+            MessageBox.Show(this.Page, "请选择学生！");
+            return;
+        }
+        DateTime _a_cdate;
+        if (!DateTime.TryParse(txta_cdate.Text, out _a_cdate))
+        {
+            MessageBox.Show(this.Page, "错误！日期无效的日期格式！");
+            return;
+        }
 
         SOLLAZO_Award_BLL bll = new SOLLAZO_Award_BLL();
         SOLLAZO_Award_Model model = bll.GetModel(new Guid(this.ViewState["key"].ToString()));

@@ -16,6 +16,7 @@ public partial class JW_manager_SOLLAZO_Award_SOLLAZO_Award_Insert : System.Web.
 {
     protected void Page_Load(object sender, EventArgs e)
     {
+        if (!SOLLAZO_TeacherBasic_BLL.isLogin(SOLLAZO_TeacherBasic_BLL.Admin)) SOLLAZO_TeacherBasic_BLL.NotLoginBack(SOLLAZO_TeacherBasic_BLL.Teacher);
         if (!IsPostBack)
         {
 
@@ -77,7 +78,17 @@ public partial class JW_manager_SOLLAZO_Award_SOLLAZO_Award_Insert : System.Web.
         string _a_title = PageValidate.InputText(txta_title.Text, 150);
         string _a_content = txta_content.Text;
         string _a_sbid = ddla_csid.Text;
-        DateTime _a_cdate = DateTime.Parse(txta_cdate.Text);
+        if (_a_sbid == string.Empty)
+        {
+            MessageBox.Show(this.Page, "请选择学生！");
+            return 3;
+        }
+        DateTime _a_cdate;
+        if (!DateTime.TryParse(txta_cdate.Text, out _a_cdate))
+        {
+            MessageBox.Show(this.Page, "错误！日期无效的日期格式！");
+            return 3;
+        }
 
         SOLLAZO_Award_Model model = new SOLLAZO_Award_Model();
         model.a_id = Guid.NewGuid();

@@ -18,6 +18,7 @@ public partial class JW_manager_SOLLAZO_Award_SOLLAZO_Award_dataview : System.We
 {
     protected void Page_Load(object sender, EventArgs e)
     {
+        if (!SOLLAZO_TeacherBasic_BLL.isLogin(SOLLAZO_TeacherBasic_BLL.Admin)) SOLLAZO_TeacherBasic_BLL.NotLoginBack(SOLLAZO_TeacherBasic_BLL.Teacher);
         if (Request["rows"] != null && Request["page"] != null)
         {
             int pageSize = int.Parse(Request["rows"].ToString());
@@ -40,7 +41,7 @@ public partial class JW_manager_SOLLAZO_Award_SOLLAZO_Award_dataview : System.We
             query.AddOrder(SOLLAZO_Award_DAL.a_index);
             query.AddOrder(SOLLAZO_Award_DAL.a_id);
             BuildQuery(query);
-            if (Request["id"] != null)
+            if (Request["id"] != null && Request["id"].ToString().Trim() != string.Empty)
             {
                 query.AddParam(SOLLAZO_Award_DAL.a_cidParam(), new Guid(Request["id"].ToString().Trim()), OperType.Equals);
             }

@@ -14,6 +14,7 @@ public partial class JW_manager_SOLLAZO_Catalog_SOLLAZO_Catalog_AjaxTree : Syste
 {
     protected void Page_Load(object sender, EventArgs e)
     {
+        SOLLAZO_TeacherBasic_BLL.NotLoginBack(SOLLAZO_TeacherBasic_BLL.Admin);
         string id = Request["id"] != null ? Request["id"].ToString() : string.Empty;
         //如果是第一次访问，id就会为空，那么需要构造年级树
         if (id == string.Empty)

@@ -15,6 +15,7 @@ public partial class JW_manager_SOLLAZO_Class_SOLLAZO_Class_Delete : System.Web.
 {
     protected void Page_Load(object sender, EventArgs e)
     {
+        SOLLAZO_TeacherBasic_BLL.NotLoginBack(SOLLAZO_TeacherBasic_BLL.Admin);
         if (Request["deleteKey"] != null)
         {
             SOLLAZO_Class_BLL sollazo_Class_bll = new SOLLAZO_Class_BLL();

@@ -13,6 +13,7 @@ public partial class JW_manager_SOLLAZO_Class_SOLLAZO_Class_Edit : System.Web.UI
 {
     protected void Page_Load(object sender, EventArgs e)
     {
+        SOLLAZO_TeacherBasic_BLL.NotLoginBack(SOLLAZO_TeacherBasic_BLL.Admin);
         if (!IsPostBack)
         {
 
@@ -51,6 +52,11 @@ public partial class JW_manager_SOLLAZO_Class_SOLLAZO_Class_Edit : System.Web.UI
                 return;
             }
             string c_tid = this.ddlc_tid.Text;
+            if (c_tid == string.Empty || ddlc_gid.Text == string.Empty)
+            {
+                MessageBox.Show(this.Page, "请选择学期和年级！");
+                return;
+            }
             string c_name = PageValidate.InputText(this.txtc_name.Text, 50);
             int c_sort = int.Parse(this.txtc_sort.Text);
         JW_BLL.SOLLAZO_Class_BLL sollazo_class_bll = new SOLLAZO_Class_BLL();

@@ -14,6 +14,7 @@ public partial class JW_manager_SOLLAZO_Class_SOLLAZO_Class_Insert : System.Web.
 {
     protected void Page_Load(object sender, EventArgs e)
     {
+        SOLLAZO_TeacherBasic_BLL.NotLoginBack(SOLLAZO_TeacherBasic_BLL.Admin);
         if (!IsPostBack)
         {
             if (Request["id"] != null)
@@ -75,6 +76,11 @@ public partial class JW_manager_SOLLAZO_Class_SOLLAZO_Class_Insert : System.Web.
                 return 3;
             }
             string c_tid = this.ddlc_tid.Text;
+            if (c_tid == string.Empty || ddlc_gid.SelectedValue == string.Empty)
+            {
+                MessageBox.Show(this.Page, "请选择学期和年级！");
+                return 3;
+            }
             string c_name = PageValidate.InputText(this.txtc_name.Text, 50); 
             int c_sort = int.Parse(this.txtc_sort.Text);
 

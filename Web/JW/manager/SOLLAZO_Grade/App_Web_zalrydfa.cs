@@ -30,6 +30,7 @@ public class JW_manager_SOLLAZO_Grade_SOLLAZO_Grade_Edit : Page, IRequiresSessio
 
     protected void Page_Load(object sender, EventArgs e)
     {
+        SOLLAZO_TeacherBasic_BLL.NotLoginBack(SOLLAZO_TeacherBasic_BLL.Admin);
         if (!IsPostBack)
         {
             if (Request["id"] != null)
@@ -81,6 +82,7 @@ public class JW_manager_SOLLAZO_Grade_SOLLAZO_Grade_Delete : Page, IRequiresSess
 {
     protected void Page_Load(object sender, EventArgs e)
     {
+        SOLLAZO_TeacherBasic_BLL.NotLoginBack(SOLLAZO_TeacherBasic_BLL.Admin);
         if (Request["deleteKey"] != null)
         {
             SOLLAZO_Grade_BLL bll = new SOLLAZO_Grade_BLL();
@@ -143,6 +145,7 @@ public class JW_manager_SOLLAZO_Grade_SOLLAZO_Grade_dataview : Page, IRequiresSe
 {
     protected void Page_Load(object sender, EventArgs e)
     {
+        SOLLAZO_TeacherBasic_BLL.NotLoginBack(SOLLAZO_TeacherBasic_BLL.Admin);
         if (Request["rows"] != null && Request["page"] != null)
         {
             int rows = int.Parse(Request["rows"].ToString());
@@ -226,6 +229,7 @@ public class JW_manager_SOLLAZO_Grade_SOLLAZO_Grade_Insert : Page, IRequiresSess
 
     protected void Page_Load(object sender, EventArgs e)
     {
+        SOLLAZO_TeacherBasic_BLL.NotLoginBack(SOLLAZO_TeacherBasic_BLL.Admin);
         if (!IsPostBack)
         {
             GetMaxSort();

@@ -15,6 +15,7 @@ public partial class JW_manager_SOLLAZO_Punishment_SOLLAZO_Punishment_Edit : Sys
 {
     protected void Page_Load(object sender, EventArgs e)
     {
+        if (!SOLLAZO_TeacherBasic_BLL.isLogin(SOLLAZO_TeacherBasic_BLL.Admin)) SOLLAZO_TeacherBasic_BLL.NotLoginBack(SOLLAZO_TeacherBasic_BLL.Teacher);
         if (!IsPostBack)
         {
 
@@ -58,7 +59,17 @@ public partial class JW_manager_SOLLAZO_Punishment_SOLLAZO_Punishment_Edit : Sys
         string p_title = PageValidate.InputText(txtp_title.Text, 150);
         string p_content = txtp_content.Text;
         string p_sbid = ddlp_csid.Text;
-        DateTime p_cdate = DateTime.Parse(txtp_cdate.Text);
+        if (p_sbid == string.Empty)
+        {
+            MessageBox.Show(this.Page, "请选择学生！");
+            return;
+        }
+        DateTime p_cdate;
+        if (!DateTime.TryParse(txtp_cdate.Text, out p_cdate))
+        {
+            MessageBox.Show(this.Page, "错误！日期无效的日期格式！");
+            return;
+        }
 
 
         SOLLAZO_Punishment_BLL myObj = new SOLLAZO_Punishment_BLL();

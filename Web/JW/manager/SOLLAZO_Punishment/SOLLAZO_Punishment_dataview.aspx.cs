@@ -19,6 +19,7 @@ public partial class JW_manager_SOLLAZO_Punishment_SOLLAZO_Punishment_dataview :
 
     protected void Page_Load(object sender, EventArgs e)
     {
+        if (!SOLLAZO_TeacherBasic_BLL.isLogin(SOLLAZO_TeacherBasic_BLL.Admin)) SOLLAZO_TeacherBasic_BLL.NotLoginBack(SOLLAZO_TeacherBasic_BLL.Teacher);
 
         if (Request["rows"] != null && Request["page"] != null)
         {
@@ -43,7 +44,7 @@ public partial class JW_manager_SOLLAZO_Punishment_SOLLAZO_Punishment_dataview :
             query.AddOrder(SOLLAZO_Punishment_DAL.p_id);
             BuildQuery(query);/*附加的查询条件*/
 
-            if (Request["id"] != null)
+            if (Request["id"] != null && Request["id"].ToString().Trim() != string.Empty)
             {
                 query.AddParam(SOLLAZO_Punishment_DAL.p_cidParam(), new Guid(Request["id"].ToString().Trim()), OperType.Equals);
             }

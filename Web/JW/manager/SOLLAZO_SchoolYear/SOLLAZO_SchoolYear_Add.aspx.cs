@@ -15,6 +15,7 @@ public partial class JW_manager_SOLLAZO_SchoolYear_SOLLAZO_SchoolYear_Add : Syst
 {
     protected void Page_Load(object sender, EventArgs e)
     {
+        SOLLAZO_TeacherBasic_BLL.NotLoginBack(SOLLAZO_TeacherBasic_BLL.Admin);
         if (!IsPostBack)
         {
             //设置初始排序号

@@ -11,6 +11,7 @@ public partial class JW_manager_SOLLAZO_SchoolYear_SOLLAZO_SchoolYear_Delete : S
 {
     protected void Page_Load(object sender, EventArgs e)
     {
+        JW_BLL.SOLLAZO_TeacherBasic_BLL.NotLoginBack(JW_BLL.SOLLAZO_TeacherBasic_BLL.Admin);
         //删除单条数据
         if (Request["deleteKey"] != null)
         {
@@ -84,7 +85,7 @@ public partial class JW_manager_SOLLAZO_SchoolYear_SOLLAZO_SchoolYear_Delete : S
 
                             var syModel = bll.GetModel(deleteKey);
                             jo.Accumulate("state", -1);
-                            jo.Accumulate("data", String.Format("{0}学年存在学期无法删除！", syModel.sy_name));
+                            jo.Accumulate("data", String.Format("{0}学年存在学期无法删除！已删除{1}项", syModel.sy_name, delRows));
                             Response.Write(jo);
                             Response.End();
                         }

@@ -17,6 +17,7 @@ public partial class JW_manager_SOLLAZO_SchoolYear_SOLLAZO_SchoolYear_dataview :
 {
      protected void Page_Load(object sender, EventArgs e)
      {
+         SOLLAZO_TeacherBasic_BLL.NotLoginBack(SOLLAZO_TeacherBasic_BLL.Admin);
          if (Request["rows"] != null && Request["page"] != null)
          {
              var limit = int.Parse(Request["rows"].ToString());

@@ -21,6 +21,7 @@ public partial class JW_manager_SOLLAZO_Subject_SOLLAZO_Subject_Delete : System.
     /// <param name="e"></param>
     protected void Page_Load(object sender, EventArgs e)
     {
+        SOLLAZO_TeacherBasic_BLL.NotLoginBack(SOLLAZO_TeacherBasic_BLL.Admin);
         //确认删除处理
         if (Request["deleteKey"] != null)
         {

@@ -20,6 +20,7 @@ public partial class JW_manager_SOLLAZO_Subject_SOLLAZO_Subject_Insert : System.
     /// <param name="e"></param>
     protected void Page_Load(object sender, EventArgs e)
     {
+        SOLLAZO_TeacherBasic_BLL.NotLoginBack(SOLLAZO_TeacherBasic_BLL.Admin);
         if (!IsPostBack)
         {
             SetMaxSort();

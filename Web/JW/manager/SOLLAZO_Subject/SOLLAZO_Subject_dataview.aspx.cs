@@ -24,6 +24,7 @@ public partial class JW_manager_SOLLAZO_Subject_SOLLAZO_Subject_dataview : Syste
     /// <param name="e"></param>
     protected void Page_Load(object sender, EventArgs e)
     {
+        SOLLAZO_TeacherBasic_BLL.NotLoginBack(SOLLAZO_TeacherBasic_BLL.Admin);
         //分页表格的查询语句
         if (Request["rows"] != null && Request["page"] != null)
         {

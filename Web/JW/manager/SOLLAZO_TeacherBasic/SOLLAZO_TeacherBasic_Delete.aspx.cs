@@ -13,6 +13,7 @@ public partial class JW_manager_SOLLAZO_TeacherBasic_SOLLAZO_TeacherBasic_Delete
 {
     protected void Page_Load(object sender, EventArgs e)
     {
+        SOLLAZO_TeacherBasic_BLL.NotLoginBack(SOLLAZO_TeacherBasic_BLL.Admin);
         if (Request["deleteKey"] != null)
         {
             SOLLAZO_TeacherBasic_BLL bll = new SOLLAZO_TeacherBasic_BLL();

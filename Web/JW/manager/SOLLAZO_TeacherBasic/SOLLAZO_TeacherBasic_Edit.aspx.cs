@@ -14,6 +14,7 @@ public partial class JW_manager_SOLLAZO_TeacherBasic_SOLLAZO_TeacherBasic_Edit :
 {
     protected void Page_Load(object sender, EventArgs e)
     {
+        SOLLAZO_TeacherBasic_BLL.NotLoginBack(SOLLAZO_TeacherBasic_BLL.Admin);
         if (!IsPostBack)
         {
             if (Request["id"] != null)
@@ -119,7 +120,12 @@ public partial class JW_manager_SOLLAZO_TeacherBasic_SOLLAZO_TeacherBasic_Edit :
         string vtb_note = PageValidate.InputText(this.txttb_note.Text, 255);
         string vtb_number = PageValidate.InputText(this.txttb_number.Text, 50);
         string vtb_name = PageValidate.InputText(this.txttb_name.Text, 10);
-        DateTime vtb_bdate = DateTime.Parse(this.txttb_bdate.Text);
+        DateTime vtb_bdate;
+        if (!DateTime.TryParse(this.txttb_bdate.Text, out vtb_bdate))
+        {
+            MessageBox.Show(this.Page, "错误！出生年月无效的日期格式！");
+            return;
+        }
         string vtb_native = PageValidate.InputText(this.txttb_native.Text, 50);
         string vtb_nation = PageValidate.InputText(this.txttb_nation.Text, 50);
         string vtb_zzmm = PageValidate.InputText(this.txttb_zzmm.Text, 50);

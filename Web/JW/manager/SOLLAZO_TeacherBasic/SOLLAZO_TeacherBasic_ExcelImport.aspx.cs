@@ -17,6 +17,7 @@ public partial class JW_manager_SOLLAZO_TeacherBasic_SOLLAZO_TeacherBasic_ExcelI
 {
     protected void Page_Load(object sender, EventArgs e)
     {
+        SOLLAZO_TeacherBasic_BLL.NotLoginBack(SOLLAZO_TeacherBasic_BLL.Admin);
 
     }
 
@@ -27,7 +28,7 @@ public partial class JW_manager_SOLLAZO_TeacherBasic_SOLLAZO_TeacherBasic_ExcelI
             MessageBox.Show(this.Page, "该文件没有任何内容可读取，或数据被拦截无法读取！");
             return;
         }
-        if (excelFile.PostedFile.ContentLength / 1024 / 1024 > 4) //限制文件
+        if (excelFile.PostedFile.ContentLength > 4 * 1024 * 1024) //限制文件
         {
             MessageBox.Show(this.Page, "最大只能上传4M的EXCEL文件！");
             return;

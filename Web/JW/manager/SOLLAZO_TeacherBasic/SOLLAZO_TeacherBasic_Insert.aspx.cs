@@ -12,6 +12,7 @@ public partial class JW_manager_SOLLAZO_TeacherBasic_SOLLAZO_TeacherBasic_Insert
 {
     protected void Page_Load(object sender, EventArgs e)
     {
+        SOLLAZO_TeacherBasic_BLL.NotLoginBack(SOLLAZO_TeacherBasic_BLL.Admin);
 
     }
     protected void btnSubmit_Click(object sender, EventArgs e)
@@ -140,7 +141,12 @@ public partial class JW_manager_SOLLAZO_TeacherBasic_SOLLAZO_TeacherBasic_Insert
         //姓名
         string tb_nameTemp = PageValidate.InputText(this.txttb_name.Text, 10);
         //出生年月
-        DateTime tb_bdateTemp = DateTime.Parse(this.txttb_bdate.Text);
+        DateTime tb_bdateTemp;
+        if (!DateTime.TryParse(this.txttb_bdate.Text, out tb_bdateTemp))
+        {
+            MessageBox.Show(this.Page, "错误！出生年月无效的日期格式！");
+            return 3;
+        }
         //籍贯
         string tb_nativeTemp = PageValidate.InputText(this.txttb_native.Text, 50);
         //民族

@@ -14,6 +14,7 @@ public partial class JW_manager_SOLLAZO_TeacherBasic_SOLLAZO_TeacherBasic_datavi
 {
     protected void Page_Load(object sender, EventArgs e)
     {
+        SOLLAZO_TeacherBasic_BLL.NotLoginBack(SOLLAZO_TeacherBasic_BLL.Admin);
         if (Request["rows"] != null && Request["page"] != null)
         {
             int pageSize = Int32.Parse(Request["rows"].ToString());
@@ -78,7 +79,6 @@ public partial class JW_manager_SOLLAZO_TeacherBasic_SOLLAZO_TeacherBasic_datavi
                 o.Accumulate("tb_cdate", dr[SOLLAZO_TeacherBasic_DAL.tb_cdate].ToString());
                 o.Accumulate("tb_note", dr[SOLLAZO_TeacherBasic_DAL.tb_note].ToString());
                 o.Accumulate("tb_user", dr[SOLLAZO_TeacherBasic_DAL.tb_user].ToString());
-                o.Accumulate("tb_pass", dr[SOLLAZO_TeacherBasic_DAL.tb_pass].ToString());
                 o.Accumulate("tb_isUse", dr[SOLLAZO_TeacherBasic_DAL.tb_isUse].ToString());
 
                 arr.Add(o);

@@ -16,6 +16,7 @@ public partial class JW_manager_SOLLAZO_TeacherClass_SOLLAZO_TeacherClass_DataGr
     public string id = string.Empty;
     protected void Page_Load(object sender, EventArgs e)
     {
+        SOLLAZO_TeacherBasic_BLL.NotLoginBack(SOLLAZO_TeacherBasic_BLL.Admin);
         if (Request["id"] != null)
         {
             this.id = Request["id"].ToString();

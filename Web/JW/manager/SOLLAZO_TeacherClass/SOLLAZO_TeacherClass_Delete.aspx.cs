@@ -15,6 +15,7 @@ public partial class JW_manager_SOLLAZO_TeacherClass_SOLLAZO_TeacherClass_Delete
 {
 	protected void Page_Load(object sender, EventArgs e)
 	{
+		SOLLAZO_TeacherBasic_BLL.NotLoginBack(SOLLAZO_TeacherBasic_BLL.Admin);
 		if(Request["deleteKey"]!=null)
         {
 			SOLLAZO_TeacherClass_BLL bll = new SOLLAZO_TeacherClass_BLL();

@@ -16,6 +16,7 @@ public partial class JW_manager_SOLLAZO_TeacherClass_SOLLAZO_TeacherClass_Edit :
 {
     protected void Page_Load(object sender, EventArgs e)
     {
+        SOLLAZO_TeacherBasic_BLL.NotLoginBack(SOLLAZO_TeacherBasic_BLL.Admin);
         if (!IsPostBack)
         {
             if (Request["id"] != null)
@@ -49,6 +50,11 @@ public partial class JW_manager_SOLLAZO_TeacherClass_SOLLAZO_TeacherClass_Edit :
     {
         string strID = ViewState["classID"].ToString();
         string tc_tbid = ddltc_tbid.Text;
+        if (tc_tbid == string.Empty)
+        {
+            MessageBox.Show(this, "请选择教师！");
+            return;
+        }
         DateTime tc_cdate = DateTime.Now;
 
         SOLLAZO_TeacherClass_BLL bll = new SOLLAZO_TeacherClass_BLL();

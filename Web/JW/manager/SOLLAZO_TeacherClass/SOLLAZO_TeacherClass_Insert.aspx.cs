@@ -13,6 +13,7 @@ public partial class JW_manager_SOLLAZO_TeacherClass_SOLLAZO_TeacherClass_Insert
 {
     protected void Page_Load(object sender, EventArgs e)
     {
+        SOLLAZO_TeacherBasic_BLL.NotLoginBack(SOLLAZO_TeacherBasic_BLL.Admin);
         if (!IsPostBack)
         {
             if (Request["id"] != null)
@@ -55,6 +56,16 @@ public partial class JW_manager_SOLLAZO_TeacherClass_SOLLAZO_TeacherClass_Insert
 
     private int Save()
     {
+        if (this.ViewState["key"] == null)
+        {
+            MessageBox.Show(this, "无效的参数！");
+            return 3;
+        }
+        if (ddltc_tbid.Text == string.Empty)
+        {
+            MessageBox.Show(this, "请选择教师！");
+            return 3;
+        }
         string strID = this.ViewState["key"].ToString();
         string tc_tbid = ddltc_tbid.Text;
         DateTime tc_cdate = DateTime.Now;

@@ -16,6 +16,7 @@ public partial class JW_manager_SOLLAZO_TeacherClass_SOLLAZO_TeacherClass_datavi
 {
     protected void Page_Load(object sender, EventArgs e)
     {
+        SOLLAZO_TeacherBasic_BLL.NotLoginBack(SOLLAZO_TeacherBasic_BLL.Admin);
         string id = Request["id"] != null ? Request["id"].ToString() : string.Empty;
         if (id == string.Empty)
         {

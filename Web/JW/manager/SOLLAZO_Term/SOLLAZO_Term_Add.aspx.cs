@@ -16,6 +16,7 @@ public partial class JW_manager_SOLLAZO_Term_SOLLAZO_Term_Add : Page
 {
 	protected void Page_Load(object sender, EventArgs e)
 	{
+		SOLLAZO_TeacherBasic_BLL.NotLoginBack(SOLLAZO_TeacherBasic_BLL.Admin);
 
 		if (!Page.IsPostBack)
 		{
@@ -116,6 +117,11 @@ public partial class JW_manager_SOLLAZO_Term_SOLLAZO_Term_Add : Page
 		}
 
 		string t_syid = ddlt_syid.Text;
+		if (t_syid == string.Empty)
+		{
+			MessageBox.Show(this.Page, "请选择学年！");
+			return 3;
+		}
 		string t_name = PageValidate.InputText(txtt_name.Text,50);
 		int t_sort = int.Parse(txtt_sort.Text);
 		DateTime t_cdate = DateTime.Now;

@@ -46,6 +46,7 @@ public partial class JW_manager_SOLLAZO_Term_SOLLAZO_Term_ComboTree : Page
 {
 	protected void Page_Load(object sender, EventArgs e)
 	{
+		SOLLAZO_TeacherBasic_BLL.NotLoginBack(SOLLAZO_TeacherBasic_BLL.Admin);
 		this.StructureSchoolYear();
 
 	}

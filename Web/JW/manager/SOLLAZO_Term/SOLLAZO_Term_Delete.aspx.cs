@@ -11,6 +11,7 @@ public partial class JW_manager_SOLLAZO_Term_SOLLAZO_Term_Delete : Page
 {
 	protected void Page_Load(object sender, EventArgs e)
 	{
+		JW_BLL.SOLLAZO_TeacherBasic_BLL.NotLoginBack(JW_BLL.SOLLAZO_TeacherBasic_BLL.Admin);
 		#region 单项删除
 
 		if (Request["deleteKey"] != null)
@@ -76,9 +77,15 @@ public partial class JW_manager_SOLLAZO_Term_SOLLAZO_Term_Delete : Page
 					string[] key = keys.Split(',');
 					int sucessNum = 0;//成功删除的条数
 					bool result = false; //当前删除是操作否成功
+					JW_BLL.SOLLAZO_Class_BLL bllclass = new JW_BLL.SOLLAZO_Class_BLL();
 					foreach (string mykey in key)
 					{
 						Guid uu_key = new Guid(mykey);
+						//该学期存在班级则不能删除，不计入成功条数
+						if (bllclass.isExistClass(uu_key))
+						{
+							continue;
+						}
 						result = bll.DeleteItem(uu_key);
 						if (result)
 						{

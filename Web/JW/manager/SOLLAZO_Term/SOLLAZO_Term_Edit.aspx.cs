@@ -17,6 +17,7 @@ public partial class JW_manager_SOLLAZO_Term_SOLLAZO_Term_Edit : Page
 {
 	protected void Page_Load(object sender, EventArgs e)
 	{
+		SOLLAZO_TeacherBasic_BLL.NotLoginBack(SOLLAZO_TeacherBasic_BLL.Admin);
 		if (Request["id"] != null && !IsPostBack)
 		{
 			MyQuery query = new MyQuery(new MyFrom(SOLLAZO_SchoolYear_DAL.TableName));
@@ -55,6 +56,11 @@ public partial class JW_manager_SOLLAZO_Term_SOLLAZO_Term_Edit : Page
 		}
 
 		string t_syid = ddlt_syid.Text;
+		if (t_syid == string.Empty)
+		{
+			MessageBox.Show(this.Page, "请选择学年！");
+			return;
+		}
 		string t_name = PageValidate.InputText(txtt_name.Text, 50);
 		int t_sort = int.Parse(txtt_sort.Text);
 		DateTime t_cdate = DateTime.Now;

@@ -16,6 +16,7 @@ public partial class JW_manager_SOLLAZO_Term_SOLLAZO_Term_dataview : Page
 {
 	protected void Page_Load(object sender, EventArgs e)
 	{
+		SOLLAZO_TeacherBasic_BLL.NotLoginBack(SOLLAZO_TeacherBasic_BLL.Admin);
 		if (Request["rows"] != null && Request["page"] != null)
 		{
 			int pageSize = int.Parse(Request["rows"].ToString()); //每页显示数

@@ -14,6 +14,7 @@ public partial class JW_manager_SOLLAZO_TestItem_SOLLAZO_TestItem_Delete : Syste
 {
     protected void Page_Load(object sender, EventArgs e)
     {
+        SOLLAZO_TeacherBasic_BLL.NotLoginBack(SOLLAZO_TeacherBasic_BLL.Admin);
         if (Request["deleteKey"] != null)
         {
             SOLLAZO_TestItem_BLL pbll = new SOLLAZO_TestItem_BLL();

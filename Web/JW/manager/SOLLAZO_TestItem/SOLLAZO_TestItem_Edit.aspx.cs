@@ -18,6 +18,7 @@ public partial class JW_manager_SOLLAZO_TestItem_SOLLAZO_TestItem_Edit : System.
 {
     protected void Page_Load(object sender, EventArgs e)
     {
+        SOLLAZO_TeacherBasic_BLL.NotLoginBack(SOLLAZO_TeacherBasic_BLL.Admin);
         if (!IsPostBack)
         {
             if (Request["id"] != null)

@@ -17,6 +17,7 @@ public partial class JW_manager_SOLLAZO_TestItem_SOLLAZO_TestItem_Insert : Syste
 {
     protected void Page_Load(object sender, EventArgs e)
     {
+        SOLLAZO_TeacherBasic_BLL.NotLoginBack(SOLLAZO_TeacherBasic_BLL.Admin);
         if (!IsPostBack)
         {
             SetMaxSort();

@@ -18,6 +18,7 @@ public partial class JW_manager_SOLLAZO_TestItem_SOLLAZO_TestItem_dataview : Sys
 {
     protected void Page_Load(object sender, EventArgs e)
     {
+        SOLLAZO_TeacherBasic_BLL.NotLoginBack(SOLLAZO_TeacherBasic_BLL.Admin);
         if (Request["rows"] != null && Request["page"] != null)
         {
             int rows = int.Parse(Request["rows"].ToString());

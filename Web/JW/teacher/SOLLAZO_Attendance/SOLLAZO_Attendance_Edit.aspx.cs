@@ -11,6 +11,7 @@ public partial class JW_teacher_SOLLAZO_Attendance_SOLLAZO_Attendance_Edit : Sys
 
     protected void Page_Load(object sender, EventArgs e)
     {
+        if (!SOLLAZO_TeacherBasic_BLL.isLogin(SOLLAZO_TeacherBasic_BLL.Admin)) SOLLAZO_TeacherBasic_BLL.NotLoginBack(SOLLAZO_TeacherBasic_BLL.Teacher);
         if (!IsPostBack)
         {
             ViewState["key"] = Request["id"].ToString();
@@ -48,12 +49,23 @@ public partial class JW_teacher_SOLLAZO_Attendance_SOLLAZO_Attendance_Edit : Sys
         string ddla_atid = this.ddla_atid.Text;
         string ddla_csid = this.ddla_csid.Text;
         string txta_note = PageValidate.InputText(this.txta_note.Text, 500);
+        if (ddla_atid == string.Empty || ddla_csid == string.Empty)
+        {
+            MessageBox.Show(Page, "请选择考勤类型和学生！");
+            return;
+        }
+        DateTime a_date;
+        if (!DateTime.TryParse(txta_date.Text, out a_date))
+        {
+            MessageBox.Show(Page, "错误！日期无效的日期格式！");
+            return;
+        }
         SOLLAZO_Attendance_BLL bll = new SOLLAZO_Attendance_BLL();
         SOLLAZO_Attendance_Model model = bll.GetModel(new Guid(ViewState["key"].ToString()));
 		model.a_atid = new Guid(ddla_atid);
 		model.a_sbid = new Guid(ddla_csid);
  		model.a_note = txta_note;
-		model.a_date = Convert.ToDateTime(txta_date.Text);
+		model.a_date = a_date;
         bool isSuccess = bll.Update(model);
         if (isSuccess)
         {

@@ -10,6 +10,7 @@ public partial class JW_teacher_SOLLAZO_Attendance_SOLLAZO_Attendance_Insert : S
 {
     protected void Page_Load(object sender, EventArgs e)
     {
+        if (!SOLLAZO_TeacherBasic_BLL.isLogin(SOLLAZO_TeacherBasic_BLL.Admin)) SOLLAZO_TeacherBasic_BLL.NotLoginBack(SOLLAZO_TeacherBasic_BLL.Teacher);
         if (!IsPostBack)
         {
             MyFrom from = new MyFrom(SOLLAZO_AttendanceType_DAL.TableName);
@@ -84,6 +85,17 @@ public partial class JW_teacher_SOLLAZO_Attendance_SOLLAZO_Attendance_Insert : S
 	    string ddla_atid = this.ddla_atid.Text;
 	    string ddla_csid = this.ddla_csid.Text;
 	    string txta_note = PageValidate.InputText(this.txta_note.Text, 500);
+        if (ddla_atid == string.Empty || ddla_csid == string.Empty)
+        {
+            MessageBox.Show(Page, "请选择考勤类型和学生！");
+            return 3;
+        }
+        DateTime a_date;
+        if (!DateTime.TryParse(txta_date.Text, out a_date))
+        {
+            MessageBox.Show(Page, "错误！日期无效的日期格式！");
+            return 3;
+        }
         #endregion
         #region  保存
         SOLLAZO_Attendance_Model model = new SOLLAZO_Attendance_Model();
@@ -94,7 +106,7 @@ public partial class JW_teacher_SOLLAZO_Attendance_SOLLAZO_Attendance_Insert : S
 	model.a_atid = new Guid(ddla_atid);
 	model.a_sbid = new Guid(ddla_csid);
 	model.a_note = txta_note;
-	model.a_date = Convert.ToDateTime(txta_date.Text);
+	model.a_date = a_date;
         model.a_cid = new Guid(ViewState["classID"].ToString());
         #endregion
         bool isSuccess = bll.Add(model);

@@ -11,6 +11,7 @@ public partial class JW_teacher_SOLLAZO_Attendance_SOLLAZO_Attendance_dataview :
     #region  页面载入
     protected void Page_Load(object sender, EventArgs e)
     {
+        if (!SOLLAZO_TeacherBasic_BLL.isLogin(SOLLAZO_TeacherBasic_BLL.Admin)) SOLLAZO_TeacherBasic_BLL.NotLoginBack(SOLLAZO_TeacherBasic_BLL.Teacher);
         if (Request["rows"] != null && Request["page"] != null)
         {
             #region  获取传过来的数据
@@ -39,7 +40,7 @@ public partial class JW_teacher_SOLLAZO_Attendance_SOLLAZO_Attendance_dataview :
             query.AddOrder(SOLLAZO_Attendance_DAL.a_id);
             #region 生成查询条件
             BuildQuery(query);
-            if (Request["id"] != null)
+            if (Request["id"] != null && Request["id"].ToString().Trim() != string.Empty)
             {
                 query.AddParam(SOLLAZO_Attendance_DAL.a_cidParam(), new Guid(Request["id"].ToString().Trim()), OperType.Equals);
             }

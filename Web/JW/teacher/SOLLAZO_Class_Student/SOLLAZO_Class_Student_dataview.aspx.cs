@@ -22,6 +22,7 @@ public partial class JW_teacher_SOLLAZO_Class_Student_SOLLAZO_Class_Student_data
     /// <param name="e"></param>
     protected void Page_Load(object sender, EventArgs e)
     {
+        if (!SOLLAZO_TeacherBasic_BLL.isLogin(SOLLAZO_TeacherBasic_BLL.Admin)) SOLLAZO_TeacherBasic_BLL.NotLoginBack(SOLLAZO_TeacherBasic_BLL.Teacher);
 
         if (Request["rows"] != null && Request["page"] != null)   //表格交互数据请求
         {
@@ -65,7 +66,7 @@ public partial class JW_teacher_SOLLAZO_Class_Student_SOLLAZO_Class_Student_data
             //附加查询条件
             BuildQuery(query);
             
-            if (Request["id"]!=null)
+            if (Request["id"]!=null && Request["id"].ToString().Trim() != string.Empty)
             {
                 string _id = Request["id"].ToString();
                 query.AddParam(SOLLAZO_Class_Student_DAL.cs_cidParam(), new Guid(_id));

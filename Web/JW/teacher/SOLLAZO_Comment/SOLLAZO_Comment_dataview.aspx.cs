@@ -19,6 +19,7 @@ public partial class JW_teacher_SOLLAZO_Comment_SOLLAZO_Comment_dataview : Syste
 
     protected void Page_Load(object sender, EventArgs e)
     {
+        if (!JW_BLL.SOLLAZO_TeacherBasic_BLL.isLogin(JW_BLL.SOLLAZO_TeacherBasic_BLL.Admin)) JW_BLL.SOLLAZO_TeacherBasic_BLL.NotLoginBack(JW_BLL.SOLLAZO_TeacherBasic_BLL.Teacher);
         if (Request["rows"] != null && Request["page"] != null)
         {
 
@@ -46,7 +47,7 @@ public partial class JW_teacher_SOLLAZO_Comment_SOLLAZO_Comment_dataview : Syste
 
             BuildQuery(query);
 
-            if (Request["id"] != null)
+            if (Request["id"] != null && Request["id"].ToString().Trim() != string.Empty)
             {
                 query.AddParam(JW_DAL.SOLLAZO_Comment_DAL.c_cidParam()
                     , new Guid(Request["id"].ToString().Trim())

@@ -19,6 +19,7 @@ public partial class JW_teacher_SOLLAZO_Result_SOLLAZO_Result_Edit : System.Web.
     /// <param name="e"></param>
     protected void Page_Load(object sender, EventArgs e)
     {
+        if (!SOLLAZO_TeacherBasic_BLL.isLogin(SOLLAZO_TeacherBasic_BLL.Admin)) SOLLAZO_TeacherBasic_BLL.NotLoginBack(SOLLAZO_TeacherBasic_BLL.Teacher);
         if (!IsPostBack)
         {
             //判读传值
@@ -76,7 +77,17 @@ public partial class JW_teacher_SOLLAZO_Result_SOLLAZO_Result_Edit : System.Web.
         string sbid = ddlr_csid.Text;//学生班级ID
         string ctid = ddlr_ctid.Text;//班级科目ID
         string tiid = ddlr_tiid.Text;//考试类型ID
-        decimal score = decimal.Parse(txtr_score.Text);
+        if (sbid == string.Empty || ctid == string.Empty || tiid == string.Empty)
+        {
+            JW_Common.MessageBox.Show(this, "请选择学生、科目和考试类型！");
+            return;
+        }
+        decimal score;
+        if (!decimal.TryParse(txtr_score.Text, out score))
+        {
+            JW_Common.MessageBox.Show(this, "错误！成绩无效的数值格式！");
+            return;
+        }
         SOLLAZO_Result_BLL bll = new SOLLAZO_Result_BLL();//成绩BLL
         SOLLAZO_Result_Model model = bll.GetModel(new Guid(this.ViewState["key"].ToString()));
         model.r_sbid = new Guid(sbid);

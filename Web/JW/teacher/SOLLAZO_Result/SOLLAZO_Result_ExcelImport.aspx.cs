@@ -22,6 +22,7 @@ public partial class JW_teacher_SOLLAZO_Result_SOLLAZO_Result_ExcelImport : Syst
     /// <param name="e"></param>
     protected void Page_Load(object sender, EventArgs e)
     {
+        if (!SOLLAZO_TeacherBasic_BLL.isLogin(SOLLAZO_TeacherBasic_BLL.Admin)) SOLLAZO_TeacherBasic_BLL.NotLoginBack(SOLLAZO_TeacherBasic_BLL.Teacher);
         if (!IsPostBack)
         {
             //判读传值
@@ -77,7 +78,7 @@ public partial class JW_teacher_SOLLAZO_Result_SOLLAZO_Result_ExcelImport : Syst
             return;
         }
 
-        if (postedFile.ContentLength / 1024 / 1024 > 4)
+        if (postedFile.ContentLength > 4 * 1024 * 1024)
         {
             JW_Common.MessageBox.LoadShow(this.Page, "最大只能上传4M的Excel文件！");
             return;

@@ -18,6 +18,7 @@ public partial class JW_teacher_SOLLAZO_Result_SOLLAZO_Result_Insert : System.We
     /// <param name="e"></param>
     protected void Page_Load(object sender, EventArgs e)
     {
+        if (!SOLLAZO_TeacherBasic_BLL.isLogin(SOLLAZO_TeacherBasic_BLL.Admin)) SOLLAZO_TeacherBasic_BLL.NotLoginBack(SOLLAZO_TeacherBasic_BLL.Teacher);
         if (!IsPostBack)
         {
             //判断传值
@@ -94,7 +95,17 @@ public partial class JW_teacher_SOLLAZO_Result_SOLLAZO_Result_Insert : System.We
         string sbid = ddlr_csid.Text;//学生班级ID
         string ctid = ddlr_ctid.Text;//班级科目ID
         string tiid = ddlr_tiid.Text;//考试类型ID
-        decimal score =decimal.Parse(txtr_score.Text);
+        if (sbid == string.Empty || ctid == string.Empty || tiid == string.Empty)
+        {
+            JW_Common.MessageBox.Show(this, "请选择学生、科目和考试类型！");
+            return 3;
+        }
+        decimal score;
+        if (!decimal.TryParse(txtr_score.Text, out score))
+        {
+            JW_Common.MessageBox.Show(this, "错误！成绩无效的数值格式！");
+            return 3;
+        }
         SOLLAZO_Result_Model model = new SOLLAZO_Result_Model();//成绩Model
         SOLLAZO_Result_BLL bll = new SOLLAZO_Result_BLL();//成绩BLL
         if (bll.isExistScore(new Guid(sbid),new Guid(ctid),new Guid(tiid)))

@@ -14,6 +14,7 @@ public partial class JW_teacher_SOLLAZO_Result_SOLLAZO_Result_dataview : System.
 {
     protected void Page_Load(object sender, EventArgs e)
     {
+        if (!SOLLAZO_TeacherBasic_BLL.isLogin(SOLLAZO_TeacherBasic_BLL.Admin)) SOLLAZO_TeacherBasic_BLL.NotLoginBack(SOLLAZO_TeacherBasic_BLL.Teacher);
         if (Request["rows"] != null && Request["page"] != null)
         {
             int rows = int.Parse(Request["rows"].ToString());
@@ -51,7 +52,7 @@ public partial class JW_teacher_SOLLAZO_Result_SOLLAZO_Result_dataview : System.
             query.AddOrder(SOLLAZO_Result_DAL.r_id);
 
             BuildQuery(query);
-            if (Request["id"] != null)
+            if (Request["id"] != null && Request["id"].ToString().Trim() != string.Empty)
             {
                 query.AddParam(SOLLAZO_Class_DAL.c_idParam(), new Guid(Request["id"].ToString()), OperType.Equals);
             }

@@ -14,6 +14,7 @@ public partial class JW_teacher_SOLLAZO_StudentBasic_SOLLAZO_StudentBasic_Edit :
 {
     protected void Page_Load(object sender, EventArgs e)
     {
+        if (!SOLLAZO_TeacherBasic_BLL.isLogin(SOLLAZO_TeacherBasic_BLL.Admin)) SOLLAZO_TeacherBasic_BLL.NotLoginBack(SOLLAZO_TeacherBasic_BLL.Teacher);
         if (!IsPostBack)
         {
             if (Request["id"] != null)
@@ -90,8 +91,12 @@ public partial class JW_teacher_SOLLAZO_StudentBasic_SOLLAZO_StudentBasic_Edit :
         string _sb_number = JW_Common.PageValidate.InputText(this.txtsb_number.Text, 50);
         string _sb_name = JW_Common.PageValidate.InputText(this.txtsb_name.Text, 50);
         string _sb_sex = JW_Common.PageValidate.InputText(this.txtsb_sex.Text, 2);
-        DateTime _sb_bdate = DateTime.Parse(this.txtsb_bdate.Text);
-        DateTime _sb_rxdate = DateTime.Parse(this.txtsb_rxdate.Text);
+        DateTime _sb_bdate, _sb_rxdate;
+        if (!DateTime.TryParse(this.txtsb_bdate.Text, out _sb_bdate) || !DateTime.TryParse(this.txtsb_rxdate.Text, out _sb_rxdate))
+        {
+            JW_Common.MessageBox.Show((Page)this.Page, "错误！出生年月或入学日期无效的日期格式！");
+            return;
+        }
         string _sb_native = JW_Common.PageValidate.InputText(this.txtsb_native.Text, 50);
 
         JW_BLL.SOLLAZO_StudentBasic_BLL _SOLLAZO_StudentBasic_bll = new JW_BLL.SOLLAZO_StudentBasic_BLL();
@@ -117,6 +122,11 @@ public partial class JW_teacher_SOLLAZO_StudentBasic_SOLLAZO_StudentBasic_Edit :
 
         if (this.txtsb_zp.HasFile)
         {
+            if (Array.IndexOf(new string[] { ".jpg", ".jpeg", ".png", ".gif", ".bmp" }, System.IO.Path.GetExtension(this.txtsb_zp.FileName).ToLower()) < 0)
+            {
+                JW_Common.MessageBox.Show((Page)this.Page, "照片不是有效的图片格式！");
+                return;
+            }
             if (_SOLLAZO_StudentBasicModel.sb_zp.Trim() != string.Empty)
             {
                 System.IO.File.Delete(Server.MapPath(string.Format("~/{0}", _SOLLAZO_StudentBasicModel.sb_zp)));

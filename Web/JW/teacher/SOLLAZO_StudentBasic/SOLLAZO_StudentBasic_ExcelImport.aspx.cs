@@ -16,6 +16,7 @@ public partial class JW_teacher_SOLLAZO_StudentBasic_SOLLAZO_StudentBasic_ExcelI
 {
     protected void Page_Load(object sender, EventArgs e)
     {
+        if (!SOLLAZO_TeacherBasic_BLL.isLogin(SOLLAZO_TeacherBasic_BLL.Admin)) SOLLAZO_TeacherBasic_BLL.NotLoginBack(SOLLAZO_TeacherBasic_BLL.Teacher);
     }
     protected void btnSubmit_Click(object sender, EventArgs e)
     {
@@ -25,7 +26,7 @@ public partial class JW_teacher_SOLLAZO_StudentBasic_SOLLAZO_StudentBasic_ExcelI
             JW_Common.MessageBox.Show((Page)this.Page, "该文件没有任何内容可读取，或数据被拦截无法读取！");
             return;
         }
-        if (excelFile.PostedFile.ContentLength / 1024 / 1024 > 4)
+        if (excelFile.PostedFile.ContentLength > 4 * 1024 * 1024)
         {
             JW_Common.MessageBox.Show((Page)this.Page, "最大只能上传4M的EXCEL文件！");
             return;

@@ -14,6 +14,7 @@ public partial class JW_teacher_SOLLAZO_StudentBasic_SOLLAZO_StudentBasic_Insert
 {
     protected void Page_Load(object sender, EventArgs e)
     {
+        if (!SOLLAZO_TeacherBasic_BLL.isLogin(SOLLAZO_TeacherBasic_BLL.Admin)) SOLLAZO_TeacherBasic_BLL.NotLoginBack(SOLLAZO_TeacherBasic_BLL.Teacher);
     }
 
     protected void btnSubmit_Click(object sender, EventArgs e)
@@ -96,8 +97,12 @@ public partial class JW_teacher_SOLLAZO_StudentBasic_SOLLAZO_StudentBasic_Insert
         string _sb_number = JW_Common.PageValidate.InputText(this.txtsb_number.Text, 50);
         string _sb_name = JW_Common.PageValidate.InputText(this.txtsb_name.Text, 50);
         string _sb_sex = JW_Common.PageValidate.InputText(this.txtsb_sex.Text, 2);
-        DateTime _sb_bdate = DateTime.Parse(this.txtsb_bdate.Text);
-        DateTime _sb_rxdate = DateTime.Parse(this.txtsb_rxdate.Text);
+        DateTime _sb_bdate, _sb_rxdate;
+        if (!DateTime.TryParse(this.txtsb_bdate.Text, out _sb_bdate) || !DateTime.TryParse(this.txtsb_rxdate.Text, out _sb_rxdate))
+        {
+            JW_Common.MessageBox.Show((Page)this.Page, "错误！出生年月或入学日期无效的日期格式！");
+            return 3;
+        }
         string _sb_native = JW_Common.PageValidate.InputText(this.txtsb_native.Text, 50);
 
         JW_Model.SOLLAZO_StudentBasic_Model _SOLLAZO_StudentBasicModel = new JW_Model.SOLLAZO_StudentBasic_Model();
@@ -126,6 +131,11 @@ public partial class JW_teacher_SOLLAZO_StudentBasic_SOLLAZO_StudentBasic_Insert
             int year = System.DateTime.Now.Year;
             string strDir = Server.MapPath(string.Format(@"~/JW/manager/SOLLAZO_StudentBasic/zhaopian/{0}", year));
             string ext = System.IO.Path.GetExtension(this.txtsb_zp.FileName);
+            if (Array.IndexOf(new string[] { ".jpg", ".jpeg", ".png", ".gif", ".bmp" }, ext.ToLower()) < 0)
+            {
+                JW_Common.MessageBox.Show((Page)this.Page, "照片不是有效的图片格式！");
+                return 3;
+            }
             if (!System.IO.Directory.Exists(strDir))
             {
                 System.IO.Directory.CreateDirectory(strDir);
