@@ -337,6 +337,13 @@ namespace JW_BLL
             return false;
         }
         /// <summary>
+        /// 两种身份之一已登录即可，否则同 NotLoginBack(otherType)
+        /// </summary>
+        public static bool NotLoginBack(string type, string otherType)
+        {
+            return isLogin(type) || NotLoginBack(otherType);
+        }
+        /// <summary>
         /// 用户是否已经登录?true or false
         /// </summary>
 

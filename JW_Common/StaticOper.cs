@@ -44,6 +44,13 @@ namespace JW_Common
             return VirtualPathUtility.ToAbsolute(url);
         }
         /// <summary>
+        /// 文件名是否为图片扩展名
+        /// </summary>
+        public static bool IsImageExtension(string fileName)
+        {
+            return System.Array.IndexOf(new string[] { ".jpg", ".jpeg", ".png", ".gif", ".bmp" }, System.IO.Path.GetExtension(fileName).ToLower()) >= 0;
+        }
+        /// <summary>
         /// 文件是否为有效图片
         /// </summary>
         public static bool IsImage(string physicalPath)

@@ -16,7 +16,7 @@ public partial class JW_manager_SOLLAZO_Award_SOLLAZO_Award_Delete : System.Web.
 {
     protected void Page_Load(object sender, EventArgs e)
     {
-        if (!SOLLAZO_TeacherBasic_BLL.isLogin(SOLLAZO_TeacherBasic_BLL.Admin)) SOLLAZO_TeacherBasic_BLL.NotLoginBack(SOLLAZO_TeacherBasic_BLL.Teacher);
+        SOLLAZO_TeacherBasic_BLL.NotLoginBack(SOLLAZO_TeacherBasic_BLL.Admin, SOLLAZO_TeacherBasic_BLL.Teacher);
         if (Request["deleteKey"] != null)
         {
             SOLLAZO_Award_BLL bll = new SOLLAZO_Award_BLL();

@@ -16,7 +16,7 @@ public partial class JW_manager_SOLLAZO_Award_SOLLAZO_Award_Edit : System.Web.UI
 {
     protected void Page_Load(object sender, EventArgs e)
     {
-        if (!SOLLAZO_TeacherBasic_BLL.isLogin(SOLLAZO_TeacherBasic_BLL.Admin)) SOLLAZO_TeacherBasic_BLL.NotLoginBack(SOLLAZO_TeacherBasic_BLL.Teacher);
+        SOLLAZO_TeacherBasic_BLL.NotLoginBack(SOLLAZO_TeacherBasic_BLL.Admin, SOLLAZO_TeacherBasic_BLL.Teacher);
         if (!IsPostBack)
         {
             if (Request["id"] != null)

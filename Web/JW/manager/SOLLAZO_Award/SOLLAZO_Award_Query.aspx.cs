@@ -16,6 +16,6 @@ public partial class JW_manager_SOLLAZO_Award_SOLLAZO_Award_Query : System.Web.U
 {
     protected void Page_Load(object sender, EventArgs e)
     {
-        if (!SOLLAZO_TeacherBasic_BLL.isLogin(SOLLAZO_TeacherBasic_BLL.Admin)) SOLLAZO_TeacherBasic_BLL.NotLoginBack(SOLLAZO_TeacherBasic_BLL.Teacher);
+        SOLLAZO_TeacherBasic_BLL.NotLoginBack(SOLLAZO_TeacherBasic_BLL.Admin, SOLLAZO_TeacherBasic_BLL.Teacher);
 	}
 }

@@ -18,7 +18,7 @@ public partial class JW_manager_SOLLAZO_Award_SOLLAZO_Award_dataview : System.We
 {
     protected void Page_Load(object sender, EventArgs e)
     {
-        if (!SOLLAZO_TeacherBasic_BLL.isLogin(SOLLAZO_TeacherBasic_BLL.Admin)) SOLLAZO_TeacherBasic_BLL.NotLoginBack(SOLLAZO_TeacherBasic_BLL.Teacher);
+        SOLLAZO_TeacherBasic_BLL.NotLoginBack(SOLLAZO_TeacherBasic_BLL.Admin, SOLLAZO_TeacherBasic_BLL.Teacher);
         if (Request["rows"] != null && Request["page"] != null)
         {
             int pageSize = int.Parse(Request["rows"].ToString());

@@ -17,7 +17,7 @@ public partial class JW_manager_SOLLAZO_Class_SOLLAZO_Class_dataview : System.We
 {
     protected void Page_Load(object sender, EventArgs e)
     {
-        if (!SOLLAZO_TeacherBasic_BLL.isLogin(SOLLAZO_TeacherBasic_BLL.Admin)) SOLLAZO_TeacherBasic_BLL.NotLoginBack(SOLLAZO_TeacherBasic_BLL.Teacher);
+        SOLLAZO_TeacherBasic_BLL.NotLoginBack(SOLLAZO_TeacherBasic_BLL.Admin, SOLLAZO_TeacherBasic_BLL.Teacher);
         if (Request["rows"] != null && Request["page"] != null) {
             int pageLength=int.Parse( Request["rows"].ToString());//请求行数
             int pageIndex = int.Parse(Request["page"].ToString());//第几页

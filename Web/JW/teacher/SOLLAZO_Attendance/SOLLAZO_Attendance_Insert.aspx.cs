@@ -10,7 +10,7 @@ public partial class JW_teacher_SOLLAZO_Attendance_SOLLAZO_Attendance_Insert : S
 {
     protected void Page_Load(object sender, EventArgs e)
     {
-        if (!SOLLAZO_TeacherBasic_BLL.isLogin(SOLLAZO_TeacherBasic_BLL.Admin)) SOLLAZO_TeacherBasic_BLL.NotLoginBack(SOLLAZO_TeacherBasic_BLL.Teacher);
+        SOLLAZO_TeacherBasic_BLL.NotLoginBack(SOLLAZO_TeacherBasic_BLL.Admin, SOLLAZO_TeacherBasic_BLL.Teacher);
         if (!IsPostBack)
         {
             MyFrom from = new MyFrom(SOLLAZO_AttendanceType_DAL.TableName);

@@ -11,7 +11,7 @@ public partial class JW_teacher_SOLLAZO_Attendance_SOLLAZO_Attendance_dataview :
     #region  页面载入
     protected void Page_Load(object sender, EventArgs e)
     {
-        if (!SOLLAZO_TeacherBasic_BLL.isLogin(SOLLAZO_TeacherBasic_BLL.Admin)) SOLLAZO_TeacherBasic_BLL.NotLoginBack(SOLLAZO_TeacherBasic_BLL.Teacher);
+        SOLLAZO_TeacherBasic_BLL.NotLoginBack(SOLLAZO_TeacherBasic_BLL.Admin, SOLLAZO_TeacherBasic_BLL.Teacher);
         if (Request["rows"] != null && Request["page"] != null)
         {
             #region  获取传过来的数据

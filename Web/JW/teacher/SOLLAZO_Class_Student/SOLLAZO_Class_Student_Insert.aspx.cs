@@ -25,7 +25,7 @@ public partial class JW_teacher_SOLLAZO_Class_Student_SOLLAZO_Class_Student_Inse
     /// <param name="e"></param>
     protected void Page_Load(object sender, EventArgs e)
     {
-        if (!SOLLAZO_TeacherBasic_BLL.isLogin(SOLLAZO_TeacherBasic_BLL.Admin)) SOLLAZO_TeacherBasic_BLL.NotLoginBack(SOLLAZO_TeacherBasic_BLL.Teacher);
+        SOLLAZO_TeacherBasic_BLL.NotLoginBack(SOLLAZO_TeacherBasic_BLL.Admin, SOLLAZO_TeacherBasic_BLL.Teacher);
         if (Request["key"] != null)  //添加学生页面  学号查询
         {
             string number = Request["key"].ToString();

@@ -23,7 +23,7 @@ public partial class JW_teacher_SOLLAZO_Class_Student_SOLLAZO_Class_Student_Sele
     /// <param name="e"></param>
     protected void Page_Load(object sender, EventArgs e)
     {
-        if (!SOLLAZO_TeacherBasic_BLL.isLogin(SOLLAZO_TeacherBasic_BLL.Admin)) SOLLAZO_TeacherBasic_BLL.NotLoginBack(SOLLAZO_TeacherBasic_BLL.Teacher);
+        SOLLAZO_TeacherBasic_BLL.NotLoginBack(SOLLAZO_TeacherBasic_BLL.Admin, SOLLAZO_TeacherBasic_BLL.Teacher);
         if (!IsPostBack)
         {
             if (Request["setList"] != null)

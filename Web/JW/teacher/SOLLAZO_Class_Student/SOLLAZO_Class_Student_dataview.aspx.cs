@@ -22,7 +22,7 @@ public partial class JW_teacher_SOLLAZO_Class_Student_SOLLAZO_Class_Student_data
     /// <param name="e"></param>
     protected void Page_Load(object sender, EventArgs e)
     {
-        if (!SOLLAZO_TeacherBasic_BLL.isLogin(SOLLAZO_TeacherBasic_BLL.Admin)) SOLLAZO_TeacherBasic_BLL.NotLoginBack(SOLLAZO_TeacherBasic_BLL.Teacher);
+        SOLLAZO_TeacherBasic_BLL.NotLoginBack(SOLLAZO_TeacherBasic_BLL.Admin, SOLLAZO_TeacherBasic_BLL.Teacher);
 
         if (Request["rows"] != null && Request["page"] != null)   //表格交互数据请求
         {

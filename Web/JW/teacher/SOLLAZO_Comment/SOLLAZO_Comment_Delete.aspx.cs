@@ -15,7 +15,7 @@ public partial class JW_teacher_SOLLAZO_Comment_SOLLAZO_Comment_Delete : System.
     
     protected void Page_Load(object sender, EventArgs e)
     {
-        if (!JW_BLL.SOLLAZO_TeacherBasic_BLL.isLogin(JW_BLL.SOLLAZO_TeacherBasic_BLL.Admin)) JW_BLL.SOLLAZO_TeacherBasic_BLL.NotLoginBack(JW_BLL.SOLLAZO_TeacherBasic_BLL.Teacher);
+        JW_BLL.SOLLAZO_TeacherBasic_BLL.NotLoginBack(JW_BLL.SOLLAZO_TeacherBasic_BLL.Admin, JW_BLL.SOLLAZO_TeacherBasic_BLL.Teacher);
         if (Request["deleteKey"] != null)
         {
             JW_BLL.SOLLAZO_Comment_BLL BLL = new JW_BLL.SOLLAZO_Comment_BLL();

@@ -19,7 +19,7 @@ public partial class JW_teacher_SOLLAZO_Comment_SOLLAZO_Comment_dataview : Syste
 
     protected void Page_Load(object sender, EventArgs e)
     {
-        if (!JW_BLL.SOLLAZO_TeacherBasic_BLL.isLogin(JW_BLL.SOLLAZO_TeacherBasic_BLL.Admin)) JW_BLL.SOLLAZO_TeacherBasic_BLL.NotLoginBack(JW_BLL.SOLLAZO_TeacherBasic_BLL.Teacher);
+        JW_BLL.SOLLAZO_TeacherBasic_BLL.NotLoginBack(JW_BLL.SOLLAZO_TeacherBasic_BLL.Admin, JW_BLL.SOLLAZO_TeacherBasic_BLL.Teacher);
         if (Request["rows"] != null && Request["page"] != null)
         {
 

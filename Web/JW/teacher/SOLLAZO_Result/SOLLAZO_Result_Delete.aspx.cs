@@ -14,7 +14,7 @@ public partial class JW_teacher_SOLLAZO_Result_SOLLAZO_Result_Delete : System.We
     /// <param name="e"></param>
     protected void Page_Load(object sender, EventArgs e)
     {
-        if (!SOLLAZO_TeacherBasic_BLL.isLogin(SOLLAZO_TeacherBasic_BLL.Admin)) SOLLAZO_TeacherBasic_BLL.NotLoginBack(SOLLAZO_TeacherBasic_BLL.Teacher);
+        SOLLAZO_TeacherBasic_BLL.NotLoginBack(SOLLAZO_TeacherBasic_BLL.Admin, SOLLAZO_TeacherBasic_BLL.Teacher);
         #region 单项删除
         if (Request["deleteKey"] != null)
         {

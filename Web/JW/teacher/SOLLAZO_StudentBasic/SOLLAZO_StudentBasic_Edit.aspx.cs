@@ -14,7 +14,7 @@ public partial class JW_teacher_SOLLAZO_StudentBasic_SOLLAZO_StudentBasic_Edit :
 {
     protected void Page_Load(object sender, EventArgs e)
     {
-        if (!SOLLAZO_TeacherBasic_BLL.isLogin(SOLLAZO_TeacherBasic_BLL.Admin)) SOLLAZO_TeacherBasic_BLL.NotLoginBack(SOLLAZO_TeacherBasic_BLL.Teacher);
+        SOLLAZO_TeacherBasic_BLL.NotLoginBack(SOLLAZO_TeacherBasic_BLL.Admin, SOLLAZO_TeacherBasic_BLL.Teacher);
         if (!IsPostBack)
         {
             if (Request["id"] != null)
@@ -122,7 +122,7 @@ public partial class JW_teacher_SOLLAZO_StudentBasic_SOLLAZO_StudentBasic_Edit :
 
         if (this.txtsb_zp.HasFile)
         {
-            if (Array.IndexOf(new string[] { ".jpg", ".jpeg", ".png", ".gif", ".bmp" }, System.IO.Path.GetExtension(this.txtsb_zp.FileName).ToLower()) < 0)
+            if (!JW_Common.StaticOper.IsImageExtension(this.txtsb_zp.FileName))
             {
                 JW_Common.MessageBox.Show((Page)this.Page, "照片不是有效的图片格式！");
                 return;

@@ -14,7 +14,7 @@ public partial class JW_teacher_SOLLAZO_StudentBasic_SOLLAZO_StudentBasic_Insert
 {
     protected void Page_Load(object sender, EventArgs e)
     {
-        if (!SOLLAZO_TeacherBasic_BLL.isLogin(SOLLAZO_TeacherBasic_BLL.Admin)) SOLLAZO_TeacherBasic_BLL.NotLoginBack(SOLLAZO_TeacherBasic_BLL.Teacher);
+        SOLLAZO_TeacherBasic_BLL.NotLoginBack(SOLLAZO_TeacherBasic_BLL.Admin, SOLLAZO_TeacherBasic_BLL.Teacher);
     }
 
     protected void btnSubmit_Click(object sender, EventArgs e)
@@ -131,7 +131,7 @@ public partial class JW_teacher_SOLLAZO_StudentBasic_SOLLAZO_StudentBasic_Insert
             int year = System.DateTime.Now.Year;
             string strDir = Server.MapPath(string.Format(@"~/JW/manager/SOLLAZO_StudentBasic/zhaopian/{0}", year));
             string ext = System.IO.Path.GetExtension(this.txtsb_zp.FileName);
-            if (Array.IndexOf(new string[] { ".jpg", ".jpeg", ".png", ".gif", ".bmp" }, ext.ToLower()) < 0)
+            if (!JW_Common.StaticOper.IsImageExtension(this.txtsb_zp.FileName))
             {
                 JW_Common.MessageBox.Show((Page)this.Page, "照片不是有效的图片格式！");
                 return 3;
