@@ -327,7 +327,7 @@ namespace JW_DAL
 						new SqlParameter("@sb_id", SqlDbType.UniqueIdentifier,16)
 			};
 			parms[0].Value = sb_id;
-            return SQLServerHelper.DataTable(WebConnection.ConnectionString, CommandType.Text, sql.ToString(),parms);
+            return SQLServerHelper.DataTable(WebConnection.ConnectionString, CommandType.Text, sql,parms);
         }
     }
 }

@@ -278,9 +278,9 @@ namespace JW_DAL
         /// </summary>
         public string GetNumberNameKey(Guid ClassKey, string number, string name)
         {
-            string sql = string.Format(
+            string sql =
                 "Select sb_id From SOLLAZO_Class_Student as cs inner join SOLLAZO_StudentBasic as sb on cs.cs_sbid = sb.sb_id\r\n" +
-                "where cs_cid=@cs_cid AND sb_number=@sb_number AND sb_name=@sb_name ");
+                "where cs_cid=@cs_cid AND sb_number=@sb_number AND sb_name=@sb_name ";
             SqlParameter CIDParam = new SqlParameter("@cs_cid", SqlDbType.UniqueIdentifier);
             CIDParam.Value = ClassKey;
             SqlParameter NumberParam = new SqlParameter("@sb_number", SqlDbType.NVarChar);

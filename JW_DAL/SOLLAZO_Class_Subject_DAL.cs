@@ -396,10 +396,10 @@ namespace JW_DAL
 
         public string GetNameKey(Guid ClassKey, string SubjectName)
         {
-            string sql = string.Format(string.Format(@"
+            string sql = @"
                                                         Select ct_id From SOLLAZO_Class_Subject as st 
                                                         inner join SOLLAZO_Subject as subject  
-                                                        on st.ct_sid = subject.s_id  where ct_cid=@ct_cid AND s_name=@s_name", TableName));
+                                                        on st.ct_sid = subject.s_id  where ct_cid=@ct_cid AND s_name=@s_name";
 
             SqlParameter param1 = new SqlParameter("@ct_cid", SqlDbType.UniqueIdentifier);
             param1.Value = ClassKey;
@@ -421,11 +421,11 @@ namespace JW_DAL
         /// </summary>
         public DataTable GetClassSubject(Guid ClassKey)
         {
-            string sql = string.Format(@"Select s_name From SOLLAZO_Class_Subject as st 
+            string sql = @"Select s_name From SOLLAZO_Class_Subject as st 
                                                         inner join SOLLAZO_Subject as subject  
                                                         on st.ct_sid = subject.s_id 
                                                         where ct_cid=@ct_cid
-                                       ");
+                                       ";
 
             SqlParameter param1 = new SqlParameter("@ct_cid", SqlDbType.UniqueIdentifier);
             param1.Value = ClassKey;

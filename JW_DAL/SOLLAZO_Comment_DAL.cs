@@ -125,8 +125,8 @@ namespace JW_DAL
 			
 			parameters[0].Value = model.c_id == Guid.Empty ?  Convert.DBNull : (object)model.c_id;
 			parameters[1].Value = model.c_cid == Guid.Empty ?  Convert.DBNull : (object)model.c_cid;
-			parameters[2].Value = (object)model.c_sort;
-			parameters[3].Value = (object)model.c_content;
+			parameters[2].Value = model.c_sort;
+			parameters[3].Value = model.c_content;
 			parameters[4].Value = model.c_sbid == Guid.Empty ?  Convert.DBNull : (object)model.c_sbid;
 			parameters[5].Value = model.c_cdate == DateTime.MinValue ? Convert.DBNull : (object)model.c_cdate;
 			int i=0;
@@ -205,8 +205,8 @@ namespace JW_DAL
 			
 			parameters[0].Value = ( model.c_id == Guid.Empty ?  Convert.DBNull : (object)model.c_id);
 			parameters[1].Value = ( model.c_cid == Guid.Empty ?  Convert.DBNull : (object)model.c_cid);
-			parameters[2].Value = (object)model.c_sort;
-			parameters[3].Value = (object)model.c_content;
+			parameters[2].Value = model.c_sort;
+			parameters[3].Value = model.c_content;
 			parameters[4].Value = ( model.c_sbid == Guid.Empty ?  Convert.DBNull : (object)model.c_sbid);
 			parameters[5].Value = model.c_cdate == DateTime.MinValue ? Convert.DBNull : (object)model.c_cdate;
 			int i=0;
@@ -378,7 +378,7 @@ namespace JW_DAL
 					new SqlParameter("@sb_id", SqlDbType.UniqueIdentifier,16)			};
             parameters[0].Value = sb_id;
             SOLLAZO_Award_Model model = new SOLLAZO_Award_Model();
-            DataTable dt = SQLServerHelper.DataTable(WebConnection.ConnectionString, CommandType.Text, strSql.ToString(), parameters);
+            DataTable dt = SQLServerHelper.DataTable(WebConnection.ConnectionString, CommandType.Text, strSql, parameters);
             return dt;
         }
 

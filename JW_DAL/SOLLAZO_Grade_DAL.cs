@@ -99,8 +99,8 @@ namespace JW_DAL
 										new SqlParameter("@g_cdate", SqlDbType.DateTime)};
 			
 			parameters[0].Value = model.g_id == Guid.Empty ?  Convert.DBNull : (object)model.g_id;
-			parameters[1].Value = (object)model.g_name;
-			parameters[2].Value = (object)model.g_sort;
+			parameters[1].Value = model.g_name;
+			parameters[2].Value = model.g_sort;
 			parameters[3].Value = model.g_cdate == DateTime.MinValue ? Convert.DBNull : (object)model.g_cdate;
 			int i=0;
 			if(tran != null)
@@ -173,8 +173,8 @@ namespace JW_DAL
 										new SqlParameter("@g_cdate", SqlDbType.DateTime)};
 			
 			parameters[0].Value = ( model.g_id == Guid.Empty ?  Convert.DBNull : (object)model.g_id);
-			parameters[1].Value = (object)model.g_name;
-			parameters[2].Value = (object)model.g_sort;
+			parameters[1].Value = model.g_name;
+			parameters[2].Value = model.g_sort;
 			parameters[3].Value = model.g_cdate == DateTime.MinValue ? Convert.DBNull : (object)model.g_cdate;
 			int i=0;
 			if(tran != null)

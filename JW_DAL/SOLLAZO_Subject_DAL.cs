@@ -118,7 +118,7 @@ namespace JW_DAL
 					s_cdateParam(),
 					s_noteParam(),
 					};
-            parameters[0].Value = model.s_id.Equals(Guid.Empty) == true ? Convert.DBNull : model.s_id;
+            parameters[0].Value = model.s_id.Equals(Guid.Empty) ? Convert.DBNull : model.s_id;
             parameters[1].Value = model.s_name;
             parameters[2].Value = model.s_sort;
             parameters[3].Value = model.s_cdate == DateTime.MinValue ? Convert.DBNull : model.s_cdate;
@@ -194,7 +194,7 @@ namespace JW_DAL
 					s_cdateParam(),
 					s_noteParam(),
 					};
-            parameters[0].Value = model.s_id.Equals(Guid.Empty) == true ? Convert.DBNull : model.s_id;
+            parameters[0].Value = model.s_id.Equals(Guid.Empty) ? Convert.DBNull : model.s_id;
             parameters[1].Value = model.s_name;
             parameters[2].Value = model.s_sort;
             parameters[3].Value = model.s_cdate == DateTime.MinValue ? Convert.DBNull : model.s_cdate;
