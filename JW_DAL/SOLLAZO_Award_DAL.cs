@@ -226,7 +226,6 @@ namespace JW_DAL
             SqlParameter[] paras = new SqlParameter[]{
 					new SqlParameter("@a_id", SqlDbType.UniqueIdentifier,16)			};
             paras[0].Value = a_id; 
-            SOLLAZO_Award_Model model = new SOLLAZO_Award_Model();
             DataRow dr = SQLServerHelper.DataRow(WebConnection.ConnectionString, CommandType.Text, sql.ToString(), paras);
             return dr;
         }
@@ -386,7 +385,6 @@ namespace JW_DAL
             };
             param[0].Value = sb_id;
 
-            SOLLAZO_Award_Model model = new SOLLAZO_Award_Model();
             DataTable dt = SQLServerHelper.DataTable(WebConnection.ConnectionString, CommandType.Text, sql, param);
             return dt;
         }

@@ -213,7 +213,6 @@ namespace JW_DAL
             SqlParameter[] paras = new SqlParameter[]{
 					new SqlParameter("@c_id", SqlDbType.UniqueIdentifier,16)			};
             paras[0].Value = c_id; 
-            SOLLAZO_Class_Model model = new SOLLAZO_Class_Model();
             DataRow dr = SQLServerHelper.DataRow(WebConnection.ConnectionString, CommandType.Text, sql.ToString(), paras);
             return dr;
         }

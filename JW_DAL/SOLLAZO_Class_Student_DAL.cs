@@ -167,7 +167,6 @@ namespace JW_DAL
 					new SqlParameter("@cs_id", SqlDbType.UniqueIdentifier,16)			};
             parameters[0].Value = cs_id;
 
-            SOLLAZO_Class_Student_Model model = new SOLLAZO_Class_Student_Model();
             return SQLServerHelper.DataRow(WebConnection.ConnectionString, CommandType.Text, strSql.ToString(), parameters);
         }
 

@@ -241,7 +241,6 @@ namespace JW_DAL
 			SqlParameter[] parameters = {
 					new SqlParameter("@c_id", SqlDbType.UniqueIdentifier,16)			};
 			parameters[0].Value = c_id;
-			SOLLAZO_Comment_Model model = new SOLLAZO_Comment_Model();
 			DataRow dt  = SQLServerHelper.DataRow(WebConnection.ConnectionString, CommandType.Text, strSql.ToString(),parameters);
 			return dt;
 		}
@@ -377,7 +376,6 @@ namespace JW_DAL
             SqlParameter[] parameters = {
 					new SqlParameter("@sb_id", SqlDbType.UniqueIdentifier,16)			};
             parameters[0].Value = sb_id;
-            SOLLAZO_Award_Model model = new SOLLAZO_Award_Model();
             DataTable dt = SQLServerHelper.DataTable(WebConnection.ConnectionString, CommandType.Text, strSql, parameters);
             return dt;
         }

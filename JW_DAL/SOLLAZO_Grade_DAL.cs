@@ -208,7 +208,6 @@ namespace JW_DAL
 			SqlParameter[] parameters = {
 					new SqlParameter("@g_id", SqlDbType.UniqueIdentifier,16)			};
 			parameters[0].Value = g_id;
-			SOLLAZO_Grade_Model model = new SOLLAZO_Grade_Model();
 			DataRow dt  = SQLServerHelper.DataRow(WebConnection.ConnectionString, CommandType.Text, strSql.ToString(),parameters);
 			return dt;
 		}

@@ -180,7 +180,6 @@ namespace JW_DAL
             SqlParameter[] paras = new SqlParameter[] {
                 new SqlParameter("@r_id", SqlDbType.UniqueIdentifier,16)			};
 			paras[0].Value = r_id;
-			SOLLAZO_Result_Model model = new SOLLAZO_Result_Model();
 			DataRow dr = SQLServerHelper.DataRow(WebConnection.ConnectionString, CommandType.Text, sql.ToString(),
 			   paras);
 			return dr;

@@ -158,7 +158,6 @@ namespace JW_DAL
             SqlParameter[] paras = new SqlParameter[] {
                 new SqlParameter("@sy_id", SqlDbType.UniqueIdentifier,16)			};
 			paras[0].Value = sy_id;
-			SOLLAZO_SchoolYear_Model model = new SOLLAZO_SchoolYear_Model();
 			DataRow dr = SQLServerHelper.DataRow(WebConnection.ConnectionString, CommandType.Text, sql.ToString(),
 			   paras);
 			return dr;

@@ -430,7 +430,6 @@ namespace JW_DAL
             SqlParameter[] parameters = {
 					new SqlParameter("@sb_id", SqlDbType.UniqueIdentifier,16)			};
             parameters[0].Value = sb_id;
-            JW_Model.SOLLAZO_StudentBasic_Model model = new JW_Model.SOLLAZO_StudentBasic_Model();
             DataRow drItem = SQLServerHelper.DataRow(WebConnection.ConnectionString, CommandType.Text, strSql.ToString(), parameters);
             return drItem;
         }
@@ -446,7 +445,6 @@ namespace JW_DAL
               new SqlParameter("@sb_pass", SqlDbType.NVarChar,100)};
             parameters[0].Value = number;
             parameters[1].Value = EncryptString.Encrypt(pass, EncryptString.passKey);
-            JW_Model.SOLLAZO_StudentBasic_Model model = new JW_Model.SOLLAZO_StudentBasic_Model();
             DataRow drItem = SQLServerHelper.DataRow(WebConnection.ConnectionString, CommandType.Text, strSql.ToString(), parameters);
             return drItem;
         }
@@ -467,8 +465,7 @@ namespace JW_DAL
                     foreach (string key in keys)
                     {
                         /** 同数据库操作 **/
-                        bool flag = DeleteItem(new System.Guid(key), tran);
-                        if (flag)
+                        if (DeleteItem(new System.Guid(key), tran))
                         {
                             count++;
                         }

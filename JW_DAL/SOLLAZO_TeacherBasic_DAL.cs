@@ -420,7 +420,6 @@ namespace JW_DAL {
 					new SqlParameter("@tb_id", SqlDbType.UniqueIdentifier,16)			};
         parameters[0].Value = tb_id;
 
-        JW_Model.SOLLAZO_TeacherBasic_Model model = new JW_Model.SOLLAZO_TeacherBasic_Model();
         DataRow row = JW_DBUtility.SQLServerHelper.DataRow(JW_DBUtility.WebConnection.ConnectionString, CommandType.Text, strSql.ToString(), parameters);
         return row;
     }
@@ -498,9 +497,7 @@ namespace JW_DAL {
     {
         string strSql = string.Format("Select count(*) From {1} where {0}=@{0}",CheckColumn(column_Name),TableName);
         param.Value = value;
-        SqlParameter[] parameters = new SqlParameter[1];
-        parameters[0]=param;
-        int count = Convert.ToInt32(JW_DBUtility.SQLServerHelper.ExecuteScalar(JW_DBUtility.WebConnection.ConnectionString, CommandType.Text, strSql, parameters));
+        int count = Convert.ToInt32(JW_DBUtility.SQLServerHelper.ExecuteScalar(JW_DBUtility.WebConnection.ConnectionString, CommandType.Text, strSql, param));
         if (count > 0)
         {
             return true;
@@ -570,7 +567,6 @@ namespace JW_DAL {
         parameters[0].Value = username;
         parameters[1].Value = JW_Common.EncryptString.Encrypt(password,JW_Common.EncryptString.passKey);
 
-        JW_Model.SOLLAZO_TeacherBasic_Model model = new JW_Model.SOLLAZO_TeacherBasic_Model();
         DataRow row = JW_DBUtility.SQLServerHelper.DataRow(JW_DBUtility.WebConnection.ConnectionString, CommandType.Text, strSql.ToString(), parameters);
         return row;
     }

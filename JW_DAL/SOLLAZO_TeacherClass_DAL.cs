@@ -195,7 +195,6 @@ namespace JW_DAL
 					new SqlParameter("@tc_id", SqlDbType.UniqueIdentifier,16)			};
 			parameters[0].Value = tc_id;
 
-			JW_Model.SOLLAZO_TeacherClass_Model model=new JW_Model.SOLLAZO_TeacherClass_Model();
 			DataRow result= SQLServerHelper.DataRow(WebConnection.ConnectionString, CommandType.Text, strSql.ToString(), parameters);
 			return result;
 		}

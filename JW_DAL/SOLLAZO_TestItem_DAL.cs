@@ -218,7 +218,6 @@ namespace JW_DAL
 					new SqlParameter("@ti_id", SqlDbType.UniqueIdentifier,16)			};
             parameters[0].Value = ti_id;
 
-            JW_Model.SOLLAZO_TestItem_Model model = new JW_Model.SOLLAZO_TestItem_Model();
             DataRow row = JW_DBUtility.SQLServerHelper.DataRow(JW_DBUtility.WebConnection.ConnectionString, CommandType.Text, strSql.ToString(), parameters);
             return row;
         }
@@ -237,8 +236,7 @@ namespace JW_DAL
                 {
                     foreach (string key in keys)
                     {
-                        bool flag = this.DeleteItem(new Guid(key), tran);
-                        if (flag)
+                        if (this.DeleteItem(new Guid(key), tran))
                         {
                             rows++;
                         }
