@@ -26,9 +26,9 @@ namespace JW_DAL
         /// </summary>
         public static SqlParameter at_idParam()
         {
-            SqlParameter orderParam = new SqlParameter("@at_id", SqlDbType.UniqueIdentifier,16);
-            orderParam.SourceColumn = "at_id";
-            return orderParam;
+            SqlParameter param = new SqlParameter("@at_id", SqlDbType.UniqueIdentifier,16);
+            param.SourceColumn = "at_id";
+            return param;
         }
 
         /// <summary>
@@ -36,9 +36,9 @@ namespace JW_DAL
         /// </summary>
         public static SqlParameter at_indexParam()
         {
-            SqlParameter columIDParam = new SqlParameter("@at_index", SqlDbType.Int,4);
-            columIDParam.SourceColumn = "at_index";
-            return columIDParam;
+            SqlParameter param = new SqlParameter("@at_index", SqlDbType.Int,4);
+            param.SourceColumn = "at_index";
+            return param;
         }
 
         /// <summary>
@@ -46,9 +46,9 @@ namespace JW_DAL
         /// </summary>
         public static SqlParameter at_sortParam()
         {
-            SqlParameter columIDParam = new SqlParameter("@at_sort", SqlDbType.Int,4);
-            columIDParam.SourceColumn = "at_sort";
-            return columIDParam;
+            SqlParameter param = new SqlParameter("@at_sort", SqlDbType.Int,4);
+            param.SourceColumn = "at_sort";
+            return param;
         }
 
         /// <summary>
@@ -56,9 +56,9 @@ namespace JW_DAL
         /// </summary>
         public static SqlParameter at_nameParam()
         {
-            SqlParameter typeNameParam = new SqlParameter("@at_name", SqlDbType.NVarChar,50);
-            typeNameParam.SourceColumn = "at_name";
-            return typeNameParam;
+            SqlParameter param = new SqlParameter("@at_name", SqlDbType.NVarChar,50);
+            param.SourceColumn = "at_name";
+            return param;
         }
 
         /// <summary>
@@ -66,9 +66,9 @@ namespace JW_DAL
         /// </summary>
         public static SqlParameter at_cdateParam()
         {
-            SqlParameter typeremarkParam = new SqlParameter("@at_cdate", SqlDbType.DateTime);
-            typeremarkParam.SourceColumn = "at_cdate";
-            return typeremarkParam;
+            SqlParameter param = new SqlParameter("@at_cdate", SqlDbType.DateTime);
+            param.SourceColumn = "at_cdate";
+            return param;
         }
 
         #endregion

@@ -29,9 +29,9 @@ namespace JW_DAL
         /// </summary>
         public static SqlParameter a_idParam()
         {
-            SqlParameter orderParam = new SqlParameter("@a_id", SqlDbType.UniqueIdentifier,16);
-            orderParam.SourceColumn = "a_id";
-            return orderParam;
+            SqlParameter param = new SqlParameter("@a_id", SqlDbType.UniqueIdentifier,16);
+            param.SourceColumn = "a_id";
+            return param;
         }
 
         /// <summary>
@@ -39,9 +39,9 @@ namespace JW_DAL
         /// </summary>
         public static SqlParameter a_indexParam()
         {
-            SqlParameter columIDParam = new SqlParameter("@a_index", SqlDbType.Int,4);
-            columIDParam.SourceColumn = "a_index";
-            return columIDParam;
+            SqlParameter param = new SqlParameter("@a_index", SqlDbType.Int,4);
+            param.SourceColumn = "a_index";
+            return param;
         }
 
         /// <summary>
@@ -49,9 +49,9 @@ namespace JW_DAL
         /// </summary>
         public static SqlParameter a_sortParam()
         {
-            SqlParameter columIDParam = new SqlParameter("@a_sort", SqlDbType.Int,4);
-            columIDParam.SourceColumn = "a_sort";
-            return columIDParam;
+            SqlParameter param = new SqlParameter("@a_sort", SqlDbType.Int,4);
+            param.SourceColumn = "a_sort";
+            return param;
         }
 
         /// <summary>
@@ -59,9 +59,9 @@ namespace JW_DAL
         /// </summary>
         public static SqlParameter a_cidParam()
         {
-            SqlParameter typeNameParam = new SqlParameter("@a_cid", SqlDbType.UniqueIdentifier,16);
-            typeNameParam.SourceColumn = "a_cid";
-            return typeNameParam;
+            SqlParameter param = new SqlParameter("@a_cid", SqlDbType.UniqueIdentifier,16);
+            param.SourceColumn = "a_cid";
+            return param;
         }
 
         /// <summary>
@@ -69,9 +69,9 @@ namespace JW_DAL
         /// </summary>
         public static SqlParameter a_atidParam()
         {
-            SqlParameter typeremarkParam = new SqlParameter("@a_atid", SqlDbType.UniqueIdentifier,16);
-            typeremarkParam.SourceColumn = "a_atid";
-            return typeremarkParam;
+            SqlParameter param = new SqlParameter("@a_atid", SqlDbType.UniqueIdentifier,16);
+            param.SourceColumn = "a_atid";
+            return param;
         }
 
         /// <summary>
@@ -79,9 +79,9 @@ namespace JW_DAL
         /// </summary>
         public static SqlParameter a_sbidParam()
         {
-            SqlParameter columIDParam = new SqlParameter("@a_sbid", SqlDbType.UniqueIdentifier,16);
-            columIDParam.SourceColumn = "a_sbid";
-            return columIDParam;
+            SqlParameter param = new SqlParameter("@a_sbid", SqlDbType.UniqueIdentifier,16);
+            param.SourceColumn = "a_sbid";
+            return param;
         }
 
         /// <summary>
@@ -89,9 +89,9 @@ namespace JW_DAL
         /// </summary>
         public static SqlParameter a_noteParam()
         {
-            SqlParameter typeNameParam = new SqlParameter("@a_note", SqlDbType.NVarChar,500);
-            typeNameParam.SourceColumn = "a_note";
-            return typeNameParam;
+            SqlParameter param = new SqlParameter("@a_note", SqlDbType.NVarChar,500);
+            param.SourceColumn = "a_note";
+            return param;
         }
 
         /// <summary>
@@ -99,9 +99,9 @@ namespace JW_DAL
         /// </summary>
         public static SqlParameter a_dateParam()
         {
-            SqlParameter typeremarkParam = new SqlParameter("@a_date", SqlDbType.DateTime);
-            typeremarkParam.SourceColumn = "a_date";
-            return typeremarkParam;
+            SqlParameter param = new SqlParameter("@a_date", SqlDbType.DateTime);
+            param.SourceColumn = "a_date";
+            return param;
         }
 
         #endregion

@@ -362,8 +362,8 @@ namespace JW_DAL
             string strsql = string.Format(@"Select 1 where Exists(Select * From {0} where c_tid=@c_tid)", TableName);
             SqlParameter param = c_tidParam();
             param.Value = term;
-            object count = SQLServerHelper.ExecuteScalar(WebConnection.ConnectionString, CommandType.Text, strsql, param);
-            if (count!=null)
+            object result = SQLServerHelper.ExecuteScalar(WebConnection.ConnectionString, CommandType.Text, strsql, param);
+            if (result!=null)
             {
                 return true;
             }

@@ -176,23 +176,23 @@ namespace JW_DAL
             using (SqlConnection conn = new SqlConnection(WebConnection.ConnectionString))
             {
                 conn.Open();
-                SqlTransaction sqlErpTran = conn.BeginTransaction();
+                SqlTransaction tran = conn.BeginTransaction();
                 try
                 {
                     foreach (string key in keys)
                     {
-                        if (DeleteItem(new Guid(key), sqlErpTran))
+                        if (DeleteItem(new Guid(key), tran))
                         {
                             count++;
                         }
                     }
-                    sqlErpTran.Commit();
+                    tran.Commit();
                 }
                 catch (Exception ex)
                 {
                     try
                     {
-                        sqlErpTran.Rollback();
+                        tran.Rollback();
                     }
                     catch
                     {

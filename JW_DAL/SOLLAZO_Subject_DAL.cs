@@ -241,7 +241,7 @@ namespace JW_DAL
         /// </summary>
         public int DeleteList(string[] keys)
         {
-            int reslutCount = 0;
+            int count = 0;
             using (SqlConnection conn = new SqlConnection(WebConnection.ConnectionString))
             {
                 conn.Open();
@@ -252,7 +252,7 @@ namespace JW_DAL
                     {
                         if (DeleteItem(new Guid(s), tran))
                         {
-                            reslutCount++;
+                            count++;
                         }
                     }
                     tran.Commit();
@@ -269,7 +269,7 @@ namespace JW_DAL
                     throw ex;
                 }
             }
-            return reslutCount;
+            return count;
         }
 
         /// <summary>
