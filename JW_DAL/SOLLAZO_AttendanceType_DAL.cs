@@ -168,8 +168,7 @@ namespace JW_DAL
 						new SqlParameter("@at_id", SqlDbType.UniqueIdentifier,16)
 			};
 			parms[0].Value = at_id;
-			DataRow row = SQLServerHelper.DataRow(WebConnection.ConnectionString, CommandType.Text, strSql.ToString(), parms);
-            return row;
+			return SQLServerHelper.DataRow(WebConnection.ConnectionString, CommandType.Text, strSql.ToString(), parms);
         }
 
         /// <summary>
@@ -251,22 +250,19 @@ namespace JW_DAL
         public DataTable GetWhereDataTable(SqlParameter sqlParameter, object value, OperType operType)
         {
             string sql = string.Format("Select * From {1} where {0}", MyQuery.Where(sqlParameter, value, operType), TableName);
-            DataTable dr = SQLServerHelper.DataTable(WebConnection.ConnectionString, CommandType.Text, sql, sqlParameter);
-            return dr;
+            return SQLServerHelper.DataTable(WebConnection.ConnectionString, CommandType.Text, sql, sqlParameter);
         }
 
         public DataRow GetWhereDataRow(SqlParameter sqlParameter, object value, OperType operType)
         {
             string sql = string.Format("Select * From {1} where {0}", MyQuery.Where(sqlParameter, value, operType), TableName);
-            DataRow dr = SQLServerHelper.DataRow(WebConnection.ConnectionString, CommandType.Text, sql, sqlParameter);
-            return dr;
+            return SQLServerHelper.DataRow(WebConnection.ConnectionString, CommandType.Text, sql, sqlParameter);
         }
 
         public int GetWhereCount(SqlParameter sqlParameter, object value, OperType operType)
         {
             string sql = string.Format("Select count(*) From {1} where {0}", MyQuery.Where(sqlParameter, value, operType), TableName);
-            int result = Convert.ToInt32(SQLServerHelper.ExecuteScalar(WebConnection.ConnectionString, CommandType.Text, sql, sqlParameter));
-            return result;
+            return Convert.ToInt32(SQLServerHelper.ExecuteScalar(WebConnection.ConnectionString, CommandType.Text, sql, sqlParameter));
         }
 
         /// <summary>

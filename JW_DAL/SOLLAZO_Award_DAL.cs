@@ -226,8 +226,7 @@ namespace JW_DAL
             SqlParameter[] paras = new SqlParameter[]{
 					new SqlParameter("@a_id", SqlDbType.UniqueIdentifier,16)			};
             paras[0].Value = a_id; 
-            DataRow dr = SQLServerHelper.DataRow(WebConnection.ConnectionString, CommandType.Text, sql.ToString(), paras);
-            return dr;
+            return SQLServerHelper.DataRow(WebConnection.ConnectionString, CommandType.Text, sql.ToString(), paras);
         }
         #endregion
 
@@ -338,8 +337,7 @@ namespace JW_DAL
         {
 
             string strsql = string.Format("Select * From {1} where {0}", MyQuery.Where(sqlParameter, value, operType), TableName);
-            DataTable dt = SQLServerHelper.DataTable(WebConnection.ConnectionString, CommandType.Text, strsql, sqlParameter);
-            return dt;
+            return SQLServerHelper.DataTable(WebConnection.ConnectionString, CommandType.Text, strsql, sqlParameter);
         }
         /// <summary>
         /// 列=值 一行内容 DataRow
@@ -349,8 +347,7 @@ namespace JW_DAL
         public DataRow GetWhereDataRow(SqlParameter sqlParameter, object value, OperType operType)
         {
             string strsql = string.Format("Select * From {1} where {0}", MyQuery.Where(sqlParameter, value, operType), TableName);
-            DataRow dr = SQLServerHelper.DataRow(WebConnection.ConnectionString, CommandType.Text, strsql, sqlParameter);
-            return dr;
+            return SQLServerHelper.DataRow(WebConnection.ConnectionString, CommandType.Text, strsql, sqlParameter);
         }
         /// <summary>
         /// 列=值 返回记录条数
@@ -360,8 +357,7 @@ namespace JW_DAL
         {
 
             string strsql = string.Format("Select count(*) From {1} where {0}", MyQuery.Where(sqlParameter, value, operType), TableName);
-            int count = Convert.ToInt32(SQLServerHelper.ExecuteScalar(WebConnection.ConnectionString, CommandType.Text, strsql, sqlParameter));
-            return count;
+            return Convert.ToInt32(SQLServerHelper.ExecuteScalar(WebConnection.ConnectionString, CommandType.Text, strsql, sqlParameter));
         }
 
         #endregion
@@ -385,8 +381,7 @@ namespace JW_DAL
             };
             param[0].Value = sb_id;
 
-            DataTable dt = SQLServerHelper.DataTable(WebConnection.ConnectionString, CommandType.Text, sql, param);
-            return dt;
+            return SQLServerHelper.DataTable(WebConnection.ConnectionString, CommandType.Text, sql, param);
         }
         #endregion
 

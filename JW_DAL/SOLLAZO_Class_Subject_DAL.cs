@@ -228,9 +228,7 @@ namespace JW_DAL
 					new SqlParameter("@ct_id", SqlDbType.UniqueIdentifier,16)			};
             parameters[0].Value = ct_id;
 
-            DataRow dr = SQLServerHelper.DataRow(WebConnection.ConnectionString, CommandType.Text, strSql.ToString(), parameters);
-
-            return dr;
+            return SQLServerHelper.DataRow(WebConnection.ConnectionString, CommandType.Text, strSql.ToString(), parameters);
 
         }
 
@@ -351,8 +349,7 @@ namespace JW_DAL
         {
             CheckColumnName(sqlParameter.SourceColumn);
             string sql = string.Format("Select * From {1} where {0}", MyQuery.Where(sqlParameter, value, operType), TableName);
-            DataTable dt = SQLServerHelper.DataTable(WebConnection.ConnectionString, CommandType.Text, sql, sqlParameter);
-            return dt;
+            return SQLServerHelper.DataTable(WebConnection.ConnectionString, CommandType.Text, sql, sqlParameter);
         }
 
         /// <summary>
@@ -362,8 +359,7 @@ namespace JW_DAL
         {
             CheckColumnName(sqlParameter.SourceColumn);
             string sql = string.Format("Select * From {1} where {0}", MyQuery.Where(sqlParameter, value, operType), TableName);
-            DataRow dr = SQLServerHelper.DataRow(WebConnection.ConnectionString, CommandType.Text, sql, sqlParameter);
-            return dr;
+            return SQLServerHelper.DataRow(WebConnection.ConnectionString, CommandType.Text, sql, sqlParameter);
         }
 
         /// <summary>
@@ -373,8 +369,7 @@ namespace JW_DAL
         {
             CheckColumnName(sqlParameter.SourceColumn);
             string sql = string.Format("Select count(*) From {1} where {0}", MyQuery.Where(sqlParameter, value, operType), TableName);
-            int count = Convert.ToInt32(SQLServerHelper.ExecuteScalar(WebConnection.ConnectionString, CommandType.Text, sql, sqlParameter));
-            return count;
+            return Convert.ToInt32(SQLServerHelper.ExecuteScalar(WebConnection.ConnectionString, CommandType.Text, sql, sqlParameter));
         }
 
         /// <summary>
@@ -431,8 +426,7 @@ namespace JW_DAL
             param1.Value = ClassKey;
 
 
-            DataTable dt = SQLServerHelper.DataTable(WebConnection.ConnectionString, CommandType.Text, sql, param1);
-            return dt;
+            return SQLServerHelper.DataTable(WebConnection.ConnectionString, CommandType.Text, sql, param1);
         }
 
         #endregion

@@ -241,8 +241,7 @@ namespace JW_DAL
 			SqlParameter[] parameters = {
 					new SqlParameter("@c_id", SqlDbType.UniqueIdentifier,16)			};
 			parameters[0].Value = c_id;
-			DataRow dt  = SQLServerHelper.DataRow(WebConnection.ConnectionString, CommandType.Text, strSql.ToString(),parameters);
-			return dt;
+			return SQLServerHelper.DataRow(WebConnection.ConnectionString, CommandType.Text, strSql.ToString(),parameters);
 		}
 		/// <summary>
 		/// 删除
@@ -331,8 +330,7 @@ namespace JW_DAL
 		{
 
 		    var strSql=string.Format("Select * From {1} where {0}", MyQuery.Where(sqlParameter, value, operType), TableName);
-			DataTable table=SQLServerHelper.DataTable(WebConnection.ConnectionString, CommandType.Text, strSql,sqlParameter);
-			return table;
+			return SQLServerHelper.DataTable(WebConnection.ConnectionString, CommandType.Text, strSql,sqlParameter);
 		}
 
 
@@ -340,8 +338,7 @@ namespace JW_DAL
 		{
 
             var strSql = string.Format("Select * From {1} where {0}", MyQuery.Where(sqlParameter, value, operType), TableName);
-			DataRow Row=SQLServerHelper.DataRow(WebConnection.ConnectionString, CommandType.Text, strSql,sqlParameter);
-			return Row;
+			return SQLServerHelper.DataRow(WebConnection.ConnectionString, CommandType.Text, strSql,sqlParameter);
 		}
 
 
@@ -350,8 +347,7 @@ namespace JW_DAL
 		{
 
 		    var strSql=string.Format("Select count(*) From {1} where {0}", MyQuery.Where(sqlParameter, value, operType), TableName);
-			int recordCount=Convert.ToInt32(SQLServerHelper.ExecuteScalar(WebConnection.ConnectionString,CommandType.Text, strSql,sqlParameter));
-            return recordCount;
+			return Convert.ToInt32(SQLServerHelper.ExecuteScalar(WebConnection.ConnectionString,CommandType.Text, strSql,sqlParameter));
 		}
 
         public DataTable StudentAllComment(Guid sb_id)
@@ -376,8 +372,7 @@ namespace JW_DAL
             SqlParameter[] parameters = {
 					new SqlParameter("@sb_id", SqlDbType.UniqueIdentifier,16)			};
             parameters[0].Value = sb_id;
-            DataTable dt = SQLServerHelper.DataTable(WebConnection.ConnectionString, CommandType.Text, strSql, parameters);
-            return dt;
+            return SQLServerHelper.DataTable(WebConnection.ConnectionString, CommandType.Text, strSql, parameters);
         }
 
 		#endregion

@@ -208,8 +208,7 @@ namespace JW_DAL
 			SqlParameter[] parameters = {
 					new SqlParameter("@g_id", SqlDbType.UniqueIdentifier,16)			};
 			parameters[0].Value = g_id;
-			DataRow dt  = SQLServerHelper.DataRow(WebConnection.ConnectionString, CommandType.Text, strSql.ToString(),parameters);
-			return dt;
+			return SQLServerHelper.DataRow(WebConnection.ConnectionString, CommandType.Text, strSql.ToString(),parameters);
 		}
 		/// <summary>
 		/// 删除
@@ -298,8 +297,7 @@ namespace JW_DAL
 		{
 
 		    var strSql=string.Format("Select * From {1} where {0}", MyQuery.Where(sqlParameter, value, operType), TableName);
-			DataTable table=SQLServerHelper.DataTable(WebConnection.ConnectionString, CommandType.Text, strSql,sqlParameter);
-			return table;
+			return SQLServerHelper.DataTable(WebConnection.ConnectionString, CommandType.Text, strSql,sqlParameter);
 		}
 
 
@@ -307,8 +305,7 @@ namespace JW_DAL
 		{
 
 		    var strSql=string.Format("Select * From {1} where {0}", MyQuery.Where(sqlParameter, value, operType), TableName);
-			DataRow Row=SQLServerHelper.DataRow(WebConnection.ConnectionString, CommandType.Text, strSql,sqlParameter);
-			return Row;
+			return SQLServerHelper.DataRow(WebConnection.ConnectionString, CommandType.Text, strSql,sqlParameter);
 		}
 
 
@@ -317,8 +314,7 @@ namespace JW_DAL
 		{
 
 		    var strSql=string.Format("Select count(*) From {1} where {0}", MyQuery.Where(sqlParameter, value, operType), TableName);
-			int recordCount=Convert.ToInt32(SQLServerHelper.ExecuteScalar(WebConnection.ConnectionString,CommandType.Text, strSql,sqlParameter));
-            return recordCount;
+			return Convert.ToInt32(SQLServerHelper.ExecuteScalar(WebConnection.ConnectionString,CommandType.Text, strSql,sqlParameter));
 		}
 
         /// <summary>

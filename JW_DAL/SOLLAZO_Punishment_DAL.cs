@@ -203,9 +203,7 @@ namespace JW_DAL
 					new SqlParameter("@p_id", SqlDbType.UniqueIdentifier,16)			};
             parameters[0].Value = p_id;
 
-            DataRow row = JW_DBUtility.SQLServerHelper.DataRow(JW_DBUtility.WebConnection.ConnectionString, CommandType.Text, strSql.ToString(), parameters);
-
-            return row;
+            return JW_DBUtility.SQLServerHelper.DataRow(JW_DBUtility.WebConnection.ConnectionString, CommandType.Text, strSql.ToString(), parameters);
         }
         /// <summary>
         /// 批量删除数据
@@ -299,8 +297,7 @@ namespace JW_DAL
                 throw new ArgumentException("sqlParameter");
             }
             string strSql = string.Format("Select * From {1} where {0}", MyQuery.Where(sqlParameter, value, operType), TableName);
-            DataTable dr = JW_DBUtility.SQLServerHelper.DataTable(JW_DBUtility.WebConnection.ConnectionString, CommandType.Text, strSql, sqlParameter);
-            return dr;
+            return JW_DBUtility.SQLServerHelper.DataTable(JW_DBUtility.WebConnection.ConnectionString, CommandType.Text, strSql, sqlParameter);
         }
         /// <summary>
         /// 根据SQLpARAMETER取DATAROW
@@ -312,8 +309,7 @@ namespace JW_DAL
                 throw new ArgumentException("sqlParameter");
             }
             string strSql = string.Format("Select * From {1} where {0}", MyQuery.Where(sqlParameter, value, operType), TableName);
-            DataRow dr = JW_DBUtility.SQLServerHelper.DataRow(JW_DBUtility.WebConnection.ConnectionString, CommandType.Text, strSql, sqlParameter);
-            return dr;
+            return JW_DBUtility.SQLServerHelper.DataRow(JW_DBUtility.WebConnection.ConnectionString, CommandType.Text, strSql, sqlParameter);
         }
 
         /// <summary>
@@ -326,8 +322,7 @@ namespace JW_DAL
                 throw new ArgumentException("sqlParameter");
             }
             string strSql = string.Format("Select count(*) From {1} where {0}", MyQuery.Where(sqlParameter, value, operType), TableName);
-            Int32 returnValue = Convert.ToInt32(JW_DBUtility.SQLServerHelper.ExecuteScalar(JW_DBUtility.WebConnection.ConnectionString, CommandType.Text, strSql, sqlParameter));
-            return returnValue;
+            return Convert.ToInt32(JW_DBUtility.SQLServerHelper.ExecuteScalar(JW_DBUtility.WebConnection.ConnectionString, CommandType.Text, strSql, sqlParameter));
         }
 
         #region 扩展部分
@@ -343,10 +338,8 @@ namespace JW_DAL
 					new SqlParameter("@p_sbid", SqlDbType.UniqueIdentifier,16)			};
             parameters[0].Value = sb_id;
 
-            DataTable row = JW_DBUtility.SQLServerHelper.DataTable(JW_DBUtility.WebConnection.ConnectionString
+            return JW_DBUtility.SQLServerHelper.DataTable(JW_DBUtility.WebConnection.ConnectionString
                 , CommandType.Text, strSql.ToString(), parameters);
-
-            return row;
         }
         #endregion
 

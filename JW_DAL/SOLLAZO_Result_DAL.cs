@@ -180,9 +180,8 @@ namespace JW_DAL
             SqlParameter[] paras = new SqlParameter[] {
                 new SqlParameter("@r_id", SqlDbType.UniqueIdentifier,16)			};
 			paras[0].Value = r_id;
-			DataRow dr = SQLServerHelper.DataRow(WebConnection.ConnectionString, CommandType.Text, sql.ToString(),
+			return SQLServerHelper.DataRow(WebConnection.ConnectionString, CommandType.Text, sql.ToString(),
 			   paras);
-			return dr;
         }
 
         #endregion
@@ -268,9 +267,7 @@ namespace JW_DAL
         public DataTable GetWhereDataTable(SqlParameter sqlParameter, object value, OperType operType)
         {
             string sql = string.Format("Select * From {1} where {0}", MyQuery.Where(sqlParameter, value, operType), TableName);
-            DataTable dt = 
-            SQLServerHelper.DataTable(WebConnection.ConnectionString, CommandType.Text, sql, sqlParameter);
-            return dt;
+            return SQLServerHelper.DataTable(WebConnection.ConnectionString, CommandType.Text, sql, sqlParameter);
         }
         #endregion
         #region - 根据条件取得单行数据 -
@@ -278,16 +275,14 @@ namespace JW_DAL
         public DataRow GetWhereDataRow(SqlParameter sqlParameter, object value, OperType operType)
         {
             string sql = string.Format("Select * From {1} where {0}", MyQuery.Where(sqlParameter, value, operType), TableName);
-            DataRow dr = SQLServerHelper.DataRow(WebConnection.ConnectionString, CommandType.Text, sql, sqlParameter);
-            return dr;
+            return SQLServerHelper.DataRow(WebConnection.ConnectionString, CommandType.Text, sql, sqlParameter);
         }
         #endregion
         #region - 获得指定条数 -
         public int GetWhereCount(SqlParameter sqlParameter, object value, OperType operType)
         {
             string sql = string.Format("Select count(*) From {1} where {0}", MyQuery.Where(sqlParameter, value, operType), TableName);
-            int rows = Convert.ToInt32(SQLServerHelper.ExecuteScalar(WebConnection.ConnectionString, CommandType.Text, sql, sqlParameter));
-            return rows;
+            return Convert.ToInt32(SQLServerHelper.ExecuteScalar(WebConnection.ConnectionString, CommandType.Text, sql, sqlParameter));
         }
         #endregion
         #region - 判断成绩表是否存在某个记录 -
@@ -337,8 +332,7 @@ namespace JW_DAL
                                        new SqlParameter("@sb_id",SqlDbType.UniqueIdentifier,16)
                                    };
             param[0].Value = sb_id;
-            DataTable dt = SQLServerHelper.DataTable(WebConnection.ConnectionString, CommandType.Text, sql, param);
-            return dt;
+            return SQLServerHelper.DataTable(WebConnection.ConnectionString, CommandType.Text, sql, param);
         }
         #endregion
         #endregion

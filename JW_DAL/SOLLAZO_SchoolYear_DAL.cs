@@ -158,9 +158,8 @@ namespace JW_DAL
             SqlParameter[] paras = new SqlParameter[] {
                 new SqlParameter("@sy_id", SqlDbType.UniqueIdentifier,16)			};
 			paras[0].Value = sy_id;
-			DataRow dr = SQLServerHelper.DataRow(WebConnection.ConnectionString, CommandType.Text, sql.ToString(),
+			return SQLServerHelper.DataRow(WebConnection.ConnectionString, CommandType.Text, sql.ToString(),
 			   paras);
-			return dr;
         }
 
         #endregion
@@ -246,9 +245,7 @@ namespace JW_DAL
         public DataTable GetWhereDataTable(SqlParameter sqlParameter, object value, OperType operType)
         {
             string sql = string.Format("Select * From {1} where {0}", MyQuery.Where(sqlParameter, value, operType), TableName);
-            DataTable dt = 
-            SQLServerHelper.DataTable(WebConnection.ConnectionString, CommandType.Text, sql, sqlParameter);
-            return dt;
+            return SQLServerHelper.DataTable(WebConnection.ConnectionString, CommandType.Text, sql, sqlParameter);
         }
         #endregion
         #region - 根据条件取得单行数据 -
@@ -256,16 +253,14 @@ namespace JW_DAL
         public DataRow GetWhereDataRow(SqlParameter sqlParameter, object value, OperType operType)
         {
             string sql = string.Format("Select * From {1} where {0}", MyQuery.Where(sqlParameter, value, operType), TableName);
-            DataRow dr = SQLServerHelper.DataRow(WebConnection.ConnectionString, CommandType.Text, sql, sqlParameter);
-            return dr;
+            return SQLServerHelper.DataRow(WebConnection.ConnectionString, CommandType.Text, sql, sqlParameter);
         }
         #endregion
         #region - 获得指定条数 -
         public int GetWhereCount(SqlParameter sqlParameter, object value, OperType operType)
         {
             string sql = string.Format("Select count(*) From {1} where {0}", MyQuery.Where(sqlParameter, value, operType), TableName);
-            int rows = Convert.ToInt32(SQLServerHelper.ExecuteScalar(WebConnection.ConnectionString, CommandType.Text, sql, sqlParameter));
-            return rows;
+            return Convert.ToInt32(SQLServerHelper.ExecuteScalar(WebConnection.ConnectionString, CommandType.Text, sql, sqlParameter));
         }
         #endregion
         #region - 获取学年的最大顺序编号 -

@@ -430,8 +430,7 @@ namespace JW_DAL
             SqlParameter[] parameters = {
 					new SqlParameter("@sb_id", SqlDbType.UniqueIdentifier,16)			};
             parameters[0].Value = sb_id;
-            DataRow drItem = SQLServerHelper.DataRow(WebConnection.ConnectionString, CommandType.Text, strSql.ToString(), parameters);
-            return drItem;
+            return SQLServerHelper.DataRow(WebConnection.ConnectionString, CommandType.Text, strSql.ToString(), parameters);
         }
 
         public DataRow GetStudent(string number, string pass)
@@ -445,8 +444,7 @@ namespace JW_DAL
               new SqlParameter("@sb_pass", SqlDbType.NVarChar,100)};
             parameters[0].Value = number;
             parameters[1].Value = EncryptString.Encrypt(pass, EncryptString.passKey);
-            DataRow drItem = SQLServerHelper.DataRow(WebConnection.ConnectionString, CommandType.Text, strSql.ToString(), parameters);
-            return drItem;
+            return SQLServerHelper.DataRow(WebConnection.ConnectionString, CommandType.Text, strSql.ToString(), parameters);
         }
 
         /// <summary>
@@ -557,8 +555,7 @@ namespace JW_DAL
         public DataTable GetWhereDataTable(SqlParameter sqlParameter, object value, OperType operType)
         {
             string strSql = string.Format("Select * From {1} where {0}", MyQuery.Where(sqlParameter, value, operType), TableName);
-            DataTable result = SQLServerHelper.DataTable(WebConnection.ConnectionString, CommandType.Text, strSql, sqlParameter);
-            return result;
+            return SQLServerHelper.DataTable(WebConnection.ConnectionString, CommandType.Text, strSql, sqlParameter);
         }
         /// <summary>
         /// 通用查询，按操作类型比较参数
@@ -567,8 +564,7 @@ namespace JW_DAL
         public DataRow GetWhereDataRow(SqlParameter sqlParameter, object value, OperType operType)
         {
             string strSql = string.Format("Select * From {1} where {0}", MyQuery.Where(sqlParameter, value, operType), TableName);
-            DataRow result = SQLServerHelper.DataRow(WebConnection.ConnectionString, CommandType.Text, strSql, sqlParameter);
-            return result;
+            return SQLServerHelper.DataRow(WebConnection.ConnectionString, CommandType.Text, strSql, sqlParameter);
         }
         /// <summary>
         /// 通用查询，按操作类型比较参数
@@ -577,8 +573,7 @@ namespace JW_DAL
         public int GetWhereCount(SqlParameter sqlParameter, object value, OperType operType)
         {
             string strSql = string.Format("Select count(*) From {1} where {0}", MyQuery.Where(sqlParameter, value, operType), TableName);
-            int result = Convert.ToInt32(SQLServerHelper.ExecuteScalar(WebConnection.ConnectionString, CommandType.Text, strSql, sqlParameter));
-            return result;
+            return Convert.ToInt32(SQLServerHelper.ExecuteScalar(WebConnection.ConnectionString, CommandType.Text, strSql, sqlParameter));
         }
         #endregion  BasicMethod
 	}

@@ -168,8 +168,7 @@ namespace JW_DAL
         public DataTable QueryData(MyQuery query)
         {
             string commandText = query.ToSql();
-            DataTable dt = SQLServerHelper.DataTable(WebConnection.ConnectionString, CommandType.Text, commandText, query.ToParameter().ToArray());
-            return dt;
+            return SQLServerHelper.DataTable(WebConnection.ConnectionString, CommandType.Text, commandText, query.ToParameter().ToArray());
         }
 
         /// <summary>
@@ -232,8 +231,7 @@ namespace JW_DAL
 					s_idParam(),
 					};
             parameters[0].Value = s_id;
-            DataRow dr = SQLServerHelper.DataRow(WebConnection.ConnectionString, CommandType.Text, strSql.ToString(), parameters);
-            return dr;
+            return SQLServerHelper.DataRow(WebConnection.ConnectionString, CommandType.Text, strSql.ToString(), parameters);
         }
 
         /// <summary>
@@ -351,16 +349,14 @@ namespace JW_DAL
         {
             CheckColumnName(sqlParameter.SourceColumn);
             string sql = string.Format("Select * From {1} where {0}", MyQuery.Where(sqlParameter, value, operType), TableName);
-            DataTable dt = SQLServerHelper.DataTable(WebConnection.ConnectionString, CommandType.Text, sql, sqlParameter);
-            return dt;
+            return SQLServerHelper.DataTable(WebConnection.ConnectionString, CommandType.Text, sql, sqlParameter);
         }
 
         public DataRow GetWhereDataRow(SqlParameter sqlParameter, object value, OperType operType)
         {
             CheckColumnName(sqlParameter.SourceColumn);
             string sql = string.Format("Select * From {1} where {0}", MyQuery.Where(sqlParameter, value, operType), TableName);
-            DataRow dr = SQLServerHelper.DataRow(WebConnection.ConnectionString, CommandType.Text, sql, sqlParameter);
-            return dr;
+            return SQLServerHelper.DataRow(WebConnection.ConnectionString, CommandType.Text, sql, sqlParameter);
 
         }
 
@@ -369,8 +365,7 @@ namespace JW_DAL
         {
             CheckColumnName(sqlParameter.SourceColumn);
             string sql = string.Format("Select count(*) From {1} where {0}", MyQuery.Where(sqlParameter, value, operType), TableName);
-            int count = Convert.ToInt32(SQLServerHelper.ExecuteScalar(WebConnection.ConnectionString, CommandType.Text, sql, sqlParameter));
-            return count;
+            return Convert.ToInt32(SQLServerHelper.ExecuteScalar(WebConnection.ConnectionString, CommandType.Text, sql, sqlParameter));
         }
 
 

@@ -420,8 +420,7 @@ namespace JW_DAL {
 					new SqlParameter("@tb_id", SqlDbType.UniqueIdentifier,16)			};
         parameters[0].Value = tb_id;
 
-        DataRow row = JW_DBUtility.SQLServerHelper.DataRow(JW_DBUtility.WebConnection.ConnectionString, CommandType.Text, strSql.ToString(), parameters);
-        return row;
+        return JW_DBUtility.SQLServerHelper.DataRow(JW_DBUtility.WebConnection.ConnectionString, CommandType.Text, strSql.ToString(), parameters);
     }
     /// <summary>
     /// 删除多条数据
@@ -517,8 +516,7 @@ namespace JW_DAL {
     {
         CheckColumn(sqlParameter.SourceColumn);
         string strSql = string.Format("Select * From {1} where {0}", JW_DBUtility.MyQuery.Where(sqlParameter, value, operType), TableName);
-        DataTable dt = JW_DBUtility.SQLServerHelper.DataTable(JW_DBUtility.WebConnection.ConnectionString, CommandType.Text, strSql, sqlParameter);
-        return dt;
+        return JW_DBUtility.SQLServerHelper.DataTable(JW_DBUtility.WebConnection.ConnectionString, CommandType.Text, strSql, sqlParameter);
     }
     /// <summary>
     /// 查询指定字段的值，并返回DataRow对象。
@@ -531,8 +529,7 @@ namespace JW_DAL {
     {
         CheckColumn(sqlParameter.SourceColumn);
         string strSql = string.Format("Select * From {1} where {0}", JW_DBUtility.MyQuery.Where(sqlParameter, value, operType), TableName);
-        DataRow row = JW_DBUtility.SQLServerHelper.DataRow(JW_DBUtility.WebConnection.ConnectionString, CommandType.Text, strSql, sqlParameter);
-        return row;
+        return JW_DBUtility.SQLServerHelper.DataRow(JW_DBUtility.WebConnection.ConnectionString, CommandType.Text, strSql, sqlParameter);
     }
     /// <summary>
     /// 查询指定字段的满足条件的条数
@@ -545,8 +542,7 @@ namespace JW_DAL {
     {
         CheckColumn(sqlParameter.SourceColumn);
         string strSql = string.Format("Select count(*) From {1} where {0}", JW_DBUtility.MyQuery.Where(sqlParameter, value, operType), TableName);
-        int row = Convert.ToInt32(JW_DBUtility.SQLServerHelper.ExecuteScalar(JW_DBUtility.WebConnection.ConnectionString, CommandType.Text, strSql, sqlParameter));
-        return row;
+        return Convert.ToInt32(JW_DBUtility.SQLServerHelper.ExecuteScalar(JW_DBUtility.WebConnection.ConnectionString, CommandType.Text, strSql, sqlParameter));
     }
     /// <summary>
     /// 用户登录
@@ -567,8 +563,7 @@ namespace JW_DAL {
         parameters[0].Value = username;
         parameters[1].Value = JW_Common.EncryptString.Encrypt(password,JW_Common.EncryptString.passKey);
 
-        DataRow row = JW_DBUtility.SQLServerHelper.DataRow(JW_DBUtility.WebConnection.ConnectionString, CommandType.Text, strSql.ToString(), parameters);
-        return row;
+        return JW_DBUtility.SQLServerHelper.DataRow(JW_DBUtility.WebConnection.ConnectionString, CommandType.Text, strSql.ToString(), parameters);
     }
 
 

@@ -195,8 +195,7 @@ namespace JW_DAL
 					new SqlParameter("@tc_id", SqlDbType.UniqueIdentifier,16)			};
 			parameters[0].Value = tc_id;
 
-			DataRow result= SQLServerHelper.DataRow(WebConnection.ConnectionString, CommandType.Text, strSql.ToString(), parameters);
-			return result;
+			return SQLServerHelper.DataRow(WebConnection.ConnectionString, CommandType.Text, strSql.ToString(), parameters);
 		}
 
 		public int DeleteList(string[] keys)
@@ -277,22 +276,19 @@ namespace JW_DAL
 		public DataTable GetWhereDataTable(SqlParameter sqlParameter, object value, OperType operType)
 		{
 			string strSql = string.Format("Select * From {1} where {0}", MyQuery.Where(sqlParameter, value, operType), TableName);
-			DataTable dt = SQLServerHelper.DataTable(WebConnection.ConnectionString, CommandType.Text, strSql, sqlParameter);
-			return dt;
+			return SQLServerHelper.DataTable(WebConnection.ConnectionString, CommandType.Text, strSql, sqlParameter);
 		}
 
 		public DataRow GetWhereDataRow(SqlParameter sqlParameter, object value, OperType operType)
 		{
 			string strSql = string.Format("Select * From {1} where {0}", MyQuery.Where(sqlParameter, value, operType), TableName);
-			DataRow dr = SQLServerHelper.DataRow(WebConnection.ConnectionString, CommandType.Text, strSql, sqlParameter);
-			return dr;
+			return SQLServerHelper.DataRow(WebConnection.ConnectionString, CommandType.Text, strSql, sqlParameter);
 		}
 
 		public int GetWhereCount(SqlParameter sqlParameter, object value, OperType operType)
 		{
 			string strSql = string.Format("Select count(*) From {1} where {0}", MyQuery.Where(sqlParameter, value, operType), TableName);
-			int result = Convert.ToInt32(SQLServerHelper.ExecuteScalar(WebConnection.ConnectionString,CommandType.Text,strSql,sqlParameter));
-			return result;
+			return Convert.ToInt32(SQLServerHelper.ExecuteScalar(WebConnection.ConnectionString,CommandType.Text,strSql,sqlParameter));
 		}
 
 		public bool isExistClassTeacher(Guid t_cid, Guid tb_id)

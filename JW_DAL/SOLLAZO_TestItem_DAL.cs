@@ -218,8 +218,7 @@ namespace JW_DAL
 					new SqlParameter("@ti_id", SqlDbType.UniqueIdentifier,16)			};
             parameters[0].Value = ti_id;
 
-            DataRow row = JW_DBUtility.SQLServerHelper.DataRow(JW_DBUtility.WebConnection.ConnectionString, CommandType.Text, strSql.ToString(), parameters);
-            return row;
+            return JW_DBUtility.SQLServerHelper.DataRow(JW_DBUtility.WebConnection.ConnectionString, CommandType.Text, strSql.ToString(), parameters);
         }
 
         /// <summary>
@@ -337,8 +336,7 @@ namespace JW_DAL
         public int GetWhereCount(SqlParameter sqlParameter, object value, JW_DBUtility.OperType operType)
         {
             string strSql = string.Format("Select count(*) From {1} where {0}", JW_DBUtility.MyQuery.Where(sqlParameter, value, operType), TableName);
-            int count = Convert.ToInt32(JW_DBUtility.SQLServerHelper.ExecuteScalar(JW_DBUtility.WebConnection.ConnectionString, CommandType.Text, strSql, sqlParameter));
-            return count;            
+            return Convert.ToInt32(JW_DBUtility.SQLServerHelper.ExecuteScalar(JW_DBUtility.WebConnection.ConnectionString, CommandType.Text, strSql, sqlParameter));
         }
 
         /// <summary>
