@@ -62,7 +62,7 @@ namespace JW_DAL
         /// </summary>
         public static string sb_address = "sb_address";
         /// <summary>
-        /// 医保医学号
+        /// 原毕业学校
         /// </summary>
         public static string sb_ybyxx = "sb_ybyxx";
         /// <summary>
@@ -193,7 +193,7 @@ namespace JW_DAL
             return param;
         }
         /// <summary>
-        /// 医保医学号
+        /// 原毕业学校
         /// </summary>
         /// <returns></returns>
         public static SqlParameter sb_ybyxxParam()

@@ -9,7 +9,7 @@ using JW_Model;
 namespace JW_DAL
 {
     /// <summary>
-    /// <description>参赛选题</description>
+    /// 科目表
     /// </summary>
     public class SOLLAZO_Subject_DAL : SqlPagingHandler
     {
@@ -55,7 +55,7 @@ namespace JW_DAL
         }
 
         /// <summary>
-        /// 选题初始化
+        /// 科目名称初始化
         /// </summary>
         public static SqlParameter s_nameParam()
         {

@@ -83,9 +83,6 @@ namespace JW_DAL
 		public static string t_cdate = "t_cdate";
 		#endregion
 
-		#region 构造函数
-		#endregion
-
 		#region 增、删、改、查
 		public bool Add(JW_Model.SOLLAZO_Term_Model model, SqlTransaction tran)
 		{
