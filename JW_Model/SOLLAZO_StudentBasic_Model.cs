@@ -23,8 +23,8 @@ namespace JW_Model {
 		private DateTime _sb_cdate;
 		private string _sb_note;
 
-		public string _sb_importKey;
-		public string _sb_pass; 
+		private string _sb_importKey;
+		private string _sb_pass; 
 
 		public Guid sb_id { get { return _sb_id; } set { _sb_id=value; } }
 		public int sb_index { get { return _sb_index; } set { _sb_index = value; } } 
