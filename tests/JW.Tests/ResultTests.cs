@@ -133,10 +133,10 @@ namespace JW.Tests
             Func<string, JObject> view = q => View(admin, "&id=" + c.c_id + q);
             Func<string, byte[], string> import = (ti, xls) => teacher.Submit(url, new Dictionary<string, string> { { "ddlr_tiid", ti } }, "btnSubmit", new Dictionary<string, byte[]> { { "FileUpload", xls } });
 
-            byte[] template = new HttpClient().GetByteArrayAsync(Browser.Root + "/JW/teacher/SOLLAZO_Result/N25715_Result_ExcelTemplate.aspx?id=" + c.c_id).Result;
+            byte[] template = new HttpClient().GetByteArrayAsync(Browser.Root + "/JW/teacher/SOLLAZO_Result/SOLLAZO_Result_ExcelTemplate.aspx?id=" + c.c_id).Result;
             IWorkbook book = new HSSFWorkbook(new MemoryStream(template));
             Assert.Equal(new[] { "学籍号", "学生姓名", n1, n2 }.OrderBy(x => x), book.GetSheetAt(0).GetRow(0).Cells.Select(x => x.StringCellValue).OrderBy(x => x));
-            Assert.Contains("N25715_Result_ExcelTemplate.aspx?id=" + c.c_id, teacher.Get(url));
+            Assert.Contains("SOLLAZO_Result_ExcelTemplate.aspx?id=" + c.c_id, teacher.Get(url));
 
             string[] header = { "学籍号", "学生姓名", n1, n2 };
             object[] row1 = { s1.sb_number, s1.sb_name, 80, 81.5 }, row2 = { s2.sb_number, s2.sb_name, 70, null };

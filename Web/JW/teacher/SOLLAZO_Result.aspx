@@ -26,7 +26,7 @@
         <a href="javascript:void(0)" class="easyui-linkbutton" data-options="iconCls:'icon-edit',plain:true" onclick="editChecked('/JW/teacher/SOLLAZO_Result/SOLLAZO_Result_Edit.aspx?id=')">修改</a>
         <a href="javascript:void(0)" class="easyui-linkbutton" data-options="iconCls:'icon-remove',plain:true" onclick="deleteChecked('/JW/teacher/SOLLAZO_Result/SOLLAZO_Result_Delete.aspx')">删除</a>
         <a href="javascript:void(0)" class="easyui-linkbutton" data-options="iconCls:'icon-search',plain:true" onclick="openWin('/JW/teacher/SOLLAZO_Result/SOLLAZO_Result_Query.aspx')">查询</a>
-        <a href="/JW/teacher/SOLLAZO_Result/N25715_Result_ExcelTemplate.aspx?id=<%= c_id %>" class="easyui-linkbutton" data-options="iconCls:'icon-save',plain:true">模板</a>
+        <a href="/JW/teacher/SOLLAZO_Result/SOLLAZO_Result_ExcelTemplate.aspx?id=<%= c_id %>" class="easyui-linkbutton" data-options="iconCls:'icon-save',plain:true">模板</a>
         <a href="javascript:void(0)" class="easyui-linkbutton" data-options="iconCls:'icon-redo',plain:true" onclick="openWin('/JW/teacher/SOLLAZO_Result/SOLLAZO_Result_ExcelImport.aspx?id=<%= c_id %>')">导入</a>
     </div>
 </body>

@@ -9,7 +9,7 @@ using JW_Model;
 /// <summary>
 ///当前班级科目导入模板
 /// </summary>
-public partial class JW_teacher_SOLLAZO_Result_N25715_Result_ExcelTemplate : System.Web.UI.Page
+public partial class JW_teacher_SOLLAZO_Result_SOLLAZO_Result_ExcelTemplate : System.Web.UI.Page
 {
     /// <summary>
     /// 页面装载
