@@ -21,23 +21,23 @@ public partial class JW_teacher_SOLLAZO_Result_SOLLAZO_Result_ExcelTemplate : Sy
 
         if (Request["id"] != null)//当前班级
         {
-            Guid id = new Guid(Request["id"].ToString());
+            Guid id = new Guid(Request["id"]);
 
-            DataTable dt1 = new DataTable();
-            dt1.Columns.Add(new DataColumn("学籍号"));
-            dt1.Columns.Add(new DataColumn("学生姓名"));
+            DataTable template = new DataTable();
+            template.Columns.Add(new DataColumn("学籍号"));
+            template.Columns.Add(new DataColumn("学生姓名"));
 
             SOLLAZO_Class_Subject_BLL csbll = new SOLLAZO_Class_Subject_BLL();
-            DataTable dt2 = csbll.GetClassSubject(id);
+            DataTable subjects = csbll.GetClassSubject(id);
             //增加表头
-            foreach (DataRow dr in dt2.Rows)
+            foreach (DataRow dr in subjects.Rows)
             {
-                dt1.Columns.Add(new DataColumn(dr["s_name"].ToString()));
+                template.Columns.Add(new DataColumn(dr["s_name"].ToString()));
             }
             //当前时间
-            DateTime dt = DateTime.Now;
-            string filename = string.Format("{0}成绩导入模板.xls", dt.ToString("yyyy-MM-dd"));
-            JW_Common.NewNPOI.ExportDataTableToExcel(dt1, filename, "成绩导入模板");
+            DateTime now = DateTime.Now;
+            string filename = string.Format("{0}成绩导入模板.xls", now.ToString("yyyy-MM-dd"));
+            JW_Common.NewNPOI.ExportDataTableToExcel(template, filename, "成绩导入模板");
         }
     }
 }
