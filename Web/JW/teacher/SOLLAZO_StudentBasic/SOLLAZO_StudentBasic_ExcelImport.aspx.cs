@@ -23,18 +23,18 @@ public partial class JW_teacher_SOLLAZO_StudentBasic_SOLLAZO_StudentBasic_ExcelI
 
         if (excelFile.PostedFile.ContentLength == 0)
         {
-            JW_Common.MessageBox.Show((Page)this.Page, "该文件没有任何内容可读取，或数据被拦截无法读取！");
+            JW_Common.MessageBox.Show(this.Page, "该文件没有任何内容可读取，或数据被拦截无法读取！");
             return;
         }
         if (excelFile.PostedFile.ContentLength > 4 * 1024 * 1024)
         {
-            JW_Common.MessageBox.Show((Page)this.Page, "最大只能上传4M的EXCEL文件！");
+            JW_Common.MessageBox.Show(this.Page, "最大只能上传4M的EXCEL文件！");
             return;
         }
         DataTable dt = JW_Common.NewNPOI.RenderDataTableFromExcel(excelFile.PostedFile.InputStream, 0, 0);
         if (dt.Rows.Count == 0)
         {
-            JW_Common.MessageBox.Show((Page)this.Page, "错误 EXCEL中没有可读取的信息 ！");
+            JW_Common.MessageBox.Show(this.Page, "错误 EXCEL中没有可读取的信息 ！");
             return;
         }
         string _guid = Guid.NewGuid().ToString();
@@ -63,7 +63,7 @@ public partial class JW_teacher_SOLLAZO_StudentBasic_SOLLAZO_StudentBasic_ExcelI
                     else if (dr["出生年月"].ToString() != string.Empty)
                     {
                         _trans.Rollback();
-                        JW_Common.MessageBox.Show((Page)this.Page, string.Format("第{0}行 出生年月的格式不正确！", index));
+                        JW_Common.MessageBox.Show(this.Page, string.Format("第{0}行 出生年月的格式不正确！", index));
                         return;
                     }
                     _temp = DateTime.MinValue;
@@ -74,7 +74,7 @@ public partial class JW_teacher_SOLLAZO_StudentBasic_SOLLAZO_StudentBasic_ExcelI
                     else if (dr["入学日期"].ToString() != string.Empty)
                     {
                         _trans.Rollback();
-                        JW_Common.MessageBox.Show((Page)this.Page, string.Format("第{0}行 入学日期的格式不正确！", index));
+                        JW_Common.MessageBox.Show(this.Page, string.Format("第{0}行 入学日期的格式不正确！", index));
                         return;
                     }
                     _model.sb_native = dr["籍贯"].ToString();
@@ -87,7 +87,7 @@ public partial class JW_teacher_SOLLAZO_StudentBasic_SOLLAZO_StudentBasic_ExcelI
                     if (!_result)
                     {
                         _trans.Rollback();
-                        JW_Common.MessageBox.Show((Page)this.Page, string.Format("第{0}行 保存失败！", index));
+                        JW_Common.MessageBox.Show(this.Page, string.Format("第{0}行 保存失败！", index));
                         return;
                     }
                 }
@@ -100,7 +100,7 @@ public partial class JW_teacher_SOLLAZO_StudentBasic_SOLLAZO_StudentBasic_ExcelI
                     _trans.Rollback();
                 }
                 catch { }
-                JW_Common.MessageBox.Show((Page)this.Page, string.Format("第{0}行 保存失败！", index));
+                JW_Common.MessageBox.Show(this.Page, string.Format("第{0}行 保存失败！", index));
                 return;
             }
         }

@@ -26,7 +26,7 @@ public partial class JW_teacher_SOLLAZO_StudentBasic_SOLLAZO_StudentBasic_Insert
         }
         else if (result == 2)
         {
-            JW_Common.MessageBox.Show((Page)this, "错误！保存失败");
+            JW_Common.MessageBox.Show(this, "错误！保存失败");
         }
 
     }
@@ -39,7 +39,7 @@ public partial class JW_teacher_SOLLAZO_StudentBasic_SOLLAZO_StudentBasic_Insert
         }
         else if (result == 2)
         {
-            JW_Common.MessageBox.Show((Page)this, "错误！保存失败");
+            JW_Common.MessageBox.Show(this, "错误！保存失败");
         }
     }
 
@@ -47,47 +47,47 @@ public partial class JW_teacher_SOLLAZO_StudentBasic_SOLLAZO_StudentBasic_Insert
     {
         if (this.txtsb_lxdh.Text.Length > 50)
         {
-            JW_Common.MessageBox.Show((Page)this.Page, "联系电话最多只能填写50个字符！当前" + this.txtsb_lxdh.Text.Length + "字符");
+            JW_Common.MessageBox.Show(this.Page, "联系电话最多只能填写50个字符！当前" + this.txtsb_lxdh.Text.Length + "字符");
             return 3;
         }
         if (this.txtsb_address.Text.Length > 255)
         {
-            JW_Common.MessageBox.Show((Page)this.Page, "家庭详细地址最多只能填写255个字符！当前" + this.txtsb_address.Text.Length + "字符");
+            JW_Common.MessageBox.Show(this.Page, "家庭详细地址最多只能填写255个字符！当前" + this.txtsb_address.Text.Length + "字符");
             return 3;
         }
         if (this.txtsb_ybyxx.Text.Length > 50)
         {
-            JW_Common.MessageBox.Show((Page)this.Page, "原毕业学校最多只能填写50个字符！当前" + this.txtsb_ybyxx.Text.Length + "字符");
+            JW_Common.MessageBox.Show(this.Page, "原毕业学校最多只能填写50个字符！当前" + this.txtsb_ybyxx.Text.Length + "字符");
             return 3;
         }
         if (this.txtsb_year.Text.Length > 50)
         {
-            JW_Common.MessageBox.Show((Page)this.Page, "入学年份最多只能填写50个字符！当前" + this.txtsb_year.Text.Length + "字符");
+            JW_Common.MessageBox.Show(this.Page, "入学年份最多只能填写50个字符！当前" + this.txtsb_year.Text.Length + "字符");
             return 3;
         }
         if (this.txtsb_number.Text.Length > 50)
         {
-            JW_Common.MessageBox.Show((Page)this.Page, "学号最多只能填写50个字符！当前" + this.txtsb_number.Text.Length + "字符");
+            JW_Common.MessageBox.Show(this.Page, "学号最多只能填写50个字符！当前" + this.txtsb_number.Text.Length + "字符");
             return 3;
         }
         if (this.txtsb_name.Text.Length > 50)
         {
-            JW_Common.MessageBox.Show((Page)this.Page, "姓名最多只能填写50个字符！当前" + this.txtsb_name.Text.Length + "字符");
+            JW_Common.MessageBox.Show(this.Page, "姓名最多只能填写50个字符！当前" + this.txtsb_name.Text.Length + "字符");
             return 3;
         }
         if (this.txtsb_sex.Text.Length > 2)
         {
-            JW_Common.MessageBox.Show((Page)this.Page, "性别最多只能填写2个字符！当前" + this.txtsb_sex.Text.Length + "字符");
+            JW_Common.MessageBox.Show(this.Page, "性别最多只能填写2个字符！当前" + this.txtsb_sex.Text.Length + "字符");
             return 3;
         }
         if (this.txtsb_native.Text.Length > 50)
         {
-            JW_Common.MessageBox.Show((Page)this.Page, "籍贯最多只能填写50个字符！当前" + this.txtsb_native.Text.Length + "字符");
+            JW_Common.MessageBox.Show(this.Page, "籍贯最多只能填写50个字符！当前" + this.txtsb_native.Text.Length + "字符");
             return 3;
         }
         if (this.txtNote.Text.Length > 255)
         {
-            JW_Common.MessageBox.Show((Page)this.Page, "备注最多只能填写255个字符！当前" + this.txtNote.Text.Length + "字符");
+            JW_Common.MessageBox.Show(this.Page, "备注最多只能填写255个字符！当前" + this.txtNote.Text.Length + "字符");
             return 3;
         }
         string _sb_lxdh = JW_Common.PageValidate.InputText(this.txtsb_lxdh.Text, 50);
@@ -100,7 +100,7 @@ public partial class JW_teacher_SOLLAZO_StudentBasic_SOLLAZO_StudentBasic_Insert
         DateTime _sb_bdate, _sb_rxdate;
         if (!DateTime.TryParse(this.txtsb_bdate.Text, out _sb_bdate) || !DateTime.TryParse(this.txtsb_rxdate.Text, out _sb_rxdate))
         {
-            JW_Common.MessageBox.Show((Page)this.Page, "错误！出生年月或入学日期无效的日期格式！");
+            JW_Common.MessageBox.Show(this.Page, "错误！出生年月或入学日期无效的日期格式！");
             return 3;
         }
         string _sb_native = JW_Common.PageValidate.InputText(this.txtsb_native.Text, 50);
@@ -109,7 +109,7 @@ public partial class JW_teacher_SOLLAZO_StudentBasic_SOLLAZO_StudentBasic_Insert
         JW_BLL.SOLLAZO_StudentBasic_BLL _SOLLAZO_StudentBasic_bll = new JW_BLL.SOLLAZO_StudentBasic_BLL();
         if(_SOLLAZO_StudentBasic_bll.isExist(SOLLAZO_StudentBasic_DAL.sb_number,SOLLAZO_StudentBasic_DAL.sb_numberParam(),_sb_number))
         {
-            JW_Common.MessageBox.Show((Page)this.Page, "学号已存在，请重新填写！");
+            JW_Common.MessageBox.Show(this.Page, "学号已存在，请重新填写！");
             return 3;
         }
         _SOLLAZO_StudentBasicModel.sb_id=Guid.NewGuid();//主键.
@@ -133,7 +133,7 @@ public partial class JW_teacher_SOLLAZO_StudentBasic_SOLLAZO_StudentBasic_Insert
             string ext = System.IO.Path.GetExtension(this.txtsb_zp.FileName);
             if (!JW_Common.StaticOper.IsImageExtension(this.txtsb_zp.FileName))
             {
-                JW_Common.MessageBox.Show((Page)this.Page, "照片不是有效的图片格式！");
+                JW_Common.MessageBox.Show(this.Page, "照片不是有效的图片格式！");
                 return 3;
             }
             if (!System.IO.Directory.Exists(strDir))
@@ -145,7 +145,7 @@ public partial class JW_teacher_SOLLAZO_StudentBasic_SOLLAZO_StudentBasic_Insert
             if(!JW_Common.StaticOper.IsImage(filePath))
             {
                 System.IO.File.Delete(filePath);
-                JW_Common.MessageBox.Show((Page)this.Page, "照片不是有效的图片格式！");
+                JW_Common.MessageBox.Show(this.Page, "照片不是有效的图片格式！");
                 return 3;
             }
             _SOLLAZO_StudentBasicModel.sb_zp = string.Format(@"/JW/manager/SOLLAZO_StudentBasic/zhaopian/{0}/{1}{2}", year, _SOLLAZO_StudentBasicModel.sb_id, ext);
