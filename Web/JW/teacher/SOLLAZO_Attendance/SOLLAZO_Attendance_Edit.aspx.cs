@@ -26,7 +26,7 @@ public partial class JW_teacher_SOLLAZO_Attendance_SOLLAZO_Attendance_Edit : Sys
             SOLLAZO_Attendance_BLL bll = new SOLLAZO_Attendance_BLL();
             SOLLAZO_Attendance_Model model = bll.GetModel(new Guid(ViewState["key"].ToString()));
             ddla_atid.Text = model.a_atid.ToString();
-            txta_note.Text = model.a_note != null ? model.a_note.ToString() : string.Empty;
+            txta_note.Text = model.a_note != null ? model.a_note : string.Empty;
             txta_date.Text = (model.a_date!=DateTime.MinValue) ? model.a_date.ToString("yyyy-MM-dd") : string.Empty;
             SOLLAZO_Class_Student_BLL csBll = new SOLLAZO_Class_Student_BLL();
             DataTable csdt = csBll.GetClassStudent(model.a_cid);

@@ -44,7 +44,7 @@ public partial class JW_teacher_SOLLAZO_Comment_SOLLAZO_Comment_Edit : System.We
                 JW_Model.SOLLAZO_Comment_Model Model = BLL.GetModel(new Guid(ViewState["key"].ToString()));
 
 
-                txtc_content.Text = Model.c_content != null ? Model.c_content.ToString() : string.Empty;
+                txtc_content.Text = Model.c_content != null ? Model.c_content : string.Empty;
 
                 //加载下拉列表框
                 JW_BLL.SOLLAZO_Class_Student_BLL SBLL = new JW_BLL.SOLLAZO_Class_Student_BLL();
@@ -72,7 +72,7 @@ public partial class JW_teacher_SOLLAZO_Comment_SOLLAZO_Comment_Edit : System.We
             return;
         }
         //防SQL注入的问题  重要！ 
-        string v_content = JW_Common.PageValidate.InputText((string)txtc_content.Text, 2000);
+        string v_content = JW_Common.PageValidate.InputText(txtc_content.Text, 2000);
         string v_sbid = ddlc_csid.Text;
         DateTime v_cdate = DateTime.Now;
         JW_BLL.SOLLAZO_Comment_BLL BLL = new JW_BLL.SOLLAZO_Comment_BLL();

@@ -23,17 +23,17 @@ public partial class JW_teacher_SOLLAZO_StudentBasic_SOLLAZO_StudentBasic_Edit :
                 JW_BLL.SOLLAZO_StudentBasic_BLL _SOLLAZO_StudentBasic = new JW_BLL.SOLLAZO_StudentBasic_BLL();
                 JW_Model.SOLLAZO_StudentBasic_Model _SOLLAZO_StudentBasicModel = _SOLLAZO_StudentBasic.GetModel(new Guid(this.ViewState["key"].ToString()));
                 //绑定数据.
-                this.txtsb_lxdh.Text = _SOLLAZO_StudentBasicModel.sb_lxdh == null ? string.Empty : _SOLLAZO_StudentBasicModel.sb_lxdh.ToString();
-                this.txtsb_address.Text = _SOLLAZO_StudentBasicModel.sb_address == null ? string.Empty : _SOLLAZO_StudentBasicModel.sb_address.ToString();
-                this.txtsb_ybyxx.Text = _SOLLAZO_StudentBasicModel.sb_ybyxx == null ? string.Empty : _SOLLAZO_StudentBasicModel.sb_ybyxx.ToString();
-                this.txtsb_year.Text = _SOLLAZO_StudentBasicModel.sb_year == null ? string.Empty : _SOLLAZO_StudentBasicModel.sb_year.ToString();
-                this.txtsb_number.Text = _SOLLAZO_StudentBasicModel.sb_number == null ? string.Empty : _SOLLAZO_StudentBasicModel.sb_number.ToString();
-                this.txtsb_name.Text = _SOLLAZO_StudentBasicModel.sb_name == null ? string.Empty : _SOLLAZO_StudentBasicModel.sb_name.ToString();
-                this.txtsb_sex.Text = _SOLLAZO_StudentBasicModel.sb_sex == null ? string.Empty : _SOLLAZO_StudentBasicModel.sb_sex.ToString();
+                this.txtsb_lxdh.Text = _SOLLAZO_StudentBasicModel.sb_lxdh == null ? string.Empty : _SOLLAZO_StudentBasicModel.sb_lxdh;
+                this.txtsb_address.Text = _SOLLAZO_StudentBasicModel.sb_address == null ? string.Empty : _SOLLAZO_StudentBasicModel.sb_address;
+                this.txtsb_ybyxx.Text = _SOLLAZO_StudentBasicModel.sb_ybyxx == null ? string.Empty : _SOLLAZO_StudentBasicModel.sb_ybyxx;
+                this.txtsb_year.Text = _SOLLAZO_StudentBasicModel.sb_year == null ? string.Empty : _SOLLAZO_StudentBasicModel.sb_year;
+                this.txtsb_number.Text = _SOLLAZO_StudentBasicModel.sb_number == null ? string.Empty : _SOLLAZO_StudentBasicModel.sb_number;
+                this.txtsb_name.Text = _SOLLAZO_StudentBasicModel.sb_name == null ? string.Empty : _SOLLAZO_StudentBasicModel.sb_name;
+                this.txtsb_sex.Text = _SOLLAZO_StudentBasicModel.sb_sex == null ? string.Empty : _SOLLAZO_StudentBasicModel.sb_sex;
                 this.txtsb_bdate.Text = _SOLLAZO_StudentBasicModel.sb_bdate == DateTime.MinValue ? string.Empty : _SOLLAZO_StudentBasicModel.sb_bdate.ToString("yyyy-MM-dd");
                 this.txtsb_rxdate.Text = _SOLLAZO_StudentBasicModel.sb_rxdate == DateTime.MinValue ? string.Empty : _SOLLAZO_StudentBasicModel.sb_rxdate.ToString("yyyy-MM-dd");
-                this.txtsb_native.Text = _SOLLAZO_StudentBasicModel.sb_native == null ? string.Empty : _SOLLAZO_StudentBasicModel.sb_native.ToString();
-                this.txtNote.Text = _SOLLAZO_StudentBasicModel.sb_note == null ? string.Empty : _SOLLAZO_StudentBasicModel.sb_note.ToString();
+                this.txtsb_native.Text = _SOLLAZO_StudentBasicModel.sb_native == null ? string.Empty : _SOLLAZO_StudentBasicModel.sb_native;
+                this.txtNote.Text = _SOLLAZO_StudentBasicModel.sb_note == null ? string.Empty : _SOLLAZO_StudentBasicModel.sb_note;
             }
             else
             {
