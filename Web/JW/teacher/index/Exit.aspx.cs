@@ -15,7 +15,6 @@ using JW_BLL;
 using JW_Model;
     
     
-    #line 1 "D:\brarelin\JW\JW\teacher\index\Exit.aspx"
     [global::System.Runtime.CompilerServices.CompilerGlobalScopeAttribute()]
     public class JW_teacher_index_Exit : System.Web.UI.Page, System.Web.SessionState.IRequiresSessionState {
         
@@ -31,18 +30,12 @@ using JW_Model;
             }
         }
         
-        #line 10 "D:\brarelin\JW\JW\teacher\index\Exit.aspx"
         protected void Page_Load(object sender, System.EventArgs e) {
-#line default
-#line hidden
             
-            #line 12 "D:\brarelin\JW\JW\teacher\index\Exit.aspx"
              
 
             JW_BLL.SOLLAZO_TeacherBasic_BLL.Exist(JW_BLL.SOLLAZO_TeacherBasic_BLL.Teacher);
 
-#line default
-#line hidden
         }
     }
 }
