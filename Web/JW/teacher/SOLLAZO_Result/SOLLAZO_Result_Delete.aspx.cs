@@ -59,9 +59,9 @@ public partial class JW_teacher_SOLLAZO_Result_SOLLAZO_Result_Delete : System.We
                 try
                 {
                     string[] itemarr = items.Split(',');
-                    int flag = bll.DeleteList(itemarr);
+                    int count = bll.DeleteList(itemarr);
                     jo.Accumulate("state", 1);
-                    jo.Accumulate("data", flag);
+                    jo.Accumulate("data", count);
                 }
                 catch (Exception)
                 {

@@ -50,8 +50,8 @@ public partial class JW_teacher_SOLLAZO_Result_SOLLAZO_Result_Edit : System.Web.
                 StaticOper.FillDwList(tibll.Query(tsmq), ddlr_tiid, true);
 
                 //学生班级
-                SOLLAZO_Class_Student_BLL csbll1 = new SOLLAZO_Class_Student_BLL();
-                DataTable dt = csbll1.GetClassStudent(cid);
+                SOLLAZO_Class_Student_BLL studentbll = new SOLLAZO_Class_Student_BLL();
+                DataTable dt = studentbll.GetClassStudent(cid);
                 StaticOper.FillDwList(dt, ddlr_csid, true);
 
                 ddlr_csid.Text = model.r_sbid.ToString();

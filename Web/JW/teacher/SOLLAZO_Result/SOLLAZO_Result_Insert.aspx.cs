@@ -43,12 +43,12 @@ public partial class JW_teacher_SOLLAZO_Result_SOLLAZO_Result_Insert : System.We
             JW_Common.StaticOper.FillDwList(bll.Query(mq), ddlr_ctid, true);
 
             //绑定考试类型
-            SOLLAZO_TestItem_BLL bll1 = new SOLLAZO_TestItem_BLL();
-            JW_Common.StaticOper.FillDwList(bll1.FillDwData(), ddlr_tiid, true);
+            SOLLAZO_TestItem_BLL tibll = new SOLLAZO_TestItem_BLL();
+            JW_Common.StaticOper.FillDwList(tibll.FillDwData(), ddlr_tiid, true);
 
             //绑定学生
-            SOLLAZO_Class_Student_BLL bll2 = new SOLLAZO_Class_Student_BLL();
-            DataTable dt = bll2.GetClassStudent(cid);
+            SOLLAZO_Class_Student_BLL csbll = new SOLLAZO_Class_Student_BLL();
+            DataTable dt = csbll.GetClassStudent(cid);
             JW_Common.StaticOper.FillDwList(dt, ddlr_csid, true);
 
         }
@@ -63,10 +63,10 @@ public partial class JW_teacher_SOLLAZO_Result_SOLLAZO_Result_Insert : System.We
     /// <param name="e"></param>
     protected void btnSubmit_Click(object sender, EventArgs e)
     {
-        int flag = Save();
-        if (flag == 1)
+        int result = Save();
+        if (result == 1)
         { JW_Common.MessageBox.ResponseScript(this, "window.opener.reload('last');"); return; }
-        if (flag == 2)
+        if (result == 2)
         { JW_Common.MessageBox.Show(this, "错误！保存失败"); return; }
     }
     #endregion
@@ -79,10 +79,10 @@ public partial class JW_teacher_SOLLAZO_Result_SOLLAZO_Result_Insert : System.We
     /// <param name="e"></param>
     protected void btnClose_Click(object sender, EventArgs e)
     {
-       int flag= Save();
-       if (flag == 1)
+       int result= Save();
+       if (result == 1)
         { JW_Common.MessageBox.ResponseScript(this, "window.close();window.opener.reload('last');"); return; }
-         if (flag == 2)
+         if (result == 2)
         { JW_Common.MessageBox.Show(this, "错误！保存失败"); return; }
     }
     #endregion
