@@ -63,7 +63,7 @@ public class JW_teacher_SOLLAZO_Class_Subject_SOLLAZO_Class_Subject_dataview
             query.AddOrder(SOLLAZO_Class_Subject_DAL.ct_id);
             BuildQuery(query);
             
-            if (Request["id"] != null && Request["id"] != null)
+            if (Request["id"] != null)
             {
                 if (Request["id"].ToString().Trim() != string.Empty)
                     query.AddParam(SOLLAZO_Class_Subject_DAL.ct_cidParam(), new Guid(Request["id"].ToString().Trim()), JW_DBUtility.OperType.Equals);
