@@ -24,7 +24,7 @@ public partial class JW_teacher_SOLLAZO_Class_SOLLAZO_Class_dataview : System.We
             int index = int.Parse(Request["page"].ToString());
             JsonObject json = new JsonObject();
             int Counts = 0;
-            SOLLAZO_Class_BLL xxp = new SOLLAZO_Class_BLL();
+            SOLLAZO_Class_BLL bll = new SOLLAZO_Class_BLL();
             MyFrom from = new MyFrom(SOLLAZO_Class_DAL.TableName);
             from.InnerJoin(SOLLAZO_Class_DAL.TableName, SOLLAZO_Term_DAL.TableName, SOLLAZO_Class_DAL.c_tid, SOLLAZO_Term_DAL.t_id);
             from.InnerJoin(SOLLAZO_Class_DAL.TableName, SOLLAZO_Grade_DAL.TableName, SOLLAZO_Class_DAL.c_grade, SOLLAZO_Grade_DAL.g_id);
@@ -42,7 +42,7 @@ public partial class JW_teacher_SOLLAZO_Class_SOLLAZO_Class_dataview : System.We
             query.AddOrder(SOLLAZO_Class_DAL.c_index);
             BuildQuery(query);
             query.AddParam(SOLLAZO_TeacherClass_DAL.tc_tbidParam(), new Guid(SOLLAZO_TeacherBasic_BLL.getUser(SOLLAZO_TeacherBasic_BLL.Teacher)), OperType.Equals);
-            DataTable dt = xxp.PageingQuery(index, size, query, out Counts);
+            DataTable dt = bll.PageingQuery(index, size, query, out Counts);
             json.Accumulate("total", Counts);
             JsonArray cs = new JsonArray();
             for(int i=dt.Rows.Count-1;i>=0;i--)

@@ -27,7 +27,7 @@ public partial class JW_teacher_SOLLAZO_Class_Student_SOLLAZO_Class_Student_data
         if (Request["rows"] != null && Request["page"] != null)   //表格交互数据请求
         {
             
-            int pageNumber = int.Parse(Request["rows"].ToString()); //每页显示的行数
+            int pageSize = int.Parse(Request["rows"].ToString()); //每页显示的行数
             int pageIndex = int.Parse(Request["page"].ToString());  //从第N页开始
 
             JsonObject dataObj = new JsonObject();
@@ -73,7 +73,7 @@ public partial class JW_teacher_SOLLAZO_Class_Student_SOLLAZO_Class_Student_data
             }
 
 
-            DataTable dsList = bll.PageingQuery(pageIndex, pageNumber, query, out total);
+            DataTable dsList = bll.PageingQuery(pageIndex, pageSize, query, out total);
 
             dataObj.Accumulate("total", total); //总记录数
 

@@ -36,8 +36,8 @@ public class JW_teacher_SOLLAZO_Class_Subject_SOLLAZO_Class_Subject_Delete
             JsonObject json = new JsonObject();
             try
             {
-                bool flag = bll.DeleteItem(new Guid(Request["deleteKey"].ToString()));
-                if (flag)
+                bool isok = bll.DeleteItem(new Guid(Request["deleteKey"].ToString()));
+                if (isok)
                 {
                     json.Accumulate("state", 1);
                     json.Accumulate("data", "已删除该项!");

@@ -65,34 +65,34 @@ public class JW_teacher_SOLLAZO_Class_Subject_SOLLAZO_Class_Subject_Insert
             query.AddColumn(SOLLAZO_Subject_DAL.s_id);
             query.AddColumn(SOLLAZO_Subject_DAL.s_name);
             query.AddOrder(SOLLAZO_Subject_DAL.s_name);
-            SOLLAZO_Class_Subject_BLL bll2 = new SOLLAZO_Class_Subject_BLL();
-            DataTable dataTable = bll2.Query(query);
+            SOLLAZO_Class_Subject_BLL csbll = new SOLLAZO_Class_Subject_BLL();
+            DataTable dataTable = csbll.Query(query);
             StaticOper.FillDwList(dataTable, ddlct_sid, true);
 
-            MyQuery query2 = new MyQuery(new MyFrom(SOLLAZO_TeacherBasic_DAL.TableName));
-            query2.AddColumn(SOLLAZO_TeacherBasic_DAL.tb_id);
-            query2.AddColumn(SOLLAZO_TeacherBasic_DAL.tb_name);
-            query2.AddOrder(SOLLAZO_TeacherBasic_DAL.tb_name);
-            SOLLAZO_Subject_BLL bll3 = new SOLLAZO_Subject_BLL();
-            DataTable dataTable2 = bll3.Query(query2);
-            StaticOper.FillDwList(dataTable2, ddlTeacher, true);
+            MyQuery teacherQuery = new MyQuery(new MyFrom(SOLLAZO_TeacherBasic_DAL.TableName));
+            teacherQuery.AddColumn(SOLLAZO_TeacherBasic_DAL.tb_id);
+            teacherQuery.AddColumn(SOLLAZO_TeacherBasic_DAL.tb_name);
+            teacherQuery.AddOrder(SOLLAZO_TeacherBasic_DAL.tb_name);
+            SOLLAZO_Subject_BLL subjectbll = new SOLLAZO_Subject_BLL();
+            DataTable teacherTable = subjectbll.Query(teacherQuery);
+            StaticOper.FillDwList(teacherTable, ddlTeacher, true);
         
         }
     }
     protected void btnSubmit_Click(object sender, EventArgs e)
     {
-        int a = Save();
-        if (a == 1)
+        int result = Save();
+        if (result == 1)
             MessageBox.ResponseScript(this, "window.opener.reload('last');");
-        else if (a == 2)
+        else if (result == 2)
             MessageBox.Show(this, "错误！保存失败");
     }
     protected void btnClose_Click(object sender, EventArgs e)
     {
-        int a = Save();
-        if (a == 1)
+        int result = Save();
+        if (result == 1)
             MessageBox.ResponseScript(this, "window.close();window.opener.reload('last');");
-        else if (a == 2)
+        else if (result == 2)
             MessageBox.Show(this, "错误！保存失败");
     }
     private int Save()
@@ -118,8 +118,8 @@ public class JW_teacher_SOLLAZO_Class_Subject_SOLLAZO_Class_Subject_Insert
         model.ct_tbid = new Guid(tid);
 
         model.ct_udate = DateTime.Now;
-        bool flag = bll.Add(model);
-        if (!flag)
+        bool isok = bll.Add(model);
+        if (!isok)
             return 2;
         else
             return 1;
