@@ -13,28 +13,28 @@ public partial class JW_teacher_SOLLAZO_Attendance_SOLLAZO_Attendance_Delete : S
         {
             //删除
             SOLLAZO_Attendance_BLL bll = new SOLLAZO_Attendance_BLL();
-            JsonObject OutString = new JsonObject();
+            JsonObject json = new JsonObject();
             try
             {
                 bool success = bll.DeleteItem(new Guid(Request["deleteKey"].ToString()));
                 if (success)
                 {
-                    OutString.Accumulate("state", 1);
-                    OutString.Accumulate("data", "已删除该项!");
+                    json.Accumulate("state", 1);
+                    json.Accumulate("data", "已删除该项!");
                 }
                 else
                 {
-                    OutString.Accumulate("state", -1);
-                    OutString.Accumulate("data", "删除操作失败！");
+                    json.Accumulate("state", -1);
+                    json.Accumulate("data", "删除操作失败！");
                 }
             }
             catch (Exception)
             {
                 //关联
-                OutString.Accumulate("state", -1);
-                OutString.Accumulate("data", "删除操作失败！是否存在关联信息！");
+                json.Accumulate("state", -1);
+                json.Accumulate("data", "删除操作失败！是否存在关联信息！");
             }
-            Response.Write(OutString);
+            Response.Write(json);
             Response.End();
             return;
         }
@@ -43,13 +43,13 @@ public partial class JW_teacher_SOLLAZO_Attendance_SOLLAZO_Attendance_Delete : S
         if (Request["deleteList"]!=null)
         {
             SOLLAZO_Attendance_BLL bll = new SOLLAZO_Attendance_BLL();
-            JsonObject OutString = new JsonObject();
+            JsonObject json = new JsonObject();
             string arrId = Request["deleteList"].ToString().Trim();
             if (arrId.Trim() == string.Empty)
             {
                 //尝试删除为空的数据
-                OutString.Accumulate("state", -1);
-                OutString.Accumulate("data", "抱歉 无效的参数！");
+                json.Accumulate("state", -1);
+                json.Accumulate("data", "抱歉 无效的参数！");
             }
             else
             {
@@ -57,16 +57,16 @@ public partial class JW_teacher_SOLLAZO_Attendance_SOLLAZO_Attendance_Delete : S
                 {
                     string[] ids = arrId.Split(',');
                     int count = bll.DeleteList(ids);
-                    OutString.Accumulate("state", 1);
-                    OutString.Accumulate("data", count);
+                    json.Accumulate("state", 1);
+                    json.Accumulate("data", count);
                 }
                 catch (Exception)
                 {
-                    OutString.Accumulate("state", -1);
-                    OutString.Accumulate("data", "删除操作失败！是否存在关联信息！");
+                    json.Accumulate("state", -1);
+                    json.Accumulate("data", "删除操作失败！是否存在关联信息！");
                 }
          }
-            Response.Write(OutString);
+            Response.Write(json);
             Response.End();
             return;
         }

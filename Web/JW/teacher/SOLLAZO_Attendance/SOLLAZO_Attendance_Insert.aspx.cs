@@ -48,12 +48,12 @@ public partial class JW_teacher_SOLLAZO_Attendance_SOLLAZO_Attendance_Insert : S
     /// </summary>
     protected void btnSubmit_Click(object sender, EventArgs e)
     {
-        int isSuccess = Save();
-        if (isSuccess == 1)
+        int result = Save();
+        if (result == 1)
         {
             MessageBox.ResponseScript(this, "window.opener.reload('last');");
         }
-        else if (isSuccess == 2)
+        else if (result == 2)
         {
             MessageBox.Show(this, "错误！保存失败");
         }
@@ -64,12 +64,12 @@ public partial class JW_teacher_SOLLAZO_Attendance_SOLLAZO_Attendance_Insert : S
     protected void btnClose_Click(object sender, EventArgs e)
     {
         //存库
-        int isSuccess = Save();
-        if (isSuccess == 1)
+        int result = Save();
+        if (result == 1)
         {
             MessageBox.ResponseScript(this, "window.close();window.opener.reload('last');");
         }
-        else if (isSuccess == 2)
+        else if (result == 2)
         {
             MessageBox.Show(this, "错误！保存失败");
         }

@@ -17,7 +17,7 @@ public partial class JW_teacher_SOLLAZO_Attendance_SOLLAZO_Attendance_dataview :
             #region  获取传过来的数据
             int rows = int.Parse(Request["rows"].ToString());
             int page = int.Parse(Request["page"].ToString());
-            JsonObject jsonStr = new JsonObject();
+            JsonObject json = new JsonObject();
             int total = 0;
             #endregion
             SOLLAZO_Attendance_BLL bll = new SOLLAZO_Attendance_BLL();
@@ -46,7 +46,7 @@ public partial class JW_teacher_SOLLAZO_Attendance_SOLLAZO_Attendance_dataview :
             }
             #endregion
             DataTable dt = bll.PageingQuery(page, rows, query, out total);
-            jsonStr.Accumulate("total", total);
+            json.Accumulate("total", total);
             JsonArray ja = new JsonArray();
             for (int i = dt.Rows.Count - 1; i >= 0; i--)
             {
@@ -62,8 +62,8 @@ public partial class JW_teacher_SOLLAZO_Attendance_SOLLAZO_Attendance_dataview :
 	            co.Accumulate("a_date", rvi[SOLLAZO_Attendance_DAL.a_date].ToString().Split(' ')[0]);
                 ja.Add(co);
             }
-            jsonStr.Accumulate("rows", ja);
-            Response.Write(jsonStr.ToString());
+            json.Accumulate("rows", ja);
+            Response.Write(json.ToString());
             Response.End();
         }
     }
