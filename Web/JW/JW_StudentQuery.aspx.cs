@@ -27,9 +27,9 @@ public partial class JW_JW_StudentQuery : System.Web.UI.Page
             string strXh = this.txtQuery.Text.Trim();
             string strValidCode = this.txtValidCode.Text.Trim();
             string pass = this.txtPass.Text.Trim();
-            object objchheckCode = Session["CheckCode"];
+            object checkCode = Session["CheckCode"];
             Session["CheckCode"] = null;
-            if (objchheckCode == null || strValidCode.ToLower() != objchheckCode.ToString().ToLower())
+            if (checkCode == null || strValidCode.ToLower() != checkCode.ToString().ToLower())
             {
                 MessageBox.Show(this.Page, "验证码输入不正确！");
                 return;

@@ -24,8 +24,8 @@ public partial class JW_teacher_SOLLAZO_StudentBasic_SOLLAZO_StudentBasic_Delete
             JW_Model.SOLLAZO_StudentBasic_Model _SOLLAZO_StudentBasicModel = _SOLLAZO_StudentBasic.GetModel(_deleteKey);
             try
             {
-                bool _resutl = _SOLLAZO_StudentBasic.DeleteItem(_deleteKey);
-                if (_resutl)
+                bool _result = _SOLLAZO_StudentBasic.DeleteItem(_deleteKey);
+                if (_result)
                 {
                     if (_SOLLAZO_StudentBasicModel.sb_zp.Trim() != string.Empty)
                     {

@@ -87,8 +87,8 @@ using JW_Model;
                 return;
             }
             model.tb_pass = JW_Common.EncryptString.Encrypt(newPass, JW_Common.EncryptString.passKey);
-            bool flag = bll.Update(model);
-            if (flag)
+            bool isok = bll.Update(model);
+            if (isok)
             {
                 MessageBox.Show(this.Page, "密码修改成功！");
             }
