@@ -70,8 +70,8 @@ public partial class JW_manager_SOLLAZO_Class_SOLLAZO_Class_Insert : System.Web.
                 MessageBox.Show(this.Page, "班级名称最多只能填写50个字符！当前"+txtc_name.Text.Length+"字符");
                 return 3;
             }
-            int n = 0;
-            if (!int.TryParse(txtc_sort.Text, out n)) {
+            int sortValue = 0;
+            if (!int.TryParse(txtc_sort.Text, out sortValue)) {
                 MessageBox.Show(this.Page, "错误！排序无效的数值格式！");
                 return 3;
             }

@@ -43,8 +43,8 @@ public partial class JW_manager_SOLLAZO_SchoolYear_SOLLAZO_SchoolYear_Edit : Sys
             return ;
         }
 
-        int num = 0;
-        if (!int.TryParse(txtsy_sort.Text, out num))
+        int sortValue = 0;
+        if (!int.TryParse(txtsy_sort.Text, out sortValue))
         {
             MessageBox.Show(this.Page, "错误！排序无效的数值格式！");
             return ;
