@@ -24,8 +24,8 @@ public partial class JW_manager_SOLLAZO_AttendanceType_SOLLAZO_AttendanceType_De
             try
             {
                 //【删除指定项】
-                bool r = BLL.DeleteItem(new Guid(Request["deleteKey"].ToString()));
-                if (r)
+                bool deleted = BLL.DeleteItem(new Guid(Request["deleteKey"].ToString()));
+                if (deleted)
                 {
                     //成功 
                     json.Accumulate("state", 1);
@@ -66,9 +66,9 @@ public partial class JW_manager_SOLLAZO_AttendanceType_SOLLAZO_AttendanceType_De
                 try
                 {
                     String[] strKey = strList.Split(',');
-                    int r = BLL.DeleteList(strKey);
+                    int count = BLL.DeleteList(strKey);
                     json.Accumulate("state", 1);
-                    json.Accumulate("data", r);
+                    json.Accumulate("data", count);
                 }
                 catch (Exception)
                 {

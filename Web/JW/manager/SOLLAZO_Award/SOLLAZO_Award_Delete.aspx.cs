@@ -23,8 +23,8 @@ public partial class JW_manager_SOLLAZO_Award_SOLLAZO_Award_Delete : System.Web.
             JsonObject _rv = new JsonObject();
             try
             {
-                bool flag = bll.DeleteItem(new Guid(Request["deleteKey"].ToString()));
-                if (flag)
+                bool deleted = bll.DeleteItem(new Guid(Request["deleteKey"].ToString()));
+                if (deleted)
                 {
                     _rv.Accumulate("state", 1);
                     _rv.Accumulate("data", "已删除该项!");

@@ -70,8 +70,8 @@ public partial class JW_manager_SOLLAZO_Award_SOLLAZO_Award_Edit : System.Web.UI
         model.a_sbid = new Guid(_a_sbid);
         model.a_cdate = _a_cdate;
 
-        bool flag = bll.Update(model);
-        if (flag)
+        bool updated = bll.Update(model);
+        if (updated)
         {
             MessageBox.ResponseScript(this, "window.close();window.opener.reload();");
         }

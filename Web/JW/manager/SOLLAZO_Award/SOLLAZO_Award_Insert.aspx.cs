@@ -99,8 +99,8 @@ public partial class JW_manager_SOLLAZO_Award_SOLLAZO_Award_Insert : System.Web.
         model.a_cdate = _a_cdate;
         model.a_cid = new Guid(this.ViewState["classID"].ToString());
         SOLLAZO_Award_BLL bll = new SOLLAZO_Award_BLL();
-        bool flag = bll.Add(model);
-        if (flag)
+        bool added = bll.Add(model);
+        if (added)
         {
             return 1;
         }

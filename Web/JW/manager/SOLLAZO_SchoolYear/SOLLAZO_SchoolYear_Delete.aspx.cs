@@ -76,7 +76,7 @@ public partial class JW_manager_SOLLAZO_SchoolYear_SOLLAZO_SchoolYear_Delete : S
                     //检测该学年下是否存在学期
                     JW_BLL.SOLLAZO_Term_BLL termBll = new JW_BLL.SOLLAZO_Term_BLL();
                     int delRows = 0;
-                    bool flag = false;
+                    bool deleted = false;
                     foreach (string key in deleteKeys)
                     {
                         Guid deleteKey = new Guid(key);
@@ -90,8 +90,8 @@ public partial class JW_manager_SOLLAZO_SchoolYear_SOLLAZO_SchoolYear_Delete : S
                             Response.End();
                         }
 
-                        flag= bll.DeleteItem(deleteKey);
-                        if (flag)
+                        deleted= bll.DeleteItem(deleteKey);
+                        if (deleted)
                         {
                             delRows++;
                         }

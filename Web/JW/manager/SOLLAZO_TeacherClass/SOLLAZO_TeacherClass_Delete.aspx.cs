@@ -66,11 +66,11 @@ public partial class JW_manager_SOLLAZO_TeacherClass_SOLLAZO_TeacherClass_Delete
                     {
                         ids[i] = new Guid(ids[i].Trim()).ToString();
                     }
-                    int item = bll.DeleteList(ids);
+                    int count = bll.DeleteList(ids);
 
                     //返回1表示成功！
                     jo.Accumulate("state", 1);
-                    jo.Accumulate("data", item);
+                    jo.Accumulate("data", count);
                 }
                 catch (Exception)
                 {
