@@ -20,11 +20,11 @@ public partial class JW_manager_SOLLAZO_Punishment_SOLLAZO_Punishment_Delete : S
 
         if (Request["deleteKey"] != null)
         {
-            SOLLAZO_Punishment_BLL myObj = new SOLLAZO_Punishment_BLL();
+            SOLLAZO_Punishment_BLL bll = new SOLLAZO_Punishment_BLL();
             JsonObject ret = new JsonObject();
             try
             {
-                bool isok = myObj.DeleteItem(new Guid(Request["deleteKey"].ToString()));
+                bool isok = bll.DeleteItem(new Guid(Request["deleteKey"].ToString()));
 
                 if (isok == true)
                 {
@@ -53,7 +53,7 @@ public partial class JW_manager_SOLLAZO_Punishment_SOLLAZO_Punishment_Delete : S
 
         if (Request["deleteList"] != null)
         {
-            SOLLAZO_Punishment_BLL myObj = new SOLLAZO_Punishment_BLL();
+            SOLLAZO_Punishment_BLL bll = new SOLLAZO_Punishment_BLL();
             JsonObject ret = new JsonObject();
 
             string delList = Request["deleteList"].ToString().Trim();
@@ -68,7 +68,7 @@ public partial class JW_manager_SOLLAZO_Punishment_SOLLAZO_Punishment_Delete : S
                 try
                 {
                     string[] guid = delList.Split(new char[] { ',' });
-                    int count = myObj.DeleteList(guid);
+                    int count = bll.DeleteList(guid);
                     ret.Accumulate("state", 1);
                     ret.Accumulate("data", count);
                 }

@@ -31,8 +31,8 @@ public partial class JW_manager_SOLLAZO_Punishment_SOLLAZO_Punishment_Edit : Sys
             }
 
 
-            SOLLAZO_Punishment_BLL myObj = new SOLLAZO_Punishment_BLL();
-            SOLLAZO_Punishment_Model myModel = myObj.GetModel(new Guid(this.ViewState["key"].ToString()));
+            SOLLAZO_Punishment_BLL bll = new SOLLAZO_Punishment_BLL();
+            SOLLAZO_Punishment_Model myModel = bll.GetModel(new Guid(this.ViewState["key"].ToString()));
 
             txtp_title.Text = myModel.p_title != null ? myModel.p_title.ToString() : "";
             txtp_content.Text = myModel.p_content != null ? myModel.p_content.ToString() : "";
@@ -72,8 +72,8 @@ public partial class JW_manager_SOLLAZO_Punishment_SOLLAZO_Punishment_Edit : Sys
         }
 
 
-        SOLLAZO_Punishment_BLL myObj = new SOLLAZO_Punishment_BLL();
-        SOLLAZO_Punishment_Model myModel = myObj.GetModel(new Guid(this.ViewState["key"].ToString()));
+        SOLLAZO_Punishment_BLL bll = new SOLLAZO_Punishment_BLL();
+        SOLLAZO_Punishment_Model myModel = bll.GetModel(new Guid(this.ViewState["key"].ToString()));
 
 				
 		myModel.p_title = p_title;
@@ -81,7 +81,7 @@ public partial class JW_manager_SOLLAZO_Punishment_SOLLAZO_Punishment_Edit : Sys
 		myModel.p_sbid = new Guid(p_sbid);
 		myModel.p_cdate = p_cdate;
 
-        bool isok = myObj.Update(myModel);
+        bool isok = bll.Update(myModel);
 
         if (isok)
         {

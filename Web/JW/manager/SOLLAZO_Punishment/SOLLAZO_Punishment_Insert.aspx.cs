@@ -101,7 +101,7 @@ public partial class JW_manager_SOLLAZO_Punishment_SOLLAZO_Punishment_Insert : S
         }
 
         SOLLAZO_Punishment_Model myModel = new SOLLAZO_Punishment_Model();
-        SOLLAZO_Punishment_BLL myObj = new SOLLAZO_Punishment_BLL();
+        SOLLAZO_Punishment_BLL bll = new SOLLAZO_Punishment_BLL();
 
 				
 		myModel.p_id = Guid.NewGuid();
@@ -112,7 +112,7 @@ public partial class JW_manager_SOLLAZO_Punishment_SOLLAZO_Punishment_Insert : S
 		myModel.p_cdate = p_cdate;
         myModel.p_cid = new Guid(this.ViewState["classID"].ToString());
 
-        bool isok = myObj.Add(myModel);
+        bool isok = bll.Add(myModel);
 
         if (!isok)
         {

@@ -27,7 +27,7 @@ public partial class JW_manager_SOLLAZO_Punishment_SOLLAZO_Punishment_dataview :
             int currentPage = int.Parse(Request["page"].ToString());
             JsonObject ret = new JsonObject();
             int totalRows = 0;
-            SOLLAZO_Punishment_BLL myObj = new SOLLAZO_Punishment_BLL();
+            SOLLAZO_Punishment_BLL bll = new SOLLAZO_Punishment_BLL();
             #region 查询语句定义
             MyFrom f = new MyFrom(SOLLAZO_Punishment_DAL.TableName);
             f.InnerJoin(SOLLAZO_Punishment_DAL.TableName, SOLLAZO_StudentBasic_DAL.TableName, SOLLAZO_Punishment_DAL.p_sbid, SOLLAZO_StudentBasic_DAL.sb_id);
@@ -51,7 +51,7 @@ public partial class JW_manager_SOLLAZO_Punishment_SOLLAZO_Punishment_dataview :
             /*支持多个参数*/
             #endregion
 
-            DataTable dt = myObj.PageingQuery(currentPage, pageSize, query, out totalRows);
+            DataTable dt = bll.PageingQuery(currentPage, pageSize, query, out totalRows);
 
             ret.Accumulate("total", totalRows);
             JsonArray rows = new JsonArray();

@@ -28,8 +28,8 @@ public partial class JW_manager_SOLLAZO_Subject_SOLLAZO_Subject_Edit : System.We
             if (Request["id"] != null)
             {
                 this.ViewState["key"] = Request["id"].ToString();
-                SOLLAZO_Subject_BLL dal = new SOLLAZO_Subject_BLL();
-                SOLLAZO_Subject_Model model = dal.GetModel(new Guid(this.ViewState["key"].ToString()));
+                SOLLAZO_Subject_BLL bll = new SOLLAZO_Subject_BLL();
+                SOLLAZO_Subject_Model model = bll.GetModel(new Guid(this.ViewState["key"].ToString()));
 
             
 
@@ -87,11 +87,11 @@ public partial class JW_manager_SOLLAZO_Subject_SOLLAZO_Subject_Edit : System.We
         string  changed_s_note= PageValidate.InputText(this.txts_note.Text, 50);
 
 
-        SOLLAZO_Subject_BLL dal = new SOLLAZO_Subject_BLL();
+        SOLLAZO_Subject_BLL bll = new SOLLAZO_Subject_BLL();
 
-        SOLLAZO_Subject_Model  model = dal.GetModel(new Guid(this.ViewState["key"].ToString()));
+        SOLLAZO_Subject_Model  model = bll.GetModel(new Guid(this.ViewState["key"].ToString()));
 
-        if (changed_s_name != model.s_name && dal.isExist( SOLLAZO_Subject_DAL.s_name, SOLLAZO_Subject_DAL.s_nameParam(), changed_s_name))
+        if (changed_s_name != model.s_name && bll.isExist( SOLLAZO_Subject_DAL.s_name, SOLLAZO_Subject_DAL.s_nameParam(), changed_s_name))
         {
             MessageBox.Show(this.Page, "科目名称已存在请重新填写！");
             return;
@@ -103,7 +103,7 @@ public partial class JW_manager_SOLLAZO_Subject_SOLLAZO_Subject_Edit : System.We
         model.s_note = changed_s_note;
 
 
-        bool  result = dal.Update(model);
+        bool  result = bll.Update(model);
         if (result)
 	    {
 		    MessageBox.ResponseScript(this, "window.close();window.opener.reload();");

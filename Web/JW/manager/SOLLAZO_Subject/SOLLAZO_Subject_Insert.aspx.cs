@@ -115,8 +115,8 @@ public partial class JW_manager_SOLLAZO_Subject_SOLLAZO_Subject_Insert : System.
         model.s_cdate = s_cdate;
         model.s_note = s_note;
 
-        SOLLAZO_Subject_BLL dal = new SOLLAZO_Subject_BLL();
-        bool  result = dal.Add(model);
+        SOLLAZO_Subject_BLL bll = new SOLLAZO_Subject_BLL();
+        bool  result = bll.Add(model);
         if (!result)
 	    {
             return 2;

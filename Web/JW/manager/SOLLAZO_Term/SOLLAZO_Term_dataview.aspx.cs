@@ -25,7 +25,7 @@ public partial class JW_manager_SOLLAZO_Term_SOLLAZO_Term_dataview : Page
 			JsonObject jsonCol = new JsonObject();
 			int totalcount = 0; 	//返回总记录数
 
-			JW_BLL.SOLLAZO_Term_BLL SOLLAZO_Term_BLL  = new JW_BLL.SOLLAZO_Term_BLL();
+			JW_BLL.SOLLAZO_Term_BLL bll  = new JW_BLL.SOLLAZO_Term_BLL();
 
 			JW_DBUtility.MyFrom from = new JW_DBUtility.MyFrom(SOLLAZO_Term_DAL.TableName);
 			from.InnerJoin(SOLLAZO_Term_DAL.TableName, SOLLAZO_SchoolYear_DAL.TableName, SOLLAZO_Term_DAL.t_syid, SOLLAZO_SchoolYear_DAL.sy_id);
@@ -41,7 +41,7 @@ public partial class JW_manager_SOLLAZO_Term_SOLLAZO_Term_dataview : Page
 			query.AddOrder(SOLLAZO_Term_DAL.t_id);
 
 			BuildQuery(query);
-			DataTable dt = SOLLAZO_Term_BLL.PageingQuery(page, pageSize, query, out totalcount);
+			DataTable dt = bll.PageingQuery(page, pageSize, query, out totalcount);
 
 			jsonCol.Accumulate("total", totalcount);
 			JsonArray ja = new JsonArray();

@@ -17,11 +17,11 @@ public partial class JW_manager_SOLLAZO_TestItem_SOLLAZO_TestItem_Delete : Syste
         SOLLAZO_TeacherBasic_BLL.NotLoginBack(SOLLAZO_TeacherBasic_BLL.Admin);
         if (Request["deleteKey"] != null)
         {
-            SOLLAZO_TestItem_BLL pbll = new SOLLAZO_TestItem_BLL();
+            SOLLAZO_TestItem_BLL bll = new SOLLAZO_TestItem_BLL();
             JsonObject obj = new JsonObject();
             try
             {
-                bool ret = pbll.DeleteItem(new Guid(Request["deleteKey"].ToString()));
+                bool ret = bll.DeleteItem(new Guid(Request["deleteKey"].ToString()));
                 if (ret)
                 {
                     obj.Accumulate("state", 1);
@@ -43,7 +43,7 @@ public partial class JW_manager_SOLLAZO_TestItem_SOLLAZO_TestItem_Delete : Syste
         }
         else if (Request["deleteList"] != null)
         {
-            SOLLAZO_TestItem_BLL pbll = new SOLLAZO_TestItem_BLL();
+            SOLLAZO_TestItem_BLL bll = new SOLLAZO_TestItem_BLL();
             JsonObject obj = new JsonObject();
             string items=Request["deleteList"].ToString().Trim();
             if (items.Trim() == string.Empty)
@@ -57,7 +57,7 @@ public partial class JW_manager_SOLLAZO_TestItem_SOLLAZO_TestItem_Delete : Syste
                 try
                 {
                     string[] keys = items.Split(new char[] { ',' });
-                    int ret = pbll.DeleteList(keys);
+                    int ret = bll.DeleteList(keys);
 
                     obj.Accumulate("state", 1);
                     obj.Accumulate("data", ret);

@@ -25,7 +25,7 @@ public partial class JW_manager_SOLLAZO_TestItem_SOLLAZO_TestItem_dataview : Sys
             int page = int.Parse(Request["page"].ToString());
             JsonObject obj = new JsonObject();
             int count = 0;
-            SOLLAZO_TestItem_BLL pbll = new SOLLAZO_TestItem_BLL();
+            SOLLAZO_TestItem_BLL bll = new SOLLAZO_TestItem_BLL();
             MyQuery query = new MyQuery(
                                         new MyFrom(SOLLAZO_TestItem_DAL.TableName));
             query.AddColumn(SOLLAZO_TestItem_DAL.ti_id);
@@ -37,7 +37,7 @@ public partial class JW_manager_SOLLAZO_TestItem_SOLLAZO_TestItem_dataview : Sys
             query.AddOrder(SOLLAZO_TestItem_DAL.ti_index);
             query.AddOrder(SOLLAZO_TestItem_DAL.ti_id);
             BuildQuery(query);
-            DataTable dt = (new SOLLAZO_TestItem_BLL()).PageingQuery(page, rows,query,out count);
+            DataTable dt = bll.PageingQuery(page, rows,query,out count);
             obj.Accumulate("total", count);
             JsonArray array = new JsonArray();
             for (int i = dt.Rows.Count - 1; i >=0; i--)
