@@ -73,8 +73,7 @@ public partial class JW_manager_SOLLAZO_Award_SOLLAZO_Award_Insert : System.Web.
             MessageBox.Show(this.Page, "标题最多只能填写150个字符！当前" + txta_title.Text.Length + "字符");
             return 3;
         }
-        var _a_indexValue = 100;
-        var _a_sort = _a_indexValue;
+        var _a_sort = 100;
         string _a_title = PageValidate.InputText(txta_title.Text, 150);
         string _a_content = txta_content.Text;
         string _a_sbid = ddla_csid.Text;
