@@ -13,10 +13,10 @@ public partial class JW_manager_SOLLAZO_Class : System.Web.UI.Page
     }
     public string buildTerm()
     {
-        StringBuilder strLoginTermList = new StringBuilder();
+        StringBuilder strTermList = new StringBuilder();
         SOLLAZO_Term_BLL bll = new SOLLAZO_Term_BLL();
-        JW_Common.StaticOper.FillSBDWList(bll.GetDwData(), strLoginTermList, true);
-        return strLoginTermList.ToString();
+        JW_Common.StaticOper.FillSBDWList(bll.GetDwData(), strTermList, true);
+        return strTermList.ToString();
     }
 
 
@@ -25,10 +25,10 @@ public partial class JW_manager_SOLLAZO_Class : System.Web.UI.Page
     /// </summary>
     public string buildGrade()
     {
-        StringBuilder strLoginTermList = new StringBuilder();
+        StringBuilder strGradeList = new StringBuilder();
         SOLLAZO_Grade_BLL bll = new SOLLAZO_Grade_BLL();
-        JW_Common.StaticOper.FillSBDWList(bll.GetDwData(), strLoginTermList, true);
-        return strLoginTermList.ToString();
+        JW_Common.StaticOper.FillSBDWList(bll.GetDwData(), strGradeList, true);
+        return strGradeList.ToString();
 
     }
 

@@ -84,7 +84,7 @@ public partial class JW_manager_SOLLAZO_Punishment_SOLLAZO_Punishment_Insert : S
             return 3;
         }
 
-        int p_index = 100;
+        int p_sort = 100;
         string p_title = PageValidate.InputText(txtp_title.Text, 150);
         string p_content = txtp_content.Text;
         string p_sbid = ddlp_csid.Text;
@@ -105,7 +105,7 @@ public partial class JW_manager_SOLLAZO_Punishment_SOLLAZO_Punishment_Insert : S
 
 				
 		myModel.p_id = Guid.NewGuid();
-		myModel.p_sort = Convert.ToInt32(p_index);
+		myModel.p_sort = Convert.ToInt32(p_sort);
 		myModel.p_title = p_title;
 		myModel.p_content = p_content;
 		myModel.p_sbid = new Guid(p_sbid);

@@ -22,12 +22,11 @@ public partial class JW_manager_SOLLAZO_TeacherClass_SOLLAZO_TeacherClass_datavi
         {
             StructureSchoolYear();
         }
-        var s = id;
 
-        var strs = s.Split('#');
-        id = strs[0];
-        string flag = strs[1];
-        switch (flag)
+        var idAndType = id.Split('#');
+        id = idAndType[0];
+        string nodeType = idAndType[1];
+        switch (nodeType)
         {
             case "y":
                 StructureTerm(id);
@@ -48,12 +47,12 @@ public partial class JW_manager_SOLLAZO_TeacherClass_SOLLAZO_TeacherClass_datavi
         SOLLAZO_SchoolYear_BLL yearBll = new SOLLAZO_SchoolYear_BLL();
         List<SOLLAZO_SchoolYear_Model> yearNode = yearBll.GetYearNode();
         JsonArray jsa = new JsonArray();
-        foreach (var ySchoolYear_Model in yearNode)
+        foreach (var model in yearNode)
         {
             JsonObject jso = new JsonObject();
-            jso.Accumulate("id", string.Format("{0}#y", ySchoolYear_Model.sy_id.ToString()));
-            jso.Accumulate("text", ySchoolYear_Model.sy_name);
-            jso.Accumulate("c_date", ySchoolYear_Model.sy_cdate.ToString());
+            jso.Accumulate("id", string.Format("{0}#y", model.sy_id.ToString()));
+            jso.Accumulate("text", model.sy_name);
+            jso.Accumulate("c_date", model.sy_cdate.ToString());
             jso.Accumulate("teacher", "");
             jso.Accumulate("state", "closed");
             jso.Accumulate("iconCls", "icon-folderManager");

@@ -66,9 +66,9 @@ public partial class JW_manager_SOLLAZO_Term_SOLLAZO_Term_ComboTree : Page
 			js.Accumulate("id", m.sy_id.ToString());
 			js.Accumulate("text", m.sy_name);
 			js.Accumulate("children", StructureTerm(m.sy_id));
-			Jayrock.Json.JsonObject js2 = new Jayrock.Json.JsonObject();
-			js2.Accumulate("type", "y");
-			js.Accumulate("attributes", js2);
+			Jayrock.Json.JsonObject attributes = new Jayrock.Json.JsonObject();
+			attributes.Accumulate("type", "y");
+			js.Accumulate("attributes", attributes);
 			js.Accumulate("state", "open");//打开树节点
 			js.Accumulate("iconCls", "icon-folderManager");
 			ja.Add(js);
@@ -93,9 +93,9 @@ public partial class JW_manager_SOLLAZO_Term_SOLLAZO_Term_ComboTree : Page
 			js.Accumulate("id", m.t_id.ToString());
 			js.Accumulate("text", m.t_name);
 
-			Jayrock.Json.JsonObject js2 = new Jayrock.Json.JsonObject();
-			js2.Accumulate("type", "t");
-			js.Accumulate("attributes", js2);
+			Jayrock.Json.JsonObject attributes = new Jayrock.Json.JsonObject();
+			attributes.Accumulate("type", "t");
+			js.Accumulate("attributes", attributes);
 			js.Accumulate("state", "open");//打开树节点
 			js.Accumulate("iconCls", "icon-folderManager");
 			ja.Add(js);
