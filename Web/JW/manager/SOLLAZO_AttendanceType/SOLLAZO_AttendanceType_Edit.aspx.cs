@@ -59,7 +59,7 @@ public partial class JW_manager_SOLLAZO_AttendanceType_SOLLAZO_AttendanceType_Ed
 
         SOLLAZO_AttendanceType_Model model = BLL.GetModel(new Guid(this.ViewState["key"].ToString()));
          
-        model.at_sort = Convert.ToInt32(at_sort);
+        model.at_sort = at_sort;
         model.at_name = at_name;
         
         model.at_cdate = System.DateTime.Now;

@@ -95,7 +95,7 @@ public partial class JW_manager_SOLLAZO_AttendanceType_SOLLAZO_AttendanceType_In
         SOLLAZO_AttendanceType_Model model = new SOLLAZO_AttendanceType_Model();
         SOLLAZO_AttendanceType_BLL BLL = new SOLLAZO_AttendanceType_BLL();
         model.at_id = Guid.NewGuid();
-        model.at_sort = Convert.ToInt32(at_sort);
+        model.at_sort = at_sort;
         model.at_name = at_name;
         model.at_cdate = at_cdate;
 

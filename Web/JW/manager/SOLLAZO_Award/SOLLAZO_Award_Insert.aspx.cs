@@ -91,7 +91,7 @@ public partial class JW_manager_SOLLAZO_Award_SOLLAZO_Award_Insert : System.Web.
 
         SOLLAZO_Award_Model model = new SOLLAZO_Award_Model();
         model.a_id = Guid.NewGuid();
-        model.a_sort = Convert.ToInt32(_a_sort);
+        model.a_sort = _a_sort;
         model.a_title = _a_title;
         model.a_content = _a_content;
         model.a_sbid = new Guid(_a_sbid);

@@ -63,7 +63,7 @@ public partial class JW_manager_SOLLAZO_Class_SOLLAZO_Class_Edit : System.Web.UI
         JW_Model.SOLLAZO_Class_Model SOLLAZO_ClassInfo = sollazo_class_bll.GetModel(new Guid(ViewState["key"].ToString()));
             SOLLAZO_ClassInfo.c_tid =new Guid(c_tid);
             SOLLAZO_ClassInfo.c_name= c_name;
-            SOLLAZO_ClassInfo.c_sort = Convert.ToInt32(c_sort);
+            SOLLAZO_ClassInfo.c_sort = c_sort;
             SOLLAZO_ClassInfo.c_cdate = DateTime.Now;
             SOLLAZO_ClassInfo.c_grade = new Guid(ddlc_gid.Text);
             bool isSuccess = sollazo_class_bll.Update(SOLLAZO_ClassInfo);

@@ -90,7 +90,7 @@ public partial class JW_manager_SOLLAZO_Class_SOLLAZO_Class_Insert : System.Web.
             SOLLAZO_ClassInfo.c_id = System.Guid.NewGuid();
             SOLLAZO_ClassInfo.c_tid = new Guid(c_tid);
             SOLLAZO_ClassInfo.c_name= c_name;
-            SOLLAZO_ClassInfo.c_sort = Convert.ToInt32(c_sort);
+            SOLLAZO_ClassInfo.c_sort = c_sort;
             SOLLAZO_ClassInfo.c_cdate = DateTime.Now;
             SOLLAZO_ClassInfo.c_grade = new Guid(ddlc_gid.SelectedValue);
             bool isSuccess = sollazo_class_bll.Add(SOLLAZO_ClassInfo);

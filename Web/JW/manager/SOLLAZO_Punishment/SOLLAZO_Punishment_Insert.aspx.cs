@@ -105,7 +105,7 @@ public partial class JW_manager_SOLLAZO_Punishment_SOLLAZO_Punishment_Insert : S
 
 				
 		myModel.p_id = Guid.NewGuid();
-		myModel.p_sort = Convert.ToInt32(p_sort);
+		myModel.p_sort = p_sort;
 		myModel.p_title = p_title;
 		myModel.p_content = p_content;
 		myModel.p_sbid = new Guid(p_sbid);

@@ -80,32 +80,32 @@ public partial class JW_manager_SOLLAZO_Subject_SOLLAZO_Subject_dataview : Syste
 
        if (Request["s_id"] != null && Request["s_id"].ToString().Trim() != String.Empty)
         {
-          query.AddParam((DbParameter)SOLLAZO_Subject_DAL.s_idParam(), new Guid(Request["s_id"].ToString().Trim()),OperType.Equals);
+          query.AddParam(SOLLAZO_Subject_DAL.s_idParam(), new Guid(Request["s_id"].ToString().Trim()),OperType.Equals);
         }
 
        if (Request["s_index"] != null && Request["s_index"].ToString().Trim() != String.Empty)
         {
-          query.AddParam((DbParameter)SOLLAZO_Subject_DAL.s_indexParam(), Convert.ToInt32(Request["s_index"].ToString().Trim()),OperType.Equals);
+          query.AddParam(SOLLAZO_Subject_DAL.s_indexParam(), Convert.ToInt32(Request["s_index"].ToString().Trim()),OperType.Equals);
         }
 
        if (Request["s_name"] != null && Request["s_name"].ToString().Trim() != String.Empty)
         {
-          query.AddParam((DbParameter)SOLLAZO_Subject_DAL.s_nameParam(), Request["s_name"].ToString().Trim(),OperType.Contains);
+          query.AddParam(SOLLAZO_Subject_DAL.s_nameParam(), Request["s_name"].ToString().Trim(),OperType.Contains);
         }
 
        if (Request["s_sort"] != null && Request["s_sort"].ToString().Trim() != String.Empty)
         {
-          query.AddParam((DbParameter)SOLLAZO_Subject_DAL.s_sortParam(), Convert.ToInt32(Request["s_sort"].ToString().Trim()),OperType.Equals);
+          query.AddParam(SOLLAZO_Subject_DAL.s_sortParam(), Convert.ToInt32(Request["s_sort"].ToString().Trim()),OperType.Equals);
         }
 
        if (Request["s_cdate"] != null && Request["s_cdate"].ToString().Trim() != String.Empty)
         {
-          query.AddParam((DbParameter)SOLLAZO_Subject_DAL.s_cdateParam(), System.DateTime.Parse( Request["s_cdate"].ToString().Trim()),OperType.Equals);
+          query.AddParam(SOLLAZO_Subject_DAL.s_cdateParam(), System.DateTime.Parse( Request["s_cdate"].ToString().Trim()),OperType.Equals);
         }
 
        if (Request["s_note"] != null && Request["s_note"].ToString().Trim() != String.Empty)
         {
-          query.AddParam((DbParameter)SOLLAZO_Subject_DAL.s_noteParam(), Request["s_note"].ToString().Trim(),OperType.Equals);
+          query.AddParam(SOLLAZO_Subject_DAL.s_noteParam(), Request["s_note"].ToString().Trim(),OperType.Equals);
         }
  
     }

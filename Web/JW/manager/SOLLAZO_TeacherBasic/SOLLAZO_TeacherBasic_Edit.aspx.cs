@@ -153,14 +153,14 @@ public partial class JW_manager_SOLLAZO_TeacherBasic_SOLLAZO_TeacherBasic_Edit :
 
         model.tb_title = vtb_title;
         model.tb_post = vtb_post;
-        model.tb_eage = Convert.ToInt32(vtb_eage);
-        model.tb_bzrnx = Convert.ToInt32(vtb_bzrnx);
+        model.tb_eage = vtb_eage;
+        model.tb_bzrnx = vtb_bzrnx;
         model.tb_grade = vtb_grade;
         model.tb_sex = this.txttb_sex.Text;
         model.tb_note = vtb_note;
         model.tb_number = vtb_number;
         model.tb_name = vtb_name;
-        model.tb_bdate = Convert.ToDateTime(vtb_bdate);
+        model.tb_bdate = vtb_bdate;
         model.tb_native = vtb_native;
         model.tb_nation = vtb_nation;
         model.tb_zzmm = vtb_zzmm;

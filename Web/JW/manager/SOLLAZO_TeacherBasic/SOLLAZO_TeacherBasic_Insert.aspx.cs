@@ -177,14 +177,14 @@ public partial class JW_manager_SOLLAZO_TeacherBasic_SOLLAZO_TeacherBasic_Insert
         model.tb_id = Guid.NewGuid();
         model.tb_title = tb_titleTemp;
         model.tb_post = tb_postTemp;
-        model.tb_eage = Convert.ToInt32(tb_eageTemp2);
-        model.tb_bzrnx = Convert.ToInt32(tb_bzrnxTemp2);
+        model.tb_eage = tb_eageTemp2;
+        model.tb_bzrnx = tb_bzrnxTemp2;
         model.tb_grade = tb_gradeTemp;
         model.tb_sex = this.txttb_sex.Text;
         model.tb_note = tb_noteTemp;
         model.tb_number = tb_numberTemp;
         model.tb_name = tb_nameTemp;
-        model.tb_bdate = Convert.ToDateTime(tb_bdateTemp);
+        model.tb_bdate = tb_bdateTemp;
         model.tb_native = tb_nativeTemp;
         model.tb_nation = tb_nationTemp;
         model.tb_zzmm = tb_zzmmTemp;

@@ -19,7 +19,7 @@ public partial class JW_manager_SOLLAZO_TeacherBasic_SOLLAZO_TeacherBasic_SetSho
 
             JsonObject j = new JsonObject();
 
-            bool show = (Request["show"].ToString() == "true")? true : false;
+            bool show = Request["show"].ToString() == "true";
             string column = Request["column"].ToString();
 
             SOLLAZO_TeacherBasic_BLL bll = new SOLLAZO_TeacherBasic_BLL();

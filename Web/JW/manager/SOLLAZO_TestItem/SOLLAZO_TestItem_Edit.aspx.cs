@@ -72,7 +72,7 @@ public partial class JW_manager_SOLLAZO_TestItem_SOLLAZO_TestItem_Edit : System.
             return;
         }
 
-        model.ti_sort = Convert.ToInt32(_ti_sort);
+        model.ti_sort = _ti_sort;
         model.ti_name = _ti_name;
         model.ti_udate = System.DateTime.Now;
         model.ti_note = _ti_note;
