@@ -33,7 +33,7 @@ public partial class JW_manager_SOLLAZO_TestItem_SOLLAZO_TestItem_Delete : Syste
                     obj.Accumulate("data", "删除操作失败！");
                 }
             }
-            catch (Exception ex)
+            catch (Exception)
             {
                 obj.Accumulate("state", -1);
                 obj.Accumulate("data", "删除操作失败！是否存在关联信息！");
@@ -62,7 +62,7 @@ public partial class JW_manager_SOLLAZO_TestItem_SOLLAZO_TestItem_Delete : Syste
                     obj.Accumulate("state", 1);
                     obj.Accumulate("data", ret);
                 }
-                catch (Exception ex)
+                catch (Exception)
                 {
                     obj.Accumulate("state", -1);
                     obj.Accumulate("data", "删除操作失败！是否存在关联信息！");
