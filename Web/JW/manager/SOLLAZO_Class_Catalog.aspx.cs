@@ -41,11 +41,11 @@ public partial class JW_manager_SOLLAZO_Class_Catalog : System.Web.UI.Page
 
 
     }
-    public void bindTerm(string currentTerm)
+    public void bindTerm(string currentYear)
     {
-        if (currentTerm.Trim() != string.Empty)
+        if (currentYear.Trim() != string.Empty)
         {
-            Guid t_sy = new Guid(currentTerm);
+            Guid t_sy = new Guid(currentYear);
             SOLLAZO_Term_BLL bll = new SOLLAZO_Term_BLL();
             DataTable dt = bll.GetSchoolYearTerm(t_sy);
             rptTerm.DataSource = dt;
