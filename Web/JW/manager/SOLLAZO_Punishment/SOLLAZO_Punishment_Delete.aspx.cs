@@ -67,8 +67,8 @@ public partial class JW_manager_SOLLAZO_Punishment_SOLLAZO_Punishment_Delete : S
 
                 try
                 {
-                    string[] guid = delList.Split(new char[] { ',' });
-                    int count = bll.DeleteList(guid);
+                    string[] ids = delList.Split(new char[] { ',' });
+                    int count = bll.DeleteList(ids);
                     ret.Accumulate("state", 1);
                     ret.Accumulate("data", count);
                 }

@@ -60,9 +60,9 @@ public partial class JW_manager_SOLLAZO_SchoolYear_SOLLAZO_SchoolYear_Delete : S
         {
             JW_BLL.SOLLAZO_SchoolYear_BLL bll = new JW_BLL.SOLLAZO_SchoolYear_BLL();
             JsonObject jo = new JsonObject();
-            string deleteArr = Request["deleteList"].ToString().Trim();
+            string deleteList = Request["deleteList"].ToString().Trim();
 
-            if (deleteArr.Trim() == string.Empty)
+            if (deleteList.Trim() == string.Empty)
             {
                 jo.Accumulate("state", -1);
                 jo.Accumulate("data", "抱歉 无效的参数！");
@@ -71,7 +71,7 @@ public partial class JW_manager_SOLLAZO_SchoolYear_SOLLAZO_SchoolYear_Delete : S
             {
                 try
                 {
-                    string[] deleteKeys = deleteArr.Split(',');
+                    string[] deleteKeys = deleteList.Split(',');
 
                     //检测该学年下是否存在学期
                     JW_BLL.SOLLAZO_Term_BLL termBll = new JW_BLL.SOLLAZO_Term_BLL();

@@ -64,8 +64,8 @@ public partial class JW_manager_SOLLAZO_Term_SOLLAZO_Term_Delete : Page
 			JW_BLL.SOLLAZO_Term_BLL bll = new JW_BLL.SOLLAZO_Term_BLL();
 			Jayrock.Json.JsonObject js = new Jayrock.Json.JsonObject();
 
-			string keys = Request["deleteList"].ToString().Trim();
-			if (keys.Trim() == string.Empty)
+			string deleteList = Request["deleteList"].ToString().Trim();
+			if (deleteList.Trim() == string.Empty)
 			{
 				js.Accumulate("state", -1);
 				js.Accumulate("data", "抱歉 无效的参数！");
@@ -74,11 +74,11 @@ public partial class JW_manager_SOLLAZO_Term_SOLLAZO_Term_Delete : Page
 			{
 				try
 				{
-					string[] key = keys.Split(',');
+					string[] keys = deleteList.Split(',');
 					int sucessNum = 0;//成功删除的条数
 					bool result = false; //当前删除是操作否成功
 					JW_BLL.SOLLAZO_Class_BLL bllclass = new JW_BLL.SOLLAZO_Class_BLL();
-					foreach (string mykey in key)
+					foreach (string mykey in keys)
 					{
 						Guid uu_key = new Guid(mykey);
 						//该学期存在班级则不能删除，不计入成功条数
