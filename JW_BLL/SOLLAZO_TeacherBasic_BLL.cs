@@ -465,7 +465,7 @@ namespace JW_BLL
         /// <summary>
         /// 用户退出
         /// </summary>
-        public static void Exist(string type)
+        public static void Exit(string type)
         {
             //---置空
             HttpContext.Current.Response.Cookies[type].Value = "";

@@ -34,7 +34,7 @@ using JW_Model;
             
              
 
-            JW_BLL.SOLLAZO_TeacherBasic_BLL.Exist(JW_BLL.SOLLAZO_TeacherBasic_BLL.Teacher);
+            JW_BLL.SOLLAZO_TeacherBasic_BLL.Exit(JW_BLL.SOLLAZO_TeacherBasic_BLL.Teacher);
 
         }
     }
