@@ -297,8 +297,7 @@ namespace JW_BLL
             string sql = "select * from SOLLAZO_TeacherBasic where tb_id in (select tc_tbid From SOLLAZO_TeacherClass where tc_cid=@tc_cid )";
             SqlParameter param=new SqlParameter("@tc_cid",SqlDbType.UniqueIdentifier,16);
                 param.Value =c_id;
-            DataTable dt = SQLServerHelper.DataTable(WebConnection.ConnectionString, CommandType.Text, sql, param);
-            return dt;
+            return SQLServerHelper.DataTable(WebConnection.ConnectionString, CommandType.Text, sql, param);
         }
 
 		public DataTable getDwData()
@@ -313,8 +312,8 @@ namespace JW_BLL
         public JW_Model.SOLLAZO_TeacherBasic_Model Login(string username, string password)
         {
             JW_DAL.SOLLAZO_TeacherBasic_DAL dal = new JW_DAL.SOLLAZO_TeacherBasic_DAL();
-            DataRow ds = dal.Login(username, password);
-            return DataRowToModel(ds);
+            DataRow row = dal.Login(username, password);
+            return DataRowToModel(row);
         }
 
        
@@ -353,8 +352,8 @@ namespace JW_BLL
 
             if (cookieValue != null && cookieValue != "")
             {
-                SOLLAZO_TeacherBasic_BLL  log=new SOLLAZO_TeacherBasic_BLL ();
-                JW_Model.SOLLAZO_TeacherBasic_Model mod = log.GetModel(new Guid(cookieValue));
+                SOLLAZO_TeacherBasic_BLL  bll=new SOLLAZO_TeacherBasic_BLL ();
+                JW_Model.SOLLAZO_TeacherBasic_Model mod = bll.GetModel(new Guid(cookieValue));
                 if (mod == null)
                 {
                     return false;
