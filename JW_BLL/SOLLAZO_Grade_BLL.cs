@@ -159,13 +159,13 @@ namespace JW_BLL
 
         public DataTable GetDwData()
         {
-            MyFrom Aform=new MyFrom(JW_DAL.SOLLAZO_Grade_DAL.TableName);
-            MyQuery Aquery=new MyQuery(Aform);
-            Aquery.AddColumn(JW_DAL.SOLLAZO_Grade_DAL.g_id);
-            Aquery.AddColumn(JW_DAL.SOLLAZO_Grade_DAL.g_name);
-            Aquery.AddOrder(JW_DAL.SOLLAZO_Grade_DAL.g_sort);
-            Aquery.AddOrder(JW_DAL.SOLLAZO_Grade_DAL.g_index);
-            return Query(Aquery);
+            MyFrom from=new MyFrom(JW_DAL.SOLLAZO_Grade_DAL.TableName);
+            MyQuery query=new MyQuery(from);
+            query.AddColumn(JW_DAL.SOLLAZO_Grade_DAL.g_id);
+            query.AddColumn(JW_DAL.SOLLAZO_Grade_DAL.g_name);
+            query.AddOrder(JW_DAL.SOLLAZO_Grade_DAL.g_sort);
+            query.AddOrder(JW_DAL.SOLLAZO_Grade_DAL.g_index);
+            return Query(query);
         }
 	}
 }
