@@ -184,9 +184,9 @@ namespace JW_BLL
             return service.isExistScore(Class_Student, Class_Subject, TestItem, null);
         }
 
-        public DataTable StudentAllResult(Guid p)
+        public DataTable StudentAllResult(Guid sb_id)
         {
-            return service.StudentAllResult(p);
+            return service.StudentAllResult(sb_id);
         }
 	}
 }

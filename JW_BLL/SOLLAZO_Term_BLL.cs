@@ -260,14 +260,14 @@ namespace JW_BLL
         /// <summary>
         /// 获得学年学期
         /// </summary>
-        public DataTable GetSchoolYearTerm(Guid currentTerm)
+        public DataTable GetSchoolYearTerm(Guid year)
          {
              MyQuery query = new MyQuery(new MyFrom(SOLLAZO_Term_DAL.TableName));
              query.AddColumn(SOLLAZO_Term_DAL.t_id);
              query.AddColumn(SOLLAZO_Term_DAL.t_name);
              query.AddOrder(SOLLAZO_Term_DAL.t_sort);
              query.AddOrder(SOLLAZO_Term_DAL.t_index);
-             query.AddParam(SOLLAZO_Term_DAL.t_syidParam(), currentTerm);
+             query.AddParam(SOLLAZO_Term_DAL.t_syidParam(), year);
              return Query(query);
          }
 
